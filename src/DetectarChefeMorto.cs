@@ -1,0 +1,8 @@
+using UnityEngine;
+
+[System.Serializable]
+public class DetectarChefeMorto : MonoBehaviour {
+
+	public int meuNumero;
+
+}

@@ -1,0 +1,48 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using Boo.Lang;
+using UnityEngine;
+using UnityScript.Lang;
+
+[Serializable]
+public class FireBossPernas : MonoBehaviour
+{
+	[HideInInspector]
+	public float randomNum;
+
+	/// <summary>
+	/// Stand still for 2 or 3 seconds, then move for another 2 or 3 seconds before the collider
+	/// comes back on.
+	/// </summary>
+	public virtual IEnumerator Start()
+	{
+		((FireBoss)GetComponent(typeof(FireBoss))).moving = false;
+		((Component)this).collider.enabled = false;
+		// The integer overload of Range excludes the upper bound, so the result is only 0 or 1.
+		randomNum = UnityEngine.Random.Range(0, 2);
+		if (randomNum == 0f)
+		{
+			yield return new WaitForSeconds((float)2);
+		}
+		else
+		{
+			yield return new WaitForSeconds((float)3);
+		}
+		((FireBoss)GetComponent(typeof(FireBoss))).moving = true;
+		randomNum = UnityEngine.Random.Range(0, 2);
+		if (randomNum == 0f)
+		{
+			yield return new WaitForSeconds((float)2);
+		}
+		else
+		{
+			yield return new WaitForSeconds((float)3);
+		}
+		((Component)this).collider.enabled = true;
+	}
+
+	public virtual void Main()
+	{
+	}
+}

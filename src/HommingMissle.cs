@@ -1,0 +1,97 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using Boo.Lang;
+using UnityEngine;
+using Object = UnityEngine.Object;
+
+[Serializable]
+public class HommingMissle : MonoBehaviour
+{
+	[HideInInspector]
+	public Transform player;
+
+	[HideInInspector]
+	public Vector3 dir;
+
+	[HideInInspector]
+	public float angle;
+
+	[HideInInspector]
+	public Quaternion q;
+
+	[HideInInspector]
+	public int i;
+
+	public GameObject explosion;
+
+	public Material flashMaterial;
+
+	public Material spriteMaterial;
+
+	/// <summary>
+	/// Starts the self-destruct timer, then turns the parent toward the player every 0.4 s, so the
+	/// missile lags instead of tracking exactly.
+	/// </summary>
+	public IEnumerator Start()
+	{
+		StartCoroutine_Auto(Destruir());
+		while (true)
+		{
+			if ((Object)GameObject.FindWithTag("Player") != (Object)null)
+			{
+				player = GameObject.FindWithTag("Player").transform;
+				Vector3 position = player.position;
+				Vector3 position2 = ((Component)this).transform.position;
+				dir = position - position2;
+				// Atan2 gives radians; 57.29578 converts to degrees for AngleAxis around the z
+				// axis.
+				angle = Mathf.Atan2(dir.y, dir.x) * 57.29578f;
+				q = Quaternion.AngleAxis(angle, Vector3.forward);
+				((Component)this).transform.parent.rotation = q;
+			}
+			yield return (object)new WaitForSeconds(0.4f);
+		}
+	}
+
+	public virtual void Update()
+	{
+		// Movement stops while timeScale is below 1.
+		if (!(Time.timeScale < 1f))
+		{
+			// Advances 6 units per step along local x, which is the parent's facing. The parent
+			// then takes the new world position and the child resets to zero, so the parent
+			// travels and the rotation applies.
+			float num = ((Component)this).transform.localPosition.x + 6f * PlayerController.myDeltaTime;
+			Vector3 localPosition = ((Component)this).transform.localPosition;
+			float z = localPosition.x = num;
+			Vector3 vector = ((Component)this).transform.localPosition = localPosition;
+			((Component)this).transform.parent.position = ((Component)this).transform.position;
+			((Component)this).transform.localPosition = Vector3.zero;
+		}
+	}
+
+	/// <summary>
+	/// Lifetime is 2 s plus five flash cycles of 0.2 s, which is 3 s. The whole parent is then
+	/// destroyed along with this child.
+	/// </summary>
+	public virtual IEnumerator Destruir()
+	{
+		yield return (object)new WaitForSeconds(2f);
+		i = 0;
+		while (i < 5)
+		{
+			((Component)this).renderer.material = flashMaterial;
+			yield return (object)new WaitForSeconds(0.1f);
+			((Component)this).renderer.material = spriteMaterial;
+			yield return (object)new WaitForSeconds(0.1f);
+			i++;
+		}
+		UnityEngine.Object.Instantiate((UnityEngine.Object)explosion, ((Component)this).transform.position, Quaternion.Euler(Vector3.zero));
+		UnityEngine.Object.Destroy((UnityEngine.Object)((Component)((Component)this).transform.parent).gameObject);
+	}
+
+	public virtual void Main()
+	{
+	}
+}

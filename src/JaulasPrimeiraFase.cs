@@ -1,0 +1,40 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+//================================
+[System.Serializable]
+public class JaulasPrimeiraFase : MonoBehaviour {
+//================================
+	[HideInInspector]
+	public GameObject player;
+
+
+	public IEnumerator Start () {
+
+		while(GameObject.FindWithTag("Player") == null)
+			yield return new WaitForSeconds (1f);
+		
+		player = GameObject.FindWithTag("Player");
+		
+		if( (player as GameObject).name == "RoboMontaria" ){
+			player = (player.GetComponent(typeof(RoboMontariaController)) as RoboMontariaController).player;
+		}
+		if( (player as GameObject).name == "Afonso"){
+			GameObject.Find("BetoLocked").renderer.enabled = true;
+			GameObject.Find("DidiLocked2").renderer.enabled = true;
+		}
+		
+		if((player as GameObject).name == "Beto"){
+			GameObject.Find("AfonsoLocked").renderer.enabled = true;
+			GameObject.Find("DidiLocked").renderer.enabled = true;
+		}
+		
+		if((player as GameObject).name == "Didi"){
+			GameObject.Find("AfonsoLocked").renderer.enabled = true;
+			GameObject.Find("BetoLocked").renderer.enabled = true;
+		}
+
+	}
+
+}

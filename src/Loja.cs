@@ -1,0 +1,206 @@
+using UnityEngine;
+using System.Collections;
+using System;
+
+/// <summary>
+/// Shop item: touching it opens the menu bubble above the player, and pushing up on the vertical
+/// axis buys.
+/// </summary>
+[Serializable]
+public class Loja : MonoBehaviour
+{
+	public string meuItem;
+	public Transform balaoMenu;
+	public int preco;
+	public bool itemComum;
+	[HideInInspector]
+	public int i;
+	[HideInInspector]
+	public bool comprando, delay;
+	public GameObject dinheiro;
+	[HideInInspector]
+	public GameObject dinheiroAtual;
+	
+	public virtual void OnCollisionEnter(Collision hit)
+	{
+		if(hit.gameObject.tag == "Player")
+		{
+			// The bubble is parented to the player so it follows them; on exit it is moved 30
+			// units up and unparented.
+			balaoMenu.position = hit.gameObject.transform.position + new Vector3(0,1.75f,0);
+			balaoMenu.transform.parent = hit.gameObject.transform;
+			comprando = true;
+		}
+	}
+
+	public virtual void OnCollisionExit(Collision hit)
+	{
+		if(hit.gameObject.tag == "Player")
+		{
+			balaoMenu.position = hit.gameObject.transform.position + new Vector3(0,30,0);
+			balaoMenu.transform.parent = null;
+			comprando = false;
+		}
+	}
+	
+	public virtual void Update()
+	{
+		// delay blocks repeat purchases while the stick is held, so each purchase locks input for
+		// 0.5 seconds.
+		if(delay == false)
+			if(comprando == true)
+				if(Input.GetAxis("Vertical") > 0.6f)
+					StartCoroutine(Buy());
+	}
+	
+	public virtual IEnumerator Buy()
+	{
+		// Too little money plays the refusal sound and locks input for half a second.
+		if(CharacterStats.dinheiro < preco)
+		{
+			audio.Play();
+			delay = true;
+			yield return new WaitForSeconds(0.5f);
+			delay = false;
+			//Nao tem dinheiro
+			yield break;
+		}
+		if(itemComum == true)
+		{
+			//Se o item for diferente do que estava carregado antes, setar numero items para 0
+			if(CharacterStats.numeroItems != 0 && CharacterStats.tipoItems != meuItem)
+				CharacterStats.numeroItems = 0;
+			
+			//LotadoComprar ja comprado
+			if(CharacterStats.numeroItems == 9)
+			{
+				audio.Play();
+				delay = true;
+				yield return new WaitForSeconds(0.5f);
+				delay = false;
+				yield break;
+			}
+			//Habilitar compra
+			delay = true;
+			CharacterStats.dinheiro = CharacterStats.dinheiro - preco;
+			Dinheiro();
+			
+			// Hides the icon of the previous item type before switching to the new one, which is
+			// shown below.
+			GameObject.Find(CharacterStats.tipoItems).renderer.enabled = false;
+		
+			CharacterStats.tipoItems = meuItem;
+			CharacterStats.numeroItems++;
+			
+			// Moves the item and money HUD entries to fixed x positions, 7.3 and 5.
+			float x = 7.3f;
+			Vector3 y = GameObject.Find("BombaHUD").transform.localPosition;
+			y.x = x;
+			GameObject.Find("BombaHUD").transform.localPosition = y;
+			
+			int w = 5;
+			Vector3 z = GameObject.Find("Dinheiro").transform.localPosition;
+			z.x = w;
+			GameObject.Find("Dinheiro").transform.localPosition = z;
+			
+			GameObject.Find(CharacterStats.tipoItems).renderer.enabled = true;
+			
+			yield return new WaitForSeconds(0.5f);
+			delay = false;
+		}
+		else
+		{
+			// One-time purchases move the bubble 40 units up, unparent it and destroy the shop
+			// item, so it cannot be bought twice.
+			if(meuItem == "Recarga1" || meuItem == "Recarga2")
+			{
+				//Atualizar dinheiro
+				CharacterStats.dinheiro = CharacterStats.dinheiro - preco;
+				Dinheiro();
+				
+				//Habilitar compra
+				delay = true;
+				// Each refill adds 10 to coolDown.
+				CharacterStats.coolDown += 10;
+				
+				float k = (balaoMenu.position.y + 40);
+				Vector3 l = balaoMenu.position;
+				l.y = k;
+				balaoMenu.position = l;
+				
+				balaoMenu.transform.parent = null;
+				comprando = false;
+				Destroy(gameObject);
+			}
+			
+			if(meuItem == "TiroNovo")
+			{
+				//Atualizar dinheiro
+				CharacterStats.tiro = 1;
+				CharacterStats.dinheiro = CharacterStats.dinheiro - preco;
+				Dinheiro();
+				
+				float m = (balaoMenu.position.y + 40);
+				Vector3 n = balaoMenu.position;
+				n.y = m;
+				balaoMenu.position = n;
+				
+				balaoMenu.transform.parent = null;
+				Destroy(gameObject);
+			}
+
+			if(meuItem == "Defesa")
+			{
+				//Atualizar dinheiro
+				CharacterStats.defesa = 1;
+				CharacterStats.dinheiro = CharacterStats.dinheiro - preco;
+				Dinheiro();
+				
+				GameObject.Find("DefesaBar").renderer.enabled = true;
+				
+				float o = (balaoMenu.position.y + 40);
+				Vector3 p = balaoMenu.position;
+				p.y = o;
+				balaoMenu.position = p;
+				
+				balaoMenu.transform.parent = null;
+				Destroy(gameObject);
+			}
+
+			if(meuItem == "VidaExtra")
+			{
+				//Maximo de vidas
+				if(CharacterStats.lifes == 9)
+				{
+					audio.Play();
+					delay = true;
+					yield return new WaitForSeconds(0.5f);
+					delay = false;
+					yield break;
+				}
+				
+				//Atualizar dinheiro
+				CharacterStats.dinheiro = CharacterStats.dinheiro - preco;
+				Dinheiro();
+				
+				//Habilitar compra
+				delay = true;
+				CharacterStats.lifes += 1;
+				yield return new WaitForSeconds(0.5f);
+				delay = false;
+			}
+		}
+		
+	} //IEnumerator Buy()
+	/// <summary>
+	/// Spawns the floating "-price" text, for example "-50", on both the text and its child's text,
+	/// half a unit above the money display and parented to it.
+	/// </summary>
+	public virtual void Dinheiro()
+	{
+		dinheiroAtual = (GameObject)Instantiate(dinheiro, GameObject.Find("Dinheiro").transform.position + (Vector3)new Vector2(0,0.5f), Quaternion.Euler(Vector3.zero));
+		dinheiroAtual.GetComponent<TextMesh>().text = "-" + preco.ToString();
+		dinheiroAtual.transform.GetChild(0).gameObject.GetComponent<TextMesh>().text = "-" + preco.ToString();
+		dinheiroAtual.transform.parent = GameObject.Find("Dinheiro").transform;
+	}
+} // class Loja

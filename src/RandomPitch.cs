@@ -1,0 +1,17 @@
+using System;
+using Boo.Lang.Runtime;
+using UnityEngine;
+using Random = UnityEngine.Random;
+
+[Serializable]
+public class RandomPitch : MonoBehaviour
+{
+	
+	/// <summary>
+	/// Sets the pitch to a random value in 0.7 to 1.2.
+	/// </summary>
+	public virtual void Start()
+	{
+		((Component)this).audio.pitch = 0.7f + Random.value / 2f;
+	}
+}

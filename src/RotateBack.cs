@@ -1,0 +1,28 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class RotateBack : MonoBehaviour
+{
+	
+	[HideInInspector] public Vector3 vetor;
+	[HideInInspector] public float velocidade;
+	
+	public virtual void Start()
+	{
+		
+		vetor = ((Rotate)transform.parent.GetComponent(typeof(Rotate))).vetor;
+		velocidade = ((Rotate)transform.parent.GetComponent(typeof(Rotate))).velocidade;
+		
+	}
+	
+	public virtual void Update()
+	{
+		
+		// Uses the parent Rotate values read once in Start, so later changes to them are not
+		// followed.
+		transform.eulerAngles = transform.eulerAngles - vetor * velocidade * Time.deltaTime * 100;
+		
+	}
+	
+}

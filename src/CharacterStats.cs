@@ -228,4 +228,54 @@ public partial class CharacterStats : MonoBehaviour
 		Debug.Log( CharacterStats.charPassword ) ;
 	}
 
+	/// <summary>
+	/// The inverse of Save: every value comes back under the key Save wrote it to, and the flags
+	/// are decoded from the same indices of charPassword. Values Save does not write stay as they are.
+	/// </summary>
+	public virtual void Load ()
+	{
+		Debug.Log( "Loading" ) ;
+		CharacterStats.tipoItems = PlayerPrefs.GetString( "tipoItems" ) ;
+		CharacterStats.umHomem = PlayerPrefs.GetFloat( "umHomem" ) ;
+		CharacterStats.encontrouChave = PlayerPrefs.GetFloat( "encontrouChave" ) ;
+		CharacterStats.liberouFaseFinal = PlayerPrefs.GetFloat( "liberouFaseFinal" ) ;
+		CharacterStats.tiro = PlayerPrefs.GetFloat( "Tiro" ) ;
+		CharacterStats.botasFerro = PlayerPrefs.GetFloat( "botasFerro" ) ;
+		CharacterStats.defesa = PlayerPrefs.GetFloat( "Defesa" ) ;
+		CharacterStats.coolDown = PlayerPrefs.GetFloat( "coolDown" ) ;
+		CharacterStats.numeroItems = PlayerPrefs.GetInt( "numeroItems" ) ;
+		CharacterStats.dinheiro = PlayerPrefs.GetInt( "dinheiro" ) ;
+		CharacterStats.creuzaLetters = PlayerPrefs.GetString( "creuzaLetters" ) ;
+		CharacterStats.bossPassword = PlayerPrefs.GetString( "bossPassword" ) ;
+		CharacterStats.charPassword = PlayerPrefs.GetString( "characterPassword" ) ;
+		CharacterStats.menteDidiTempo = PlayerPrefs.GetFloat( "menteDidiTempo" ) ;
+		CharacterStats.wallETempo = PlayerPrefs.GetFloat( "wallETempo" ) ;
+		CharacterStats.portalTempo = PlayerPrefs.GetFloat( "portalTempo" ) ;
+		CharacterStats.megazordTempo = PlayerPrefs.GetFloat( "megazordTempo" ) ;
+		CharacterStats.metalGearTempo = PlayerPrefs.GetFloat( "metalGearTempo" ) ;
+		CharacterStats.godzillaTempo = PlayerPrefs.GetFloat( "godzillaTempo" ) ;
+		CharacterStats.benderTempo = PlayerPrefs.GetFloat( "benderTempo" ) ;
+		CharacterStats.optimusPrimeTempo = PlayerPrefs.GetFloat( "optimusPrimeTempo" ) ;
+		this.i = 0 ;
+		while( this.i < 8 )
+		{
+			CharacterStats.upgradesColetados[ this.i ] = CharacterStats.charPassword[ this.i ] == '1' ? 1 : 0 ;
+			this.i++ ;
+		}
+		CharacterStats.foundAfonso = CharacterStats.charPassword[ 9 ] == '1' ;
+		CharacterStats.foundDidi = CharacterStats.charPassword[ 10 ] == '1' ;
+		CharacterStats.foundBeto = CharacterStats.charPassword[ 11 ] == '1' ;
+		CharacterStats.afonsoShield = CharacterStats.charPassword[ 13 ] == '1' ? 3 : 0 ;
+		CharacterStats.didiShield = CharacterStats.charPassword[ 14 ] == '1' ? 3 : 0 ;
+		CharacterStats.betoShield = CharacterStats.charPassword[ 15 ] == '1' ? 3 : 0 ;
+		CharacterStats.afonsoArmaUp = CharacterStats.charPassword[ 16 ] == '1' ;
+		CharacterStats.didiArmaUp = CharacterStats.charPassword[ 17 ] == '1' ;
+		CharacterStats.betoArmaUp = CharacterStats.charPassword[ 18 ] == '1' ;
+		CharacterStats.municaoUp = CharacterStats.charPassword[ 19 ] == '1' ;
+		CharacterStats.puloDuplo = CharacterStats.charPassword[ 20 ] == '1' ;
+		// Save leaves index 22 out when firstNumber was not 0, 1 or 2.
+		if( CharacterStats.charPassword.Length > 22 )
+			CharacterStats.firstNumber = CharacterStats.charPassword[ 22 ] - '0' ;
+	}
+
 }

@@ -1,0 +1,66 @@
+using System;
+using System.IO;
+using UnityEngine;
+
+/// <summary>
+/// Each test starts as a fresh run of the program: no scene, keys released, its own PlayerPrefs
+/// file, the example's scene builders registered, and the static values a new run starts with.
+/// </summary>
+public static class Stage
+{
+    public static void Fresh()
+    {
+        Environment.SetEnvironmentVariable("PLAYERPREFS_PATH", Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid() + ".txt"));
+        Host.Reset();
+        Scenes.Register();
+        ChangeCharacter.characterArray.Clear();
+        ChangeCharacter.deadCharacterArray.Clear();
+        PlayerController.stop = false;
+        PlayerController.gravidade = 60;
+        PlayerController.inMovingPlatform = false;
+        PlayerController.ducking = false;
+        PlayerController.proibirPuloDuplo = false;
+        AimControl.canShoot = true;
+        AimControl.sinal = 0;
+        MainMenu.stopMoving = false;
+        CharacterStats.lifes = 2;
+        CharacterStats.dinheiro = 0;
+        CharacterStats.tiro = 0;
+        CharacterStats.umHomem = 0;
+        CharacterStats.defesa = 0;
+        CharacterStats.firstNumber = 0;
+        CharacterStats.upgradesColetados = new int[8];
+        CharacterStats.charPassword = "00000000-000-00000000-0";
+        CharacterStats.bossPassword = "00000000";
+        Controles.atirar = KeyCode.P;
+        Controles.pular = KeyCode.Space;
+        Controles.itemExtra = KeyCode.L;
+        Controles.trocarPersonagem = KeyCode.Q;
+        Controles.pausar = KeyCode.Escape;
+    }
+
+    /// <summary>Builds a scene as a loaded level would be: Awake and OnEnable run once every field is set.</summary>
+    public static void Build(Action build)
+    {
+        Fresh();
+        Host.Build(build);
+    }
+
+    /// <summary>The example's first level with the hero that firstNumber names, once it has landed and can act.</summary>
+    public static GameObject Level(int firstNumber)
+    {
+        Fresh();
+        CharacterStats.firstNumber = firstNumber;
+        Application.LoadLevel("IntroLevelFinal2");
+        Host.Step(250);
+        return ((PlayerController)UnityEngine.Object.FindObjectsOfType(typeof(PlayerController))[0]).gameObject;
+    }
+
+    /// <summary>Holds the keys for the given frames, then releases them.</summary>
+    public static void Press(int frames, params KeyCode[] keys)
+    {
+        Host.Hold(keys);
+        Host.Step(frames);
+        Host.Release(keys);
+    }
+}

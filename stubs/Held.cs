@@ -42,7 +42,7 @@ namespace UnityEngine
 
         public Material material
         {
-            get { if (own == null) own = sharedMaterial = new Material(sharedMaterial); return own; }
+            get { if (own == null) own = sharedMaterial = sharedMaterial == null ? new Material() : new Material(sharedMaterial); return own; }
             set { own = sharedMaterial = value; }
         }
 

@@ -313,11 +313,9 @@ namespace UnityEngine
     {
         internal const float step = 1f / 60f;
         public static float timeScale = 1f;
-        public static float fixedDeltaTime = 0.02f;
+        internal static float fixedDeltaTime = 0.02f;
 
         public static float deltaTime { get { return Engine.inFixedUpdate ? fixedDeltaTime : step * timeScale; } }
-        public static float time { get { return (float)Engine.time; } }
-        public static int frameCount { get { return Engine.frame; } }
     }
 
     public static class Application
@@ -334,7 +332,7 @@ namespace UnityEngine
     {
         public static void Log(object message) { Console.WriteLine(message); }
 
-        public static void LogException(Exception exception) { Console.Error.WriteLine(exception); }
+        internal static void LogException(Exception exception) { Console.Error.WriteLine(exception); }
 
         public static void DrawRay(Vector3 start, Vector3 dir) { }
 

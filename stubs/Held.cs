@@ -36,7 +36,7 @@ namespace UnityEngine
     public class Renderer : Component
     {
         public bool enabled = true;
-        public Material sharedMaterial = new Material();
+        internal Material sharedMaterial = new Material();
         Material own;
         internal bool visible;
 
@@ -108,7 +108,6 @@ namespace UnityEngine
 
     public class Camera : Behaviour
     {
-        public bool orthographic = true;
         public float orthographicSize = 6, aspect = 16f / 12f;
 
         internal static void CheckVisibility()

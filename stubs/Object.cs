@@ -95,7 +95,7 @@ namespace UnityEngine
         public GameObject gameObject { get { return this; } }
         public bool activeSelf { get { return activeSelfFlag; } }
 
-        public bool activeInHierarchy
+        internal bool activeInHierarchy
         {
             get { return activeSelfFlag && !destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
         }
@@ -121,8 +121,6 @@ namespace UnityEngine
             Engine.Added(c);
             return c;
         }
-
-        public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 
         public Component GetComponent(Type type)
         {

@@ -11,7 +11,7 @@ namespace UnityEngine
         public bool enabled = true;
         public bool isTrigger;
 
-        public Rigidbody attachedRigidbody
+        internal Rigidbody attachedRigidbody
         {
             get
             {
@@ -53,7 +53,7 @@ namespace UnityEngine
     public class Rigidbody : Component
     {
         public Vector3 velocity;
-        public Vector3 angularVelocity;
+        internal Vector3 angularVelocity;
         public bool useGravity = true;
         public bool isKinematic;
         public float mass = 1;
@@ -95,14 +95,12 @@ namespace UnityEngine
     public struct ContactPoint
     {
         public Vector3 point, normal;
-        public Collider thisCollider, otherCollider;
     }
 
     public class Collision
     {
         public Collider collider;
         public ContactPoint[] contacts;
-        public Vector3 relativeVelocity;
 
         public GameObject gameObject { get { return collider.gameObject; } }
         public Transform transform { get { return collider.transform; } }
@@ -111,7 +109,7 @@ namespace UnityEngine
 
     public static class Physics
     {
-        public const int DefaultRaycastLayers = ~4;
+        internal const int DefaultRaycastLayers = ~4;
         public static Vector3 gravity = new Vector3(0, -9.81f, 0);
         internal static readonly HashSet<KeyValuePair<Collider, Collider>> contacts = new HashSet<KeyValuePair<Collider, Collider>>();
         static readonly HashSet<int> ignored = new HashSet<int>();
@@ -249,9 +247,8 @@ namespace UnityEngine
         static void Collision(Collider self, Collider other, Vector3 normal, string message)
         {
             if (self.destroyed || self.gameObject.destroyed || other.destroyed) return;
-            var contact = new ContactPoint { point = self.transform.position, normal = normal, thisCollider = self, otherCollider = other };
-            Rigidbody rb = other.attachedRigidbody;
-            Engine.SendAll(self.gameObject, message, new Collision { collider = other, contacts = new[] { contact }, relativeVelocity = rb == null ? Vector3.zero : rb.velocity });
+            var contact = new ContactPoint { point = self.transform.position, normal = normal };
+            Engine.SendAll(self.gameObject, message, new Collision { collider = other, contacts = new[] { contact } });
         }
 
         // The normal of the other box's face that the receiving box pushes into, pointing at the receiver.

@@ -6,10 +6,10 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         public Vector3 localPosition;
-        public Quaternion localRotation = Quaternion.identity;
+        internal Quaternion localRotation = Quaternion.identity;
         public Vector3 localScale = Vector3.one;
         internal Transform parentTransform;
         internal List<Transform> children = new List<Transform>();
@@ -47,7 +47,7 @@ namespace UnityEngine
 
         public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
 
-        public Vector3 lossyScale
+        internal Vector3 lossyScale
         {
             get { return parentTransform == null ? localScale : Vector3.Scale(parentTransform.lossyScale, localScale); }
         }
@@ -56,13 +56,13 @@ namespace UnityEngine
         public Vector3 up { get { return rotation * Vector3.up; } }
         public Vector3 right { get { return rotation * Vector3.right; } }
 
-        public Vector3 TransformPoint(Vector3 p)
+        internal Vector3 TransformPoint(Vector3 p)
         {
             Vector3 local = localPosition + localRotation * Vector3.Scale(localScale, p);
             return parentTransform == null ? local : parentTransform.TransformPoint(local);
         }
 
-        public Vector3 InverseTransformPoint(Vector3 p)
+        internal Vector3 InverseTransformPoint(Vector3 p)
         {
             if (parentTransform != null) p = parentTransform.InverseTransformPoint(p);
             Vector3 q = Quaternion.Inverse(localRotation) * (p - localPosition);
@@ -78,8 +78,6 @@ namespace UnityEngine
             if (index < 0 || index >= children.Count) throw new UnityException("Transform child out of bounds");
             return children[index];
         }
-
-        public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
 
         public void LookAt(Vector3 worldPosition)
         {
@@ -105,7 +103,7 @@ namespace UnityEngine
         }
     }
 
-    public class UnityException : Exception
+    internal class UnityException : Exception
     {
         public UnityException(string message) : base(message) { }
     }

@@ -122,6 +122,8 @@ namespace UnityEngine
             return c;
         }
 
+        public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
+
         public Component GetComponent(Type type)
         {
             foreach (Component c in components) if (!c.destroyed && type.IsInstanceOfType(c)) return c;

@@ -4,19 +4,6 @@ using Xunit;
 /// <summary>Job 5: the save screen writes progress, and "continue" reads it back and opens the map.</summary>
 public class SaveLoadTests
 {
-    static void Clear()
-    {
-        CharacterStats.upgradesColetados = new int[8];
-        CharacterStats.foundAfonso = CharacterStats.foundDidi = CharacterStats.foundBeto = false;
-        CharacterStats.afonsoShield = CharacterStats.didiShield = CharacterStats.betoShield = 0;
-        CharacterStats.didiArmaUp = CharacterStats.municaoUp = CharacterStats.puloDuplo = false;
-        CharacterStats.firstNumber = 0;
-        CharacterStats.dinheiro = 0;
-        CharacterStats.tiro = 0;
-        CharacterStats.wallETempo = 3599;
-        CharacterStats.bossPassword = "00000000";
-    }
-
     [Fact]
     public void ContinueRestoresWhatTheSaveScreenWrote()
     {
@@ -36,13 +23,11 @@ public class SaveLoadTests
         CharacterStats.tiro = 1;
         CharacterStats.wallETempo = 75.5f;
         CharacterStats.bossPassword = "01000000";
-        CharacterStats.lifes = 4;
         save.SetActive(true);
         Assert.Equal("00100000-011-01001011-2", PlayerPrefs.GetString("characterPassword"));
 
-        Clear();
-        Host.Reset();
-        Scenes.Register();
+        Stage.Restart();
+        CharacterStats.lifes = 4;
         Application.LoadLevel("MainMenu");
         Host.Step(1);
         Stage.Press(1, KeyCode.DownArrow);

@@ -4,34 +4,31 @@ using UnityEngine;
 
 /// <summary>
 /// Each test starts as a fresh run of the program: no scene, keys released, its own PlayerPrefs
-/// file, the example's scene builders registered, and the static values a new run starts with.
+/// file, the example's scene builders registered, and the static values a new game starts with.
 /// </summary>
 public static class Stage
 {
     public static void Fresh()
     {
         Environment.SetEnvironmentVariable("PLAYERPREFS_PATH", Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid() + ".txt"));
+        Restart();
+    }
+
+    /// <summary>A restart of the program that keeps the PlayerPrefs file.</summary>
+    public static void Restart()
+    {
         Host.Reset();
         Scenes.Register();
-        ChangeCharacter.characterArray.Clear();
-        ChangeCharacter.deadCharacterArray.Clear();
+        // The game's own reset of a run, as the main menu does it for a new game.
+        Host.Build(() => Scenes.Obj("Limpar", 0, 0, typeof(limparVariaveis)).Get<limparVariaveis>().mainMenuLimpar = true);
+        Host.Step(1);
         PlayerController.stop = false;
         PlayerController.gravidade = 60;
         PlayerController.inMovingPlatform = false;
         PlayerController.ducking = false;
         PlayerController.proibirPuloDuplo = false;
         AimControl.canShoot = true;
-        AimControl.sinal = 0;
         MainMenu.stopMoving = false;
-        CharacterStats.lifes = 2;
-        CharacterStats.dinheiro = 0;
-        CharacterStats.tiro = 0;
-        CharacterStats.umHomem = 0;
-        CharacterStats.defesa = 0;
-        CharacterStats.firstNumber = 0;
-        CharacterStats.upgradesColetados = new int[8];
-        CharacterStats.charPassword = "00000000-000-00000000-0";
-        CharacterStats.bossPassword = "00000000";
         Controles.atirar = KeyCode.P;
         Controles.pular = KeyCode.Space;
         Controles.itemExtra = KeyCode.L;

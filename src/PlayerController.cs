@@ -291,6 +291,7 @@ public class PlayerController : MonoBehaviour
                         StartCoroutine_Auto(AudioStop());
                     }
                     canWall = true;
+                    wallClose = false;
                     deltaY = 0f;
                     if (afonso) charge = 0f;
                 }
@@ -382,11 +383,19 @@ public class PlayerController : MonoBehaviour
                 myTransform.position = new Vector3(hit.transform.position.x, myTransform.position.y, myTransform.position.z);
             }
         }
+        // Jump while holding a wall kicks off it; wallJump sets stop at once, so the air actions
+        // and the ground jump below leave this press alone.
+        if (Input.GetKeyDown(Controles.pular) && wallClose && canWall && !stop)
+        {
+            deltaY = Mathf.Sign(gravidade) * jumpHeight;
+            canWall = false;
+            StartCoroutine_Auto(wallJump());
+        }
         // Airborne second action, used once until the next landing resets proibirPuloDuplo: Didi
         // gets a jump 2 weaker than the normal one, while Beto gets an air slide.
         if (Input.GetKeyDown(Controles.pular) && !stop && didi && !proibirPuloDuplo && deltaY != 0)
         {
-            deltaY = Mathf.Sign(gravidade) * jumpHeight - 2;
+            deltaY = Mathf.Sign(gravidade) * (jumpHeight - 2);
             inMovingPlatform = false;
             this.audio.PlayOneShot(jump);
             transform.parent.transform.parent = null;
@@ -467,7 +476,19 @@ public class PlayerController : MonoBehaviour
             ray = new Ray(myTransform.position + new Vector3(Mathf.Sign(finalmovement.x) * s.z / 2, -originalS.y / 2.2f + skin + originalS.y / 2.2f * f), new Vector2(finalmovement.x, 0f));
             Debug.DrawRay(ray.origin, ray.direction);
             if (Physics.Raycast(ray, out hit, 0.1f + Mathf.Abs(finalmovement.x) * myDeltaTime, collisionMask))
-            { ray = new Ray(transform.position, new Vector2(0f, -gravidade)); finalmovement.x = 0f; }
+            {
+                // An airborne hero pressed against a wall holds on, its back to the wall so that
+                // wallJump pushes it away; WallOut ends the hold.
+                if (deltaY != 0 && !wallClose)
+                {
+                    wallClose = true;
+                    myTransform.localScale = new Vector3(myTransform.localScale.x, myTransform.localScale.y, -Mathf.Sign(finalmovement.x));
+                    this.audio.PlayOneShot(wallClimb);
+                    poeiraAtual = (GameObject) Instantiate(poeiraParede, hit.point, Quaternion.Euler(Vector3.zero));
+                    StartCoroutine_Auto(WallOut());
+                }
+                finalmovement.x = 0f;
+            }
             f += 1f;
         }
         // While airborne, an extra ray past the top or bottom corner in the direction of vertical
@@ -551,8 +572,8 @@ public class PlayerController : MonoBehaviour
     }
 
     /// <summary>
-    /// Pushes away from the wall the character faces at 13 units per second, and blocks input for
-    /// 0.3 s through stop.
+    /// Pushes off the held wall, the way the character faces (its back is to the wall), at 13 units
+    /// per second, and blocks input for 0.3 s through stop.
     /// </summary>
     public virtual IEnumerator wallJump()
     {

@@ -132,7 +132,7 @@ public static class Scenes
         hero.Get<BoxCollider>().size = new Vector3(0.8f, 1.6f, 0.8f);
         hero.Get<Rigidbody>().isKinematic = true;
         hero.Get<Rigidbody>().useGravity = false;
-        GameObject mesh = hero.Child(name + "Sprite", 0, 0, typeof(Renderer), typeof(SpriteAnimation));
+        GameObject mesh = hero.Child("Sprite", 0, 0, typeof(Renderer), typeof(SpriteAnimation));
         var sprite = mesh.Get<SpriteAnimation>();
         sprite.player = hero;
         sprite.idleTex = sprite.fireTex = sprite.fireTexCharge = sprite.duckTex = sprite.duckFireTex = sprite.dashTex = sprite.throwTex
@@ -256,10 +256,10 @@ public static class Scenes
         return coin;
     }
 
-    /// <summary>The HUD the level's scripts look up: faces, health bar with shields, money.</summary>
+    /// <summary>The HUD the level's scripts look up, which also plays the music: faces, health bar with shields, money.</summary>
     public static void Hud()
     {
-        GameObject hud = Obj("HUD", 0, 6, typeof(MoveUntil), typeof(HUDController));
+        GameObject hud = Obj("HUD", 0, 6, typeof(AudioSource), typeof(MoveUntil), typeof(HUDController));
         hud.Get<MoveUntil>().enabled = false;
         Obj("HUD Direita", 0, 6, typeof(MoveUntil)).Get<MoveUntil>().enabled = false;
         foreach (string hero in new[] { "Afonso", "Didi", "Beto" })

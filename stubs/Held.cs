@@ -36,7 +36,7 @@ namespace UnityEngine
     public class Renderer : Component
     {
         public bool enabled = true;
-        internal Material sharedMaterial = new Material();
+        public Material sharedMaterial = new Material();
         Material own;
         internal bool visible;
 

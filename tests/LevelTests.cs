@@ -53,7 +53,6 @@ public class TimeTrialTests
         Relogio.timeTrialOn = false;
         Levels.Load("WallELevelFinal", () =>
         {
-            GameObject.Find("HUD").AddComponent<AudioSource>();
             display = Scenes.Obj("Tempo", 0, 5, typeof(TextMesh), typeof(Renderer), typeof(FlashRenderer), typeof(mostradorTempo));
             display.Get<FlashRenderer>().enabled = false;
             display.Get<FlashRenderer>().tempo = 0.1f;
@@ -103,7 +102,6 @@ public class LevelExitTests
     public void ExitReplacesTheStandingHeroAndLoadsTheNextScene()
     {
         GameObject hero = Stage.Level(0);
-        foreach (Transform child in hero.transform) if (child.GetComponent<SpriteAnimation>() != null) child.name = "Sprite";
         GameObject sair = Scenes.Obj("SairFase", 0, 0, typeof(Renderer), typeof(AudioSource), typeof(Move), typeof(BordaTravada), typeof(sairFase));
         sair.renderer.enabled = false;
         sair.Get<Move>().enabled = false;

@@ -99,7 +99,7 @@ stopMoving=true;
 GameObject.Find(vetorMenu.ToString()).transform.GetChild(0).gameObject.SetActive(true);
 }}
 if(apertou)
-	if(vertical&&Mathf.Abs(Input.GetAxis("Vertical"))==0||horizontal&&Mathf.Abs(Input.GetAxis("Horizontal"))==0){
+	if((!vertical||Mathf.Abs(Input.GetAxis("Vertical"))==0)&&(!horizontal||Mathf.Abs(Input.GetAxis("Horizontal"))==0)){
 	apertou=false;}
 }
 public virtual void Sound()

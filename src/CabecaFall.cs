@@ -473,10 +473,13 @@ public class CabecaFall : MonoBehaviour
 
     public void ExplosionObjChild()
     {
+        atualExplosion = (GameObject)Instantiate(explosionObj, GameObject.Find("ExplosionObj").transform.position, Quaternion.Euler(Vector3.zero));
+        atualExplosion.transform.parent = GameObject.Find("ExplosionObj").transform;
     }
 
     public void ExplosionObj()
     {
+        Instantiate(explosionObj, GameObject.Find("ExplosionObj").transform.position, Quaternion.Euler(Vector3.zero));
     }
 
 }

@@ -76,6 +76,15 @@ public class Upgrades : MonoBehaviour
                 PlayerController.puloDuplo = true;
                 CharacterStats.puloDuplo = true;
                 Destroy(this.gameObject);
+            }
+            if(municao)
+            {
+                GameObject.Find("Audio1").audio.PlayOneShot(audio.clip);
+                if(CharacterStats.upgradesColetados == null)
+                    CharacterStats.upgradesColetados = new int[8];
+                CharacterStats.upgradesColetados[meuNumero] = 1;
+                CharacterStats.municaoUp = true;
+                Destroy(this.gameObject);
             }			
         }
     }

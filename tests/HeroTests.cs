@@ -1,0 +1,331 @@
+using System;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// A level for the hero's jobs: the three heroes as their scripts expect them (with the swap
+/// effect, the CharacterOut body, the cable mode killPlayer clears and a ragdoll that revives),
+/// brought in by LevelBegin on a floor, with the HUD, its music and health refill bar, and the
+/// LoadNextLevel screen a lost life passes through. Each test adds its own objects.
+/// </summary>
+static class HeroStage
+{
+    public static GameObject Load(int firstNumber, Action extra, bool didi = false)
+    {
+        Stage.Fresh();
+        Clear();
+        CharacterStats.foundDidi = didi;
+        CharacterStats.firstNumber = firstNumber;
+        Host.Register("HeroLevel", () => { Level(); if (extra != null) extra(); });
+        Host.Register("LoadNextLevel", () =>
+        {
+            Scenes.Obj("LoadNextLevel", 0, 0, typeof(LoadNextLevel));
+            Scenes.Obj("Lifes", 0, 0, typeof(TextMesh));
+            Scenes.Obj("3Faces", 0, 0);
+            Scenes.Obj("GAME OVER", 0, 0, typeof(AudioSource));
+        });
+        Application.LoadLevel("HeroLevel");
+        Host.Step(250);
+        return Current();
+    }
+
+    /// <summary>The progress statics these tests change and Stage.Fresh leaves as they are.</summary>
+    public static void Clear()
+    {
+        CharacterStats.foundAfonso = CharacterStats.foundDidi = CharacterStats.foundBeto = false;
+        CharacterStats.afonsoShield = CharacterStats.didiShield = CharacterStats.betoShield = 0;
+        CharacterStats.afonsoArmaUp = CharacterStats.didiArmaUp = CharacterStats.betoArmaUp = false;
+        CharacterStats.municaoUp = CharacterStats.puloDuplo = false;
+        RealCheckPoint.checkNumber = 0;
+    }
+
+    /// <summary>The hero in play, or null while none is.</summary>
+    public static GameObject Current()
+    {
+        UnityEngine.Object[] heroes = UnityEngine.Object.FindObjectsOfType(typeof(PlayerController));
+        return heroes.Length == 0 ? null : ((PlayerController)heroes[0]).gameObject;
+    }
+
+    public static bool StepUntil(Func<bool> done, int frames)
+    {
+        for (int i = 0; i < frames && !done(); i++) Host.Step();
+        return done();
+    }
+
+    public static float Health() { return Current().Get<killPlayer>().health; }
+
+    /// <summary>A hazard on the floor, tagged as killPlayer's scripts take damage from.</summary>
+    public static GameObject Spike(float x, float width = 1)
+    {
+        GameObject spike = Scenes.Box("Espinho", x, -0.5f, width, 1, Scenes.Enemy);
+        spike.tag = "Deadly";
+        return spike;
+    }
+
+    static void Level()
+    {
+        Scenes.LevelBase(0, 0);
+        Scenes.Box("Chao", 20, -1.5f, 80, 1, Scenes.Terrain);
+        GameObject begin = Scenes.CharacterBegin();
+        var lb = Scenes.Obj("LevelBegin", 0, 0, typeof(LevelBegin)).Get<LevelBegin>();
+        lb.afonso = Hero("Afonso", begin);
+        lb.didi = Hero("Didi", begin);
+        lb.beto = Hero("Beto", begin);
+        lb.bordasInicio = Host.Prefab(Scenes.Obj("BordasInicio", 0, 0));
+        Scenes.Obj("prepare-se", 0, 3, typeof(Renderer));
+        Scenes.Hud();
+        GameObject hud = GameObject.Find("HUD");
+        hud.AddComponent<AudioSource>();
+        hud.Child("HealthPreto", 0, 0, typeof(Renderer));
+    }
+
+    static GameObject Hero(string name, GameObject begin)
+    {
+        GameObject hero = Scenes.Hero(name, 0, 0, begin);
+        hero.AddComponent<CaboMov>().enabled = false;
+        var change = hero.Get<ChangeCharacter>();
+        change.characterChange = Scenes.Effect("Troca");
+        GameObject characterOut = Scenes.Box("CharacterOut", 0, 0, 0.8f, 1.6f, Scenes.PlayerLayer, typeof(SpriteRenderer), typeof(killPlayer), typeof(CharacterOut));
+        characterOut.Get<killPlayer>().mesh = characterOut;
+        change.characterOut = Host.Prefab(characterOut);
+        GameObject ragDoll = Scenes.Obj("RagDoll", 0, 0, typeof(Revive));
+        ragDoll.Child("Corpo", 0, 0, typeof(Renderer));
+        hero.Get<killPlayer>().myRagDoll = Host.Prefab(ragDoll);
+        return hero;
+    }
+}
+
+/// <summary>Leaves the progress statics as a new run has them, for the test classes that come after.</summary>
+public abstract class HeroTest : IDisposable
+{
+    public void Dispose() { HeroStage.Clear(); }
+}
+
+/// <summary>Job 8: the fire key shoots the way the hero faces, and shots take their power off enemies.</summary>
+public class HeroWeaponTests : HeroTest
+{
+    static Bala Shoot()
+    {
+        Stage.Press(1, KeyCode.P);
+        return (Bala)UnityEngine.Object.FindObjectsOfType(typeof(Bala))[0];
+    }
+
+    [Fact]
+    public void ShotFliesTheWayTheHeroFacesAndTakesItsPowerOffTheEnemy()
+    {
+        GameObject hero = Stage.Level(0);
+        var enemy = GameObject.Find("Inimigo").Get<EnemyHit>();
+        Stage.Press(60, KeyCode.RightArrow);
+        Stage.Press(1, KeyCode.LeftArrow);
+        Bala back = Shoot();
+        Host.Step(20);
+        Assert.True(back.transform.position.x < hero.transform.position.x - 2);
+        Stage.Press(1, KeyCode.RightArrow);
+        Shoot();
+        Host.Step(60);
+        Assert.Equal(2f, enemy.life);
+    }
+
+    [Fact]
+    public void UpgradedShotDoublesTheDamage()
+    {
+        Stage.Level(0);
+        var enemy = GameObject.Find("Inimigo").Get<EnemyHit>();
+        CharacterStats.tiro = 1;
+        Stage.Press(60, KeyCode.RightArrow);
+        Shoot();
+        Host.Step(60);
+        Assert.Equal(1f, enemy.life);
+    }
+}
+
+/// <summary>Job 9: the switch key passes control between the heroes found; a fallen hero hands over.</summary>
+public class HeroSwitchTests : HeroTest
+{
+    [Fact]
+    public void SwitchKeyHandsControlToTheNextHeroButNotWhileBlinking()
+    {
+        GameObject afonso = HeroStage.Load(0, () => HeroStage.Spike(6), didi: true);
+        Stage.Press(1, KeyCode.Q);
+        GameObject didi = HeroStage.Current();
+        Assert.Equal("Didi", didi.name);
+        Assert.False(afonso.activeInHierarchy);
+        Host.Hold(KeyCode.RightArrow);
+        Assert.True(HeroStage.StepUntil(() => HeroStage.Health() < 7, 120));
+        Host.ReleaseAll();
+        Stage.Press(1, KeyCode.Q);
+        Assert.Same(didi, HeroStage.Current());
+        Host.Step(120);
+        Stage.Press(1, KeyCode.Q);
+        Assert.Same(afonso, HeroStage.Current());
+    }
+
+    [Fact]
+    public void FallenHeroHandsOverThroughCharacterOutAndCharacterBegin()
+    {
+        GameObject afonso = HeroStage.Load(0, () => HeroStage.Spike(10, 10), didi: true);
+        Host.Hold(KeyCode.RightArrow);
+        Assert.True(HeroStage.StepUntil(() => !afonso.activeInHierarchy, 600));
+        Host.ReleaseAll();
+        Assert.True(HeroStage.StepUntil(() => GameObject.Find("CharacterOut(Clone)") != null, 300));
+        Assert.True(HeroStage.StepUntil(() => GameObject.Find("CharacterBegin(Clone)") != null, 100));
+        Assert.True(HeroStage.StepUntil(() => HeroStage.Current() != null, 200));
+        Assert.Equal("Didi", HeroStage.Current().name);
+        Assert.Equal(new[] { HeroStage.Current() }, ChangeCharacter.characterArray);
+        Assert.Equal(new[] { afonso }, ChangeCharacter.deadCharacterArray);
+        Assert.Equal(2, CharacterStats.lifes);
+    }
+}
+
+/// <summary>Job 10: damage, blinking invulnerability, lives and the checkpoint a hero comes back at.</summary>
+public class HeroDamageTests : HeroTest
+{
+    [Fact]
+    public void DeadlyTouchCostsHealthAndStartsBlinkingInvulnerability()
+    {
+        GameObject hero = HeroStage.Load(0, () => HeroStage.Spike(6));
+        var kill = hero.Get<killPlayer>();
+        Host.Hold(KeyCode.RightArrow);
+        Assert.True(HeroStage.StepUntil(() => kill.health < 7, 120));
+        Assert.Equal(4f, kill.health);
+        Assert.True(HeroStage.StepUntil(() => !kill.mesh.renderer.enabled, 20));
+        Assert.True(kill.invencible && hero.Get<ChangeCharacter>().cantChange);
+        Assert.True(HeroStage.StepUntil(() => !kill.invencible, 120));
+        Assert.True(kill.mesh.renderer.enabled);
+        Assert.Equal(4f, kill.health);
+    }
+
+    [Fact]
+    public void LastHeroLosesALifeAndComesBackAtTheCheckPointPassed()
+    {
+        GameObject hero = HeroStage.Load(0, () =>
+        {
+            HeroStage.Spike(10, 10);
+            GameObject flag = Scenes.Box("CheckPoint", 3, 0, 1, 3, 0, typeof(AudioSource), typeof(RealCheckPoint));
+            flag.Get<BoxCollider>().isTrigger = true;
+            flag.Child("Bandeira", 0, 1, typeof(Renderer)).Child("Brilho", 0, 0).Inactive();
+            var check = flag.Get<RealCheckPoint>();
+            check.myNumber = 1;
+            check.mainCharacters = GameObject.Find("LevelBegin");
+            check.mainCharactersPos = new Vector3(3, 0, 0);
+            check.cameraOrtoPos = new Vector3(3, 2, 0);
+            check.horizontal = true;
+            check.startSection = Scenes.Obj("Inicio", 0, 0);
+            check.checkPointSection = Scenes.Obj("SecaoCheckPoint", 0, 0).Inactive();
+        });
+        Host.Hold(KeyCode.RightArrow);
+        Assert.True(HeroStage.StepUntil(() => !hero.activeInHierarchy, 600));
+        Host.ReleaseAll();
+        Assert.True(HeroStage.StepUntil(() => Application.loadedLevelName == "LoadNextLevel", 300));
+        Assert.Equal(1, CharacterStats.lifes);
+        Assert.True(HeroStage.StepUntil(() => Application.loadedLevelName == "HeroLevel", 200));
+        Assert.True(HeroStage.StepUntil(() => GameObject.Find("CharacterBegin(Clone)") != null, 100));
+        Assert.True(HeroStage.StepUntil(() => HeroStage.Current() != null, 300));
+        Host.Step(10);
+        Assert.Equal(3f, HeroStage.Current().transform.position.x, 2);
+        Assert.Equal(-0.2f, HeroStage.Current().transform.position.y, 2);
+        Assert.Equal(7f, HeroStage.Health());
+    }
+}
+
+/// <summary>Job 11: coins add to the money, health refills stop at full health.</summary>
+public class HeroPickupTests : HeroTest
+{
+    static GameObject Refill(float x)
+    {
+        GameObject life = Scenes.Box("BigLife", x, 0, 0.5f, 0.5f, 0, typeof(Renderer), typeof(AudioSource), typeof(PowerUp));
+        life.Get<AudioSource>().clip = new AudioClip { name = "vida" };
+        life.Get<PowerUp>().collisionMask = 1 << Scenes.Terrain;
+        return life;
+    }
+
+    [Fact]
+    public void CoinAddsItsValueAndRefillsRaiseHealthUpToTheLimit()
+    {
+        HeroStage.Load(0, () => { Scenes.Coin(2, 0); HeroStage.Spike(6); Refill(-3); Refill(-5); });
+        Host.Hold(KeyCode.RightArrow);
+        Assert.True(HeroStage.StepUntil(() => HeroStage.Health() < 7, 120));
+        Host.ReleaseAll();
+        Assert.Equal(10, CharacterStats.dinheiro);
+        Assert.Equal(4f, HeroStage.Health());
+        Host.Step(100);
+        Host.Hold(KeyCode.LeftArrow);
+        Assert.True(HeroStage.StepUntil(() => HeroStage.Current().transform.position.x < -3.5f, 300));
+        Assert.Equal(6f, HeroStage.Health());
+        Assert.True(HeroStage.StepUntil(() => HeroStage.Current().transform.position.x < -6, 300));
+        Assert.Equal(7f, HeroStage.Health());
+        Assert.Equal(1f, Time.timeScale);
+    }
+}
+
+/// <summary>Job 13: the HUD shows the money and the health bar follows the hero's health.</summary>
+public class HeroHudTests : HeroTest
+{
+    [Fact]
+    public void HudShowsTheMoneyAndFollowsHealth()
+    {
+        HeroStage.Load(0, () => { Scenes.Coin(2, 0); HeroStage.Spike(6); });
+        Transform bar = GameObject.Find("HealthBar").transform;
+        Assert.Equal(0.05f, bar.localScale.y, 3);
+        Host.Hold(KeyCode.RightArrow);
+        Assert.True(HeroStage.StepUntil(() => HeroStage.Health() < 7, 120));
+        Host.ReleaseAll();
+        Host.Step(25);
+        Assert.Equal("$0000010", GameObject.Find("Dinheiro").Get<TextMesh>().text);
+        Assert.Equal("$0000010", GameObject.Find("DinheiroSombra").Get<TextMesh>().text);
+        Assert.Equal(Mathf.Ceil(3 * 8.28f) + 0.05f, bar.localScale.y, 3);
+    }
+}
+
+/// <summary>Job 12: upgrades the hero touches, and the collected-items screen that shows them.</summary>
+public class UpgradeTests : HeroTest
+{
+    static Upgrades upgrade;
+
+    /// <summary>An upgrade under its holder; it hides at start until the capsule hands it over.</summary>
+    static void Place()
+    {
+        GameObject item = Scenes.Obj("Upgrade", 3, 0).Child("UpgradeItem", 0, 0, typeof(BoxCollider), typeof(Renderer), typeof(AudioSource), typeof(Upgrades));
+        item.Get<AudioSource>().clip = new AudioClip { name = "upgrade" };
+        upgrade = item.Get<Upgrades>();
+        upgrade.meuNumero = 4;
+        upgrade.creuza = Scenes.Obj("Creuza", 0, 0).Inactive();
+    }
+
+    [Fact]
+    public void AmmoUpgradeIsTakenAndShownOnTheCollectedItems()
+    {
+        GameObject menu = null;
+        HeroStage.Load(0, () =>
+        {
+            Place();
+            upgrade.municao = true;
+            menu = Scenes.Obj("ItensColetados", 0, 0, typeof(MenuItensColetados)).Inactive();
+            menu.Child("Municao", 0, 0, typeof(Renderer)).Get<Renderer>().enabled = false;
+        });
+        GameObject item = upgrade.gameObject;
+        item.SetActive(true);
+        Stage.Press(60, KeyCode.RightArrow);
+        Assert.True(CharacterStats.municaoUp);
+        Assert.Equal(1, CharacterStats.upgradesColetados[4]);
+        Assert.True(item == null);
+        Assert.Contains(GameObject.Find("Audio1").audio.played, c => c.name == "upgrade");
+        menu.SetActive(true);
+        Assert.True(GameObject.Find("Municao").renderer.enabled);
+    }
+
+    [Fact]
+    public void ShieldUpgradeAlreadyOwnedShowsTheNoticeOnce()
+    {
+        HeroStage.Load(0, () => { Place(); upgrade.vida = true; });
+        CharacterStats.afonsoShield = 3;
+        upgrade.gameObject.SetActive(true);
+        Stage.Press(60, KeyCode.RightArrow);
+        Assert.True(upgrade.creuza.activeSelf);
+        upgrade.creuza.SetActive(false);
+        Stage.Press(60, KeyCode.LeftArrow);
+        Assert.False(upgrade.creuza.activeSelf);
+        Assert.True(upgrade != null);
+        Assert.Equal(0, CharacterStats.upgradesColetados[4]);
+    }
+}

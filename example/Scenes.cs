@@ -120,13 +120,14 @@ public static class Scenes
     /// <summary>
     /// A hero as its scripts expect it: a holder parent (moving platforms carry the holder), a box
     /// on the player layer with a kinematic body, the sprite child that SpriteAnimation drives,
-    /// and the gun tip that AimControl finds as "Arma" + name. The hero starts inactive.
+    /// the gun tip that AimControl finds as "Arma" + name, the disabled cable mode that killPlayer
+    /// clears, and the swap effect, exit body and ragdoll it leaves behind. The hero starts inactive.
     /// </summary>
     public static GameObject Hero(string name, float x, float y, GameObject characterBegin)
     {
         GameObject holder = Obj(name + "Holder", x, y);
         GameObject hero = holder.Child(name, 0, 0, typeof(AudioSource), typeof(BoxCollider), typeof(Rigidbody),
-            typeof(PlayerController), typeof(AimControl), typeof(ChangeCharacter), typeof(killPlayer), typeof(EscadaMov));
+            typeof(PlayerController), typeof(AimControl), typeof(ChangeCharacter), typeof(killPlayer), typeof(EscadaMov), typeof(CaboMov));
         hero.tag = "Player";
         hero.layer = PlayerLayer;
         hero.Get<BoxCollider>().size = new Vector3(0.8f, 1.6f, 0.8f);
@@ -160,19 +161,25 @@ public static class Scenes
 
         var change = hero.Get<ChangeCharacter>();
         change.characterBegin = characterBegin;
-        change.characterOut = CharacterOut();
+        change.characterChange = Effect("Troca");
+        GameObject characterOut = Box("CharacterOut", 0, 0, 0.8f, 1.6f, PlayerLayer, typeof(SpriteRenderer), typeof(killPlayer), typeof(CharacterOut));
+        characterOut.Get<killPlayer>().mesh = characterOut;
+        change.characterOut = Host.Prefab(characterOut);
 
         var kill = hero.Get<killPlayer>();
         kill.mesh = mesh;
         kill.danoExtra = 2;
         kill.hitSound = new AudioClip { name = "hit" };
-        kill.myRagDoll = Host.Prefab(Obj("RagDoll", 0, 0));
+        GameObject ragDoll = Obj("RagDoll", 0, 0, typeof(Revive));
+        ragDoll.Child("Corpo", 0, 0, typeof(Renderer));
+        kill.myRagDoll = Host.Prefab(ragDoll);
 
         var ladder = hero.Get<EscadaMov>();
         ladder.enabled = false;
         ladder.collisionMask = 1 << Terrain;
         ladder.specialMask = 1 << Ladders;
         ladder.arma = gun;
+        hero.Get<CaboMov>().enabled = false;
         hero.SetActive(false);
         return hero;
     }
@@ -204,11 +211,6 @@ public static class Scenes
         return Host.Prefab(begin);
     }
 
-    static GameObject CharacterOut()
-    {
-        return Host.Prefab(Obj("CharacterOut", 0, 0, typeof(SpriteRenderer), typeof(CharacterOut)));
-    }
-
     /// <summary>The camera, spawn point and sound objects that every level's scripts find by name.</summary>
     public static void LevelBase(float x, float y)
     {
@@ -238,7 +240,7 @@ public static class Scenes
         lb.bordasInicio = Host.Prefab(Obj("BordasInicio", 0, 0));
         Obj("prepare-se", 0, 3, typeof(Renderer));
         Hud();
-        GameObject enemy = Box("Inimigo", 12, 0, 1, 2, Enemy, typeof(Renderer), typeof(EnemyHit));
+        GameObject enemy = Box("Inimigo", 12, 0, 1, 2, Enemy, typeof(Renderer), typeof(AudioSource), typeof(EnemyHit));
         enemy.Get<EnemyHit>().life = 3;
         enemy.Get<EnemyHit>().myDeath = Effect("Explosao");
         enemy.Get<EnemyHit>().sprites = new GameObject[0];
@@ -256,7 +258,7 @@ public static class Scenes
         return coin;
     }
 
-    /// <summary>The HUD the level's scripts look up, which also plays the music: faces, health bar with shields, money.</summary>
+    /// <summary>The HUD the level's scripts look up, which also plays the music: faces, health bar with shields and refill bar, money.</summary>
     public static void Hud()
     {
         GameObject hud = Obj("HUD", 0, 6, typeof(AudioSource), typeof(MoveUntil), typeof(HUDController));
@@ -272,6 +274,7 @@ public static class Scenes
         bar.Child("HealthBar", 0, 0, typeof(HealthBar));
         for (int i = 1; i <= 3; i++) hud.Child("Shield" + i, 0, 0, typeof(SpriteRenderer));
         hud.Child("DefesaBar", 0, 0, typeof(SpriteRenderer));
+        hud.Child("HealthPreto", 0, 0, typeof(Renderer));
         GameObject money = hud.Child("Dinheiro", 0, 0, typeof(TextMesh), typeof(dinheiroHUD));
         money.Get<dinheiroHUD>().sombra = hud.Child("DinheiroSombra", 0, 0, typeof(TextMesh));
     }

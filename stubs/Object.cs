@@ -95,7 +95,7 @@ namespace UnityEngine
         public GameObject gameObject { get { return this; } }
         public bool activeSelf { get { return activeSelfFlag; } }
 
-        internal bool activeInHierarchy
+        public bool activeInHierarchy
         {
             get { return activeSelfFlag && !destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
         }

@@ -13,7 +13,6 @@ static class HeroStage
     public static GameObject Load(int firstNumber, Action extra, bool didi = false)
     {
         Stage.Fresh();
-        Clear();
         CharacterStats.foundDidi = didi;
         CharacterStats.firstNumber = firstNumber;
         Host.Register("HeroLevel", () => { Level(); if (extra != null) extra(); });
@@ -27,16 +26,6 @@ static class HeroStage
         Application.LoadLevel("HeroLevel");
         Host.Step(250);
         return Current();
-    }
-
-    /// <summary>The progress statics these tests change and Stage.Fresh leaves as they are.</summary>
-    public static void Clear()
-    {
-        CharacterStats.foundAfonso = CharacterStats.foundDidi = CharacterStats.foundBeto = false;
-        CharacterStats.afonsoShield = CharacterStats.didiShield = CharacterStats.betoShield = 0;
-        CharacterStats.afonsoArmaUp = CharacterStats.didiArmaUp = CharacterStats.betoArmaUp = false;
-        CharacterStats.municaoUp = CharacterStats.puloDuplo = false;
-        RealCheckPoint.checkNumber = 0;
     }
 
     /// <summary>The hero in play, or null while none is.</summary>
@@ -68,41 +57,17 @@ static class HeroStage
         Scenes.Box("Chao", 20, -1.5f, 80, 1, Scenes.Terrain);
         GameObject begin = Scenes.CharacterBegin();
         var lb = Scenes.Obj("LevelBegin", 0, 0, typeof(LevelBegin)).Get<LevelBegin>();
-        lb.afonso = Hero("Afonso", begin);
-        lb.didi = Hero("Didi", begin);
-        lb.beto = Hero("Beto", begin);
+        lb.afonso = Scenes.Hero("Afonso", 0, 0, begin);
+        lb.didi = Scenes.Hero("Didi", 0, 0, begin);
+        lb.beto = Scenes.Hero("Beto", 0, 0, begin);
         lb.bordasInicio = Host.Prefab(Scenes.Obj("BordasInicio", 0, 0));
         Scenes.Obj("prepare-se", 0, 3, typeof(Renderer));
         Scenes.Hud();
-        GameObject hud = GameObject.Find("HUD");
-        hud.AddComponent<AudioSource>();
-        hud.Child("HealthPreto", 0, 0, typeof(Renderer));
     }
-
-    static GameObject Hero(string name, GameObject begin)
-    {
-        GameObject hero = Scenes.Hero(name, 0, 0, begin);
-        hero.AddComponent<CaboMov>().enabled = false;
-        var change = hero.Get<ChangeCharacter>();
-        change.characterChange = Scenes.Effect("Troca");
-        GameObject characterOut = Scenes.Box("CharacterOut", 0, 0, 0.8f, 1.6f, Scenes.PlayerLayer, typeof(SpriteRenderer), typeof(killPlayer), typeof(CharacterOut));
-        characterOut.Get<killPlayer>().mesh = characterOut;
-        change.characterOut = Host.Prefab(characterOut);
-        GameObject ragDoll = Scenes.Obj("RagDoll", 0, 0, typeof(Revive));
-        ragDoll.Child("Corpo", 0, 0, typeof(Renderer));
-        hero.Get<killPlayer>().myRagDoll = Host.Prefab(ragDoll);
-        return hero;
-    }
-}
-
-/// <summary>Leaves the progress statics as a new run has them, for the test classes that come after.</summary>
-public abstract class HeroTest : IDisposable
-{
-    public void Dispose() { HeroStage.Clear(); }
 }
 
 /// <summary>Job 8: the fire key shoots the way the hero faces, and shots take their power off enemies.</summary>
-public class HeroWeaponTests : HeroTest
+public class HeroWeaponTests
 {
     static Bala Shoot()
     {
@@ -140,7 +105,7 @@ public class HeroWeaponTests : HeroTest
 }
 
 /// <summary>Job 9: the switch key passes control between the heroes found; a fallen hero hands over.</summary>
-public class HeroSwitchTests : HeroTest
+public class HeroSwitchTests
 {
     [Fact]
     public void SwitchKeyHandsControlToTheNextHeroButNotWhileBlinking()
@@ -178,7 +143,7 @@ public class HeroSwitchTests : HeroTest
 }
 
 /// <summary>Job 10: damage, blinking invulnerability, lives and the checkpoint a hero comes back at.</summary>
-public class HeroDamageTests : HeroTest
+public class HeroDamageTests
 {
     [Fact]
     public void DeadlyTouchCostsHealthAndStartsBlinkingInvulnerability()
@@ -229,7 +194,7 @@ public class HeroDamageTests : HeroTest
 }
 
 /// <summary>Job 11: coins add to the money, health refills stop at full health.</summary>
-public class HeroPickupTests : HeroTest
+public class HeroPickupTests
 {
     static GameObject Refill(float x)
     {
@@ -259,7 +224,7 @@ public class HeroPickupTests : HeroTest
 }
 
 /// <summary>Job 13: the HUD shows the money and the health bar follows the hero's health.</summary>
-public class HeroHudTests : HeroTest
+public class HeroHudTests
 {
     [Fact]
     public void HudShowsTheMoneyAndFollowsHealth()
@@ -278,7 +243,7 @@ public class HeroHudTests : HeroTest
 }
 
 /// <summary>Job 12: upgrades the hero touches, and the collected-items screen that shows them.</summary>
-public class UpgradeTests : HeroTest
+public class UpgradeTests
 {
     static Upgrades upgrade;
 

@@ -51,6 +51,7 @@ public class VendingMachine : MonoBehaviour
             existing1.z = value1;
             transform.localScale = existing1;
         }
+        Next();
     }
 
     public virtual IEnumerator Throw()

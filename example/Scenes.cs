@@ -223,23 +223,28 @@ public static class Scenes
     }
 
     /// <summary>
-    /// The first level: LevelBegin brings in the hero chosen on ChooseCharacter, on a floor with
-    /// a wall, one enemy, coins and the HUD.
+    /// The start every level here shares: camera, spawn point, a floor, LevelBegin with the three
+    /// heroes (it brings in the one CharacterStats.firstNumber names), and the HUD.
     /// </summary>
-    static void IntroLevelFinal2()
+    public static void LevelStart()
     {
         LevelBase(0, 0);
         Box("Chao", 20, -1.5f, 60, 1, Terrain);
-        Box("Parede", 30, 2, 1, 8, Terrain);
         GameObject begin = CharacterBegin();
-        GameObject level = Obj("LevelBegin", 0, 0, typeof(LevelBegin));
-        var lb = level.Get<LevelBegin>();
+        var lb = Obj("LevelBegin", 0, 0, typeof(LevelBegin)).Get<LevelBegin>();
         lb.afonso = Hero("Afonso", 0, 0, begin);
         lb.didi = Hero("Didi", 0, 0, begin);
         lb.beto = Hero("Beto", 0, 0, begin);
         lb.bordasInicio = Host.Prefab(Obj("BordasInicio", 0, 0));
         Obj("prepare-se", 0, 3, typeof(Renderer));
         Hud();
+    }
+
+    /// <summary>The first level: the level start with a wall, one enemy and coins.</summary>
+    static void IntroLevelFinal2()
+    {
+        LevelStart();
+        Box("Parede", 30, 2, 1, 8, Terrain);
         GameObject enemy = Box("Inimigo", 12, 0, 1, 2, Enemy, typeof(Renderer), typeof(AudioSource), typeof(EnemyHit));
         enemy.Get<EnemyHit>().life = 3;
         enemy.Get<EnemyHit>().myDeath = Effect("Explosao");

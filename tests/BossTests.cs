@@ -11,24 +11,14 @@ public class BossTests
     /// </summary>
     static void Arena(Action build)
     {
-        Stage.Build(() =>
+        Stage.Level("Arena", 0, () =>
         {
-            Scenes.LevelBase(0, 0);
-            Scenes.Box("Chao", 0, -1.5f, 80, 1, Scenes.Terrain);
-            GameObject begin = Scenes.CharacterBegin();
-            var lb = Scenes.Obj("LevelBegin", 0, 0, typeof(LevelBegin)).Get<LevelBegin>();
-            lb.afonso = Scenes.Hero("Afonso", 0, 0, begin);
-            lb.didi = Scenes.Hero("Didi", 0, 0, begin);
-            lb.beto = Scenes.Hero("Beto", 0, 0, begin);
-            lb.bordasInicio = Host.Prefab(Scenes.Obj("BordasInicio", 0, 0));
-            Scenes.Obj("prepare-se", 0, 3, typeof(Renderer));
-            Scenes.Hud();
+            Scenes.Box("ChaoArena", 0, -1.5f, 80, 1, Scenes.Terrain);
             music = Scenes.Obj("Musica", 0, 0, typeof(AudioSource));
             bossMusic = Scenes.Obj("BossMusic", 0, 0, typeof(AudioSource)).Inactive();
             bossBar = Scenes.Obj("BossBar", 0, 5).Inactive();
             build();
         });
-        Host.Step(250);
     }
 
     static GameObject music, bossMusic, bossBar;

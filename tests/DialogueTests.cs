@@ -27,7 +27,7 @@ public class DialogueTests
     {
         const string l1 = "Entao voce chegou ate aqui...", l2 = "Mas a sua jornada acaba hoje,", l3 = "heroi. Hahaha";
         GameObject dialogo = null, didi = null;
-        GameObject hero = EnemyTests.Level(() =>
+        GameObject hero = Stage.Level("Fase", 0, () =>
         {
             GameObject sith = Scenes.Obj("SithDialogo", 0, 0, typeof(SithDialogoPrimeiraFase)).Inactive();
             var s = sith.Get<SithDialogoPrimeiraFase>();

@@ -7,32 +7,6 @@ using Xunit;
 public class EnemyTests
 {
     /// <summary>
-    /// A level like the example's first one (camera, floor, HUD, the heroes LevelBegin brings in)
-    /// with a test's own objects; steps until Afonso has landed and can act, and returns him.
-    /// </summary>
-    internal static GameObject Level(Action objects)
-    {
-        Stage.Fresh();
-        Host.Register("Fase", () =>
-        {
-            Scenes.LevelBase(0, 0);
-            Scenes.Box("Chao", 20, -1.5f, 60, 1, Scenes.Terrain);
-            GameObject begin = Scenes.CharacterBegin();
-            var lb = Scenes.Obj("LevelBegin", 0, 0, typeof(LevelBegin)).Get<LevelBegin>();
-            lb.afonso = Scenes.Hero("Afonso", 0, 0, begin);
-            lb.didi = Scenes.Hero("Didi", 0, 0, begin);
-            lb.beto = Scenes.Hero("Beto", 0, 0, begin);
-            lb.bordasInicio = Host.Prefab(Scenes.Obj("BordasInicio", 0, 0));
-            Scenes.Obj("prepare-se", 0, 3, typeof(Renderer));
-            Scenes.Hud();
-            objects();
-        });
-        Application.LoadLevel("Fase");
-        Host.Step(250);
-        return GameObject.Find("Afonso");
-    }
-
-    /// <summary>
     /// A Terminator behind its spawner stays off until the camera, following the running hero,
     /// reaches it; it walks at the hero, turns at a low crate in its way, and three shots kill it.
     /// </summary>
@@ -40,7 +14,7 @@ public class EnemyTests
     public void SpawnedTerminatorTurnsAtAWallAndDiesWhenShot()
     {
         GameObject terminator = null;
-        Level(() =>
+        Stage.Level("Fase", 0, () =>
         {
             Scenes.Box("Caixa", 18.5f, -0.75f, 1, 0.5f, Scenes.Terrain);
             terminator = Scenes.Box("Terminator", 20, 0.2f, 1, 2, Scenes.Enemy, typeof(Renderer), typeof(AudioSource), typeof(EnemyHit), typeof(Terminator));
@@ -77,7 +51,7 @@ public class EnemyTests
     public void RespawningEnemyComesBackWhenItsSpawnerIsSeenAgain()
     {
         GameObject enemy = null;
-        Level(() =>
+        Stage.Level("Fase", 0, () =>
         {
             enemy = Scenes.Box("Inimigo", 20, 0, 1, 2, Scenes.Enemy, typeof(Renderer), typeof(AudioSource), typeof(EnemyHit));
             var e = enemy.Get<EnemyHit>();
@@ -138,7 +112,7 @@ public class EnemyTests
     public void VendingMachineThrowsCansAndAfterItsCrouchThrowsAgain()
     {
         VendingMachine m = null;
-        Level(() => m = Machine());
+        Stage.Level("Fase", 0, () => m = Machine());
         m.transform.parent.gameObject.SetActive(true);
         List<GameObject> first = Throws(m, 60);
         Assert.Single(first);
@@ -151,7 +125,7 @@ public class EnemyTests
     public void JumpingVendingMachineTurnsAtAWallAndThrowsOnAfterItsJumpClip()
     {
         VendingMachine m = null;
-        Level(() =>
+        Stage.Level("Fase", 0, () =>
         {
             Scenes.Box("Parede", 5, 0, 1, 2, Scenes.Terrain);
             m = Machine();

@@ -3,19 +3,18 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// A level for the hero's jobs: the three heroes as their scripts expect them (with the swap
-/// effect, the CharacterOut body, the cable mode killPlayer clears and a ragdoll that revives),
-/// brought in by LevelBegin on a floor, with the HUD, its music and health refill bar, and the
+/// The level the hero's jobs run in (the example's level start, Didi found or not), with the
 /// LoadNextLevel screen a lost life passes through. Each test adds its own objects.
 /// </summary>
 static class HeroStage
 {
     public static GameObject Load(int firstNumber, Action extra, bool didi = false)
     {
-        Stage.Fresh();
-        CharacterStats.foundDidi = didi;
-        CharacterStats.firstNumber = firstNumber;
-        Host.Register("HeroLevel", () => { Level(); if (extra != null) extra(); });
+        GameObject hero = Stage.Level("HeroLevel", firstNumber, () =>
+        {
+            CharacterStats.foundDidi = didi;
+            if (extra != null) extra();
+        });
         Host.Register("LoadNextLevel", () =>
         {
             Scenes.Obj("LoadNextLevel", 0, 0, typeof(LoadNextLevel));
@@ -23,25 +22,10 @@ static class HeroStage
             Scenes.Obj("3Faces", 0, 0);
             Scenes.Obj("GAME OVER", 0, 0, typeof(AudioSource));
         });
-        Application.LoadLevel("HeroLevel");
-        Host.Step(250);
-        return Current();
+        return hero;
     }
 
-    /// <summary>The hero in play, or null while none is.</summary>
-    public static GameObject Current()
-    {
-        UnityEngine.Object[] heroes = UnityEngine.Object.FindObjectsOfType(typeof(PlayerController));
-        return heroes.Length == 0 ? null : ((PlayerController)heroes[0]).gameObject;
-    }
-
-    public static bool StepUntil(Func<bool> done, int frames)
-    {
-        for (int i = 0; i < frames && !done(); i++) Host.Step();
-        return done();
-    }
-
-    public static float Health() { return Current().Get<killPlayer>().health; }
+    public static float Health() { return Stage.Hero().Get<killPlayer>().health; }
 
     /// <summary>A hazard on the floor, tagged as killPlayer's scripts take damage from.</summary>
     public static GameObject Spike(float x, float width = 1)
@@ -49,20 +33,6 @@ static class HeroStage
         GameObject spike = Scenes.Box("Espinho", x, -0.5f, width, 1, Scenes.Enemy);
         spike.tag = "Deadly";
         return spike;
-    }
-
-    static void Level()
-    {
-        Scenes.LevelBase(0, 0);
-        Scenes.Box("Chao", 20, -1.5f, 80, 1, Scenes.Terrain);
-        GameObject begin = Scenes.CharacterBegin();
-        var lb = Scenes.Obj("LevelBegin", 0, 0, typeof(LevelBegin)).Get<LevelBegin>();
-        lb.afonso = Scenes.Hero("Afonso", 0, 0, begin);
-        lb.didi = Scenes.Hero("Didi", 0, 0, begin);
-        lb.beto = Scenes.Hero("Beto", 0, 0, begin);
-        lb.bordasInicio = Host.Prefab(Scenes.Obj("BordasInicio", 0, 0));
-        Scenes.Obj("prepare-se", 0, 3, typeof(Renderer));
-        Scenes.Hud();
     }
 }
 
@@ -112,17 +82,17 @@ public class HeroSwitchTests
     {
         GameObject afonso = HeroStage.Load(0, () => HeroStage.Spike(6), didi: true);
         Stage.Press(1, KeyCode.Q);
-        GameObject didi = HeroStage.Current();
+        GameObject didi = Stage.Hero();
         Assert.Equal("Didi", didi.name);
         Assert.False(afonso.activeInHierarchy);
         Host.Hold(KeyCode.RightArrow);
-        Assert.True(HeroStage.StepUntil(() => HeroStage.Health() < 7, 120));
+        Assert.True(Stage.StepUntil(() => HeroStage.Health() < 7, 120));
         Host.ReleaseAll();
         Stage.Press(1, KeyCode.Q);
-        Assert.Same(didi, HeroStage.Current());
+        Assert.Same(didi, Stage.Hero());
         Host.Step(120);
         Stage.Press(1, KeyCode.Q);
-        Assert.Same(afonso, HeroStage.Current());
+        Assert.Same(afonso, Stage.Hero());
     }
 
     [Fact]
@@ -130,13 +100,13 @@ public class HeroSwitchTests
     {
         GameObject afonso = HeroStage.Load(0, () => HeroStage.Spike(10, 10), didi: true);
         Host.Hold(KeyCode.RightArrow);
-        Assert.True(HeroStage.StepUntil(() => !afonso.activeInHierarchy, 600));
+        Assert.True(Stage.StepUntil(() => !afonso.activeInHierarchy, 600));
         Host.ReleaseAll();
-        Assert.True(HeroStage.StepUntil(() => GameObject.Find("CharacterOut(Clone)") != null, 300));
-        Assert.True(HeroStage.StepUntil(() => GameObject.Find("CharacterBegin(Clone)") != null, 100));
-        Assert.True(HeroStage.StepUntil(() => HeroStage.Current() != null, 200));
-        Assert.Equal("Didi", HeroStage.Current().name);
-        Assert.Equal(new[] { HeroStage.Current() }, ChangeCharacter.characterArray);
+        Assert.True(Stage.StepUntil(() => GameObject.Find("CharacterOut(Clone)") != null, 300));
+        Assert.True(Stage.StepUntil(() => GameObject.Find("CharacterBegin(Clone)") != null, 100));
+        Assert.True(Stage.StepUntil(() => Stage.Hero() != null, 200));
+        Assert.Equal("Didi", Stage.Hero().name);
+        Assert.Equal(new[] { Stage.Hero() }, ChangeCharacter.characterArray);
         Assert.Equal(new[] { afonso }, ChangeCharacter.deadCharacterArray);
         Assert.Equal(2, CharacterStats.lifes);
     }
@@ -151,11 +121,11 @@ public class HeroDamageTests
         GameObject hero = HeroStage.Load(0, () => HeroStage.Spike(6));
         var kill = hero.Get<killPlayer>();
         Host.Hold(KeyCode.RightArrow);
-        Assert.True(HeroStage.StepUntil(() => kill.health < 7, 120));
+        Assert.True(Stage.StepUntil(() => kill.health < 7, 120));
         Assert.Equal(4f, kill.health);
-        Assert.True(HeroStage.StepUntil(() => !kill.mesh.renderer.enabled, 20));
+        Assert.True(Stage.StepUntil(() => !kill.mesh.renderer.enabled, 20));
         Assert.True(kill.invencible && hero.Get<ChangeCharacter>().cantChange);
-        Assert.True(HeroStage.StepUntil(() => !kill.invencible, 120));
+        Assert.True(Stage.StepUntil(() => !kill.invencible, 120));
         Assert.True(kill.mesh.renderer.enabled);
         Assert.Equal(4f, kill.health);
     }
@@ -179,16 +149,16 @@ public class HeroDamageTests
             check.checkPointSection = Scenes.Obj("SecaoCheckPoint", 0, 0).Inactive();
         });
         Host.Hold(KeyCode.RightArrow);
-        Assert.True(HeroStage.StepUntil(() => !hero.activeInHierarchy, 600));
+        Assert.True(Stage.StepUntil(() => !hero.activeInHierarchy, 600));
         Host.ReleaseAll();
-        Assert.True(HeroStage.StepUntil(() => Application.loadedLevelName == "LoadNextLevel", 300));
+        Assert.True(Stage.StepUntil(() => Application.loadedLevelName == "LoadNextLevel", 300));
         Assert.Equal(1, CharacterStats.lifes);
-        Assert.True(HeroStage.StepUntil(() => Application.loadedLevelName == "HeroLevel", 200));
-        Assert.True(HeroStage.StepUntil(() => GameObject.Find("CharacterBegin(Clone)") != null, 100));
-        Assert.True(HeroStage.StepUntil(() => HeroStage.Current() != null, 300));
+        Assert.True(Stage.StepUntil(() => Application.loadedLevelName == "HeroLevel", 200));
+        Assert.True(Stage.StepUntil(() => GameObject.Find("CharacterBegin(Clone)") != null, 100));
+        Assert.True(Stage.StepUntil(() => Stage.Hero() != null, 300));
         Host.Step(10);
-        Assert.Equal(3f, HeroStage.Current().transform.position.x, 2);
-        Assert.Equal(-0.2f, HeroStage.Current().transform.position.y, 2);
+        Assert.Equal(3f, Stage.Hero().transform.position.x, 2);
+        Assert.Equal(-0.2f, Stage.Hero().transform.position.y, 2);
         Assert.Equal(7f, HeroStage.Health());
     }
 }
@@ -209,15 +179,15 @@ public class HeroPickupTests
     {
         HeroStage.Load(0, () => { Scenes.Coin(2, 0); HeroStage.Spike(6); Refill(-3); Refill(-5); });
         Host.Hold(KeyCode.RightArrow);
-        Assert.True(HeroStage.StepUntil(() => HeroStage.Health() < 7, 120));
+        Assert.True(Stage.StepUntil(() => HeroStage.Health() < 7, 120));
         Host.ReleaseAll();
         Assert.Equal(10, CharacterStats.dinheiro);
         Assert.Equal(4f, HeroStage.Health());
         Host.Step(100);
         Host.Hold(KeyCode.LeftArrow);
-        Assert.True(HeroStage.StepUntil(() => HeroStage.Current().transform.position.x < -3.5f, 300));
+        Assert.True(Stage.StepUntil(() => Stage.Hero().transform.position.x < -3.5f, 300));
         Assert.Equal(6f, HeroStage.Health());
-        Assert.True(HeroStage.StepUntil(() => HeroStage.Current().transform.position.x < -6, 300));
+        Assert.True(Stage.StepUntil(() => Stage.Hero().transform.position.x < -6, 300));
         Assert.Equal(7f, HeroStage.Health());
         Assert.Equal(1f, Time.timeScale);
     }
@@ -233,7 +203,7 @@ public class HeroHudTests
         Transform bar = GameObject.Find("HealthBar").transform;
         Assert.Equal(0.05f, bar.localScale.y, 3);
         Host.Hold(KeyCode.RightArrow);
-        Assert.True(HeroStage.StepUntil(() => HeroStage.Health() < 7, 120));
+        Assert.True(Stage.StepUntil(() => HeroStage.Health() < 7, 120));
         Host.ReleaseAll();
         Host.Step(25);
         Assert.Equal("$0000010", GameObject.Find("Dinheiro").Get<TextMesh>().text);

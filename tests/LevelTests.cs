@@ -10,32 +10,18 @@ static class Levels
     /// <summary>The example's level ground (camera, spawn, floor, wall, LevelBegin, HUD) under the given scene name, plus the test's own objects; returns the landed hero.</summary>
     public static GameObject Load(string scene, Action extra)
     {
-        Stage.Fresh();
-        Host.Register(scene, () =>
+        return Stage.Level(scene, 0, () =>
         {
-            Scenes.LevelBase(0, 0);
-            Scenes.Box("Chao", 20, -1.5f, 60, 1, Scenes.Terrain);
             Scenes.Box("Parede", 30, 2, 1, 8, Scenes.Terrain);
-            GameObject begin = Scenes.CharacterBegin();
-            var lb = Scenes.Obj("LevelBegin", 0, 0, typeof(LevelBegin)).Get<LevelBegin>();
-            lb.afonso = Scenes.Hero("Afonso", 0, 0, begin);
-            lb.didi = Scenes.Hero("Didi", 0, 0, begin);
-            lb.beto = Scenes.Hero("Beto", 0, 0, begin);
-            lb.bordasInicio = Host.Prefab(Scenes.Obj("BordasInicio", 0, 0));
-            Scenes.Obj("prepare-se", 0, 3, typeof(Renderer));
-            Scenes.Hud();
             extra();
         });
-        Application.LoadLevel(scene);
-        Host.Step(250);
-        return ((PlayerController)Object.FindObjectsOfType(typeof(PlayerController))[0]).gameObject;
     }
 
     /// <summary>Holds the keys until the condition holds (at most the given frames), then releases them.</summary>
     public static void HoldUntil(Func<bool> done, int frames, params KeyCode[] keys)
     {
         Host.Hold(keys);
-        for (int i = 0; i < frames && !done(); i++) Host.Step(1);
+        Stage.StepUntil(done, frames);
         Host.Release(keys);
     }
 }

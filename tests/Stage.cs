@@ -47,10 +47,37 @@ public static class Stage
     public static GameObject Level(int firstNumber)
     {
         Fresh();
+        return Load("IntroLevelFinal2", firstNumber);
+    }
+
+    /// <summary>A level of the test's own under the given name: the example's level start and the test's objects.</summary>
+    public static GameObject Level(string scene, int firstNumber, Action objects)
+    {
+        Fresh();
+        Host.Register(scene, () => { Scenes.LevelStart(); objects(); });
+        return Load(scene, firstNumber);
+    }
+
+    static GameObject Load(string scene, int firstNumber)
+    {
         CharacterStats.firstNumber = firstNumber;
-        Application.LoadLevel("IntroLevelFinal2");
+        Application.LoadLevel(scene);
         Host.Step(250);
-        return ((PlayerController)UnityEngine.Object.FindObjectsOfType(typeof(PlayerController))[0]).gameObject;
+        return Hero();
+    }
+
+    /// <summary>The hero in play, or null while none is.</summary>
+    public static GameObject Hero()
+    {
+        UnityEngine.Object[] heroes = UnityEngine.Object.FindObjectsOfType(typeof(PlayerController));
+        return heroes.Length == 0 ? null : ((PlayerController)heroes[0]).gameObject;
+    }
+
+    /// <summary>Steps until the condition holds, at most the given frames; tells whether it holds.</summary>
+    public static bool StepUntil(Func<bool> done, int frames)
+    {
+        for (int i = 0; i < frames && !done(); i++) Host.Step();
+        return done();
     }
 
     /// <summary>Holds the keys for the given frames, then releases them.</summary>

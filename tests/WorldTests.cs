@@ -2,35 +2,6 @@ using System;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The scenes the world jobs' tests share.</summary>
-static class WorldScene
-{
-    /// <summary>
-    /// A floor with the level's camera, spawn and HUD, and the objects <paramref name="extra"/> adds;
-    /// LevelBegin brings in the hero that firstNumber names. Returns the hero once it has landed at x 0.
-    /// </summary>
-    public static GameObject HeroLevel(int firstNumber, Action extra)
-    {
-        Stage.Build(() =>
-        {
-            Scenes.LevelBase(0, 0);
-            Scenes.Box("Chao", 20, -1.5f, 60, 1, Scenes.Terrain);
-            GameObject begin = Scenes.CharacterBegin();
-            var lb = Scenes.Obj("LevelBegin", 0, 0, typeof(LevelBegin)).Get<LevelBegin>();
-            lb.afonso = Scenes.Hero("Afonso", 0, 0, begin);
-            lb.didi = Scenes.Hero("Didi", 0, 0, begin);
-            lb.beto = Scenes.Hero("Beto", 0, 0, begin);
-            lb.bordasInicio = Host.Prefab(Scenes.Obj("BordasInicio", 0, 0));
-            Scenes.Obj("prepare-se", 0, 3, typeof(Renderer));
-            Scenes.Hud();
-            extra();
-        });
-        CharacterStats.firstNumber = firstNumber;
-        Host.Step(250);
-        return GameObject.FindWithTag("Player");
-    }
-}
-
 /// <summary>Job 18: springs, moving platforms and bomb platforms.</summary>
 public class HazardTests
 {
@@ -38,7 +9,7 @@ public class HazardTests
     public void SpringLaunchesTheHeroOntoAMovingPlatformWhileATouchedBombPlatformBlowsUp()
     {
         GameObject platform = null, bomb = null;
-        GameObject hero = WorldScene.HeroLevel(1, () =>
+        GameObject hero = Stage.Level("Fase", 1, () =>
         {
             // The bomb platform is a piece of floor; its fuse is a trigger child just above it.
             bomb = Scenes.Box("PlataformaBomba", 1.5f, -1.5f, 1, 1, Scenes.Terrain);
@@ -86,7 +57,7 @@ public class GravityTests
     public void ShootingAGravityBallFlipsGravityAndTheHeroFallsOntoTheCeiling()
     {
         GravityBall.delay = false; // statics as a fresh run starts with them
-        GameObject hero = WorldScene.HeroLevel(1, () =>
+        GameObject hero = Stage.Level("Fase", 1, () =>
         {
             Scenes.Box("Teto", 17, 4, 30, 1, Scenes.Terrain);
             Scenes.Box("GravityBall", 9, 0, 1, 1, 0, typeof(Renderer), typeof(AudioSource), typeof(GravityBall));
@@ -241,7 +212,7 @@ public class MechTests
     {
         RoboMontariaVazio.montou = false; // as a fresh run starts
         GameObject vazio = null;
-        GameObject hero = WorldScene.HeroLevel(1, () => vazio = Mech());
+        GameObject hero = Stage.Level("Fase", 1, () => vazio = Mech());
         Assert.Equal(0.7f, vazio.transform.position.y, 3);
 
         Host.Hold(KeyCode.RightArrow);

@@ -32,7 +32,7 @@ namespace UnityEngine
         {
             Engine.Clear();
             builders.Clear();
-            Engine.time = 0;
+            Engine.time = Engine.fixedTime = 0;
             Engine.frame = 0;
             Time.timeScale = 1;
             Application.loadedLevelName = "";

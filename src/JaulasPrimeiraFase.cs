@@ -12,7 +12,7 @@ public class JaulasPrimeiraFase : MonoBehaviour {
 
 	public IEnumerator Start () {
 
-		while(GameObject.FindWithTag("Player") == null)
+		while(GameObject.FindWithTag("Player") == null || GameObject.FindWithTag("Player").name == "CharacterBegin(Clone)")
 			yield return new WaitForSeconds (1f);
 		
 		player = GameObject.FindWithTag("Player");

@@ -95,7 +95,7 @@ public class PauseGame : MonoBehaviour
 					}
 					((GameObject) transform.GetChild(0).gameObject).SetActive(true);
 					AimControl.canShoot = false;
-					if (GameObject.Find("ArmaBeto") != null)
+					if (!pauseMapa && GameObject.Find("ArmaBeto") != null)
 					{
 						GameObject.Find("ArmaBeto").audio.volume = (float) 0;
 					}

@@ -110,6 +110,22 @@ public class HeroSwitchTests
         Assert.Equal(new[] { afonso }, ChangeCharacter.deadCharacterArray);
         Assert.Equal(2, CharacterStats.lifes);
     }
+
+    [Fact]
+    public void CagesShowTheLockedMarksOfTheHeroesNotChosen()
+    {
+        var marks = new System.Collections.Generic.Dictionary<string, Renderer>();
+        HeroStage.Load(0, () =>
+        {
+            foreach (string name in new[] { "BetoLocked", "DidiLocked", "DidiLocked2", "AfonsoLocked" })
+                (marks[name] = Scenes.Obj(name, 0, 0, typeof(Renderer)).renderer).enabled = false;
+            Scenes.Obj("Jaulas", 0, 0, typeof(JaulasPrimeiraFase));
+        });
+        Assert.True(Stage.StepUntil(() => marks["BetoLocked"].enabled, 120));
+        Assert.True(marks["DidiLocked2"].enabled);
+        Assert.False(marks["AfonsoLocked"].enabled || marks["DidiLocked"].enabled);
+        Assert.Equal("Afonso", GameObject.Find("Jaulas").Get<JaulasPrimeiraFase>().player.name);
+    }
 }
 
 /// <summary>Job 10: damage, blinking invulnerability, lives and the checkpoint a hero comes back at.</summary>

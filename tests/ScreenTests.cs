@@ -13,13 +13,7 @@ public class ScreenTests
         {
             Scenes.Obj("Heroi", 0, 0).tag = "Player";
             Scenes.Obj("HUD", 0, 0, typeof(AudioSource)).audio.volume = 0.7f;
-            GameObject pause = Scenes.Obj("Pause", 0, 0, typeof(AudioSource), typeof(PauseGame), typeof(MainMenu));
-            menuPause = pause.Child("MenuPause", 0, 0, typeof(vidasPauseMenu)).Inactive();
-            GameObject cell = menuPause.Child("Setas", 0, 0).Child("(0.0, 0.0)", 0, 0, typeof(Renderer));
-            cell.Child("Continuar", 0, 0, typeof(AudioSource), typeof(PauseGame)).Inactive().Get<PauseGame>().sairPause = true;
-            var menu = pause.Get<MainMenu>();
-            menu.setas = new[] { cell };
-            menu.enabled = false;
+            menuPause = PauseMenu(false, typeof(vidasPauseMenu));
             var vidas = menuPause.Get<vidasPauseMenu>();
             vidas.pauseMenu = true;
             vidas.afonsoLock = menuPause.Child("AfonsoLock", 0, 0, typeof(Renderer));
@@ -46,6 +40,48 @@ public class ScreenTests
         Assert.False(menuPause.activeSelf);
         Assert.False(PauseGame.pausou);
         Assert.Equal(0.7f, GameObject.Find("HUD").audio.volume);
+    }
+
+    /// <summary>The pause object, PauseGame and MainMenu, and its first child the pause menu, whose one cell holds Continuar.</summary>
+    static GameObject PauseMenu(bool mapa, params System.Type[] menuScripts)
+    {
+        GameObject pause = Scenes.Obj("Pause", 0, 0, typeof(AudioSource), typeof(PauseGame), typeof(MainMenu));
+        pause.Get<PauseGame>().pauseMapa = mapa;
+        GameObject menuPause = pause.Child("MenuPause", 0, 0, menuScripts).Inactive();
+        GameObject cell = menuPause.Child("Setas", 0, 0).Child("(0.0, 0.0)", 0, 0, typeof(Renderer));
+        cell.Child("Continuar", 0, 0, typeof(AudioSource), typeof(PauseGame)).Inactive().Get<PauseGame>().sairPause = true;
+        var menu = pause.Get<MainMenu>();
+        menu.setas = new[] { cell };
+        menu.enabled = false;
+        return menuPause;
+    }
+
+    [Fact]
+    public void MapPauseShowsTheCollectedItemsAndSilencesTheMapMusic()
+    {
+        GameObject pause = null;
+        Stage.Build(() =>
+        {
+            Scenes.Obj("Musica", 0, 0, typeof(AudioSource)).audio.volume = 0.5f;
+            pause = PauseMenu(true, typeof(vidasPauseMenu), typeof(MenuItensColetados)).transform.parent.gameObject.Inactive();
+            pause.transform.GetChild(0).gameObject.Child("ArmaBeto", 0, 0, typeof(Renderer)).renderer.enabled = false;
+            GameObject cursor = Scenes.Obj("Cursor", 0, 0, typeof(Cursor));
+            cursor.tag = "Player";
+            cursor.Get<Cursor>().menuPause = pause;
+        });
+        CharacterStats.betoArmaUp = true;
+        Host.Step(95);
+        Stage.Press(1, KeyCode.Escape);
+        Assert.Equal(0.0001f, Time.timeScale);
+        Assert.True(PauseGame.pausou);
+        Assert.True(GameObject.Find("ArmaBeto").renderer.enabled);
+        Assert.Equal(0f, GameObject.Find("Musica").audio.volume);
+
+        Host.Step(2);
+        Stage.Press(1, KeyCode.Return);
+        Host.Step(10);
+        Assert.Equal(1f, Time.timeScale);
+        Assert.Equal(0.5f, GameObject.Find("Musica").audio.volume);
     }
 
     static GameObject CompletionScreen()

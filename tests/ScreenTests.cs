@@ -63,8 +63,9 @@ public class ScreenTests
         Stage.Build(() =>
         {
             Scenes.Obj("Musica", 0, 0, typeof(AudioSource)).audio.volume = 0.5f;
-            pause = PauseMenu(true, typeof(vidasPauseMenu), typeof(MenuItensColetados)).transform.parent.gameObject.Inactive();
-            pause.transform.GetChild(0).gameObject.Child("ArmaBeto", 0, 0, typeof(Renderer)).renderer.enabled = false;
+            GameObject menuPause = PauseMenu(true, typeof(vidasPauseMenu), typeof(MenuItensColetados));
+            menuPause.Child("ArmaBeto", 0, 0, typeof(Renderer)).renderer.enabled = false;
+            pause = menuPause.transform.parent.gameObject.Inactive();
             GameObject cursor = Scenes.Obj("Cursor", 0, 0, typeof(Cursor));
             cursor.tag = "Player";
             cursor.Get<Cursor>().menuPause = pause;

@@ -74,9 +74,9 @@ public class FlyingBot : MonoBehaviour {
 		renderer.material.SetTextureOffset("_MainTex", new Vector2(0, 0));
 		
 		// Each re-enable resets the direction to the sign of distance, so the bot sets off the
-		// same way as at the start.
+		// same way as at the start; a vertical bot leaves x alone.
 		if(distance.y != 0) direction.y = Mathf.Sign(distance.y);
-		if(distance.x != 0) direction.x = Mathf.Sign(distance.x);
+		else if(distance.x != 0) direction.x = Mathf.Sign(distance.x);
 		
 		firing = false;
 		justFired = false;
@@ -108,12 +108,12 @@ public class FlyingBot : MonoBehaviour {
 					if((direction.x > 0 && transform.position.x > max) || (direction.x < 0 && transform.position.x < min))direction.x = -direction.x;
 				}
 				if(!justFired){
-					// i/2 is integer division, so both rays start at y - 0.25.
+					// The two rays start at y - 0.25 and y + 0.25.
 					for (i=0;i<2;i++)
 					{
 						// A ray pointing along -localScale.x follows the facing that LookPlayer
 						// set.
-						ray = new Ray(transform.position + new Vector3(0, -0.25f + (i/2), 0), new Vector3(-transform.localScale.x, 0, 0));
+						ray = new Ray(transform.position + new Vector3(0, -0.25f + (i/2f), 0), new Vector3(-transform.localScale.x, 0, 0));
 						Debug.DrawRay(ray.origin, ray.direction);
 						
 						if (Physics.Raycast(ray, out hit, 20, playerMask)) 
@@ -123,15 +123,15 @@ public class FlyingBot : MonoBehaviour {
 						}
 					}
 					
-					// Five downward rays at x offsets -2 to 2 look for the player below.
+					// Five downward rays at x offsets -2 to 2 look for the player below, unless a
+					// forward shot has just started.
+					if(!firing)
 					for (i=0;i<5;i++)
 					{
 						ray = new Ray(transform.position + new Vector3(-2 + i, 0, 0), new Vector3(0, -1, 0));
 						
 						if (Physics.Raycast(ray, out hit, 20, playerMask)) 
 						{
-							// A forward shot and a downward shot can both start in the same check,
-							// because the horizontal loop only breaks out of itself.
 							StartCoroutine(FireDown 	());
 							break;
 						}

@@ -66,6 +66,7 @@ public class Latinha : MonoBehaviour
 			} else {
 				Instantiate (GetComponent<EnemyHit>().myDeath,transform.position + new Vector3(0,0,-5),Quaternion.Euler( Vector3.zero ));
 				Destroy (transform.parent.gameObject);
+				return;
 			}
 
 			animation.Play();
@@ -73,6 +74,7 @@ public class Latinha : MonoBehaviour
 			if (i > 6){
 				Instantiate (GetComponent<EnemyHit>().myDeath,transform.position + new Vector3(0,0,-5),Quaternion.Euler( Vector3.zero ));
 				Destroy (transform.parent.gameObject);
+				return;
 			}
 		}
 		if (hit.gameObject.layer == 9){

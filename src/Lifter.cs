@@ -18,7 +18,7 @@ public class Lifter : MonoBehaviour
         transform.parent.localScale = scale;
         // Reset to scale.x 1 first so the facing never compounds; the parent flips to -1 only when
         // the player is strictly to the right, and a player at equal x keeps 1.
-        if (!(player.position.x <= transform.position.x))
+        if (player != null && !(player.position.x <= transform.position.x))
         {
             scale = transform.parent.localScale;
             scale.x = -1;

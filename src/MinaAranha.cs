@@ -62,12 +62,12 @@ public class MinaAranha : MonoBehaviour {
 	public IEnumerator ProcurarJogador (){
 		while(!enterrado){
 			yield return new WaitForSeconds(1.5f);
-			if(deltaY <= 0){
+			if(deltaY <= 0 && GameObject.FindWithTag("Player") != null){
 				deltaX = Mathf.Sign(GameObject.FindWithTag("Player").transform.position.x - transform.position.x)*6;
 			}
 			yield return new WaitForSeconds(1.5f);
 			
-			if(deltaY <= 0){
+			if(deltaY <= 0 && GameObject.FindWithTag("Player") != null){
 				deltaY = 10;
 				deltaX = Mathf.Sign(GameObject.FindWithTag("Player").transform.position.x - transform.position.x)*6;
 			}

@@ -86,10 +86,10 @@ public class R2D2 : MonoBehaviour
 			Vector3 position = transform.position;
 			position.x = transform.position.x + deltaX * velocidade * Time.deltaTime;
 			transform.position = position;
-			// Edge probe one unit ahead along the floor direction: if the floor lies farther than
-			// 2 units below, the robot turns back instead of walking off.
+			// Edge probe one unit ahead along the floor direction: if there is no floor below, or it
+			// lies farther than 2 units below, the robot turns back instead of walking off.
 			ray = new Ray(transform.position + (Vector3)new Vector2(Mathf.Sign(deltaX), 0), new Vector2(0, gravidade));
-			if (Physics.Raycast(ray, out hit, float.PositiveInfinity, collisionMask) && !(hit.distance <= 2) && hit.transform.gameObject.name != "MarsCar")
+			if (!Physics.Raycast(ray, out hit, float.PositiveInfinity, collisionMask) || !(hit.distance <= 2) && hit.transform.gameObject.name != "MarsCar")
 			{
 				Vector3 scale = transform.localScale;
 				scale.x = -transform.localScale.x;

@@ -40,8 +40,9 @@ public class SpikeyTetoMovement : MonoBehaviour {
 			if (hit.gameObject.transform.position.x < transform.position.x)
 				posX = -Mathf.Abs(posX);
 			DetectarFinalPos();
-			// Off during the fall so the drop cannot restart. It is turned back on after landing.
-			collider.enabled = false;
+			// Off during the fall so the drop cannot restart. It is turned back on after landing,
+			// and stays on when no floor was found.
+			collider.enabled = !move;
 		}
 	}
 	
@@ -80,6 +81,6 @@ public class SpikeyTetoMovement : MonoBehaviour {
 	/// </summary>
 	void OnBecameInvisible (){
 		if (move == true)
-			Destroy(spikey);
+			Destroy(spikey.gameObject);
 	}
 }

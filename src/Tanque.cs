@@ -33,7 +33,7 @@ public class Tanque : MonoBehaviour {
 	public RaycastHit hit;
 	public LayerMask collisionMask;
 
-	public void Start () {
+	public void Awake () {
 		i3 = 0;
 		// Inspector values are distances from the start point; here they become absolute world x
 		// limits.

@@ -176,6 +176,7 @@ public class Wheeler : MonoBehaviour {
 		renderer.material.SetTextureOffset ("_MainTex", offset);
 
 		running = true;
+		runanim = true;
 
 		StartCoroutine(RunAnim ());
 		StartCoroutine(StartFire ());

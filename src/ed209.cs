@@ -39,11 +39,11 @@ public class ed209 : MonoBehaviour
         StartCoroutine_Auto(Walk());
     }
 
-    public virtual void Start()
+    public virtual void Awake()
     {
         // Inspector values are distances, converted here to absolute world X bounds around the
-        // spawn point, e.g. spawn x=10, minPos=3, maxPos=4 gives bounds 7..14. Runs once, after
-        // the first OnEnable has already started Walk.
+        // spawn point, e.g. spawn x=10, minPos=3, maxPos=4 gives bounds 7..14. Runs once, before
+        // the first OnEnable starts Walk.
         minPos = transform.position.x - minPos;
         maxPos = transform.position.x + maxPos;
     }

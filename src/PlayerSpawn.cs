@@ -25,16 +25,17 @@ public class PlayerSpawn : MonoBehaviour
 		// Only the sign of gravity is kept, so the ray points down for normal gravity and up when
 		// gravity is flipped.
 		gravidade = Mathf.Sign(PlayerController.gravidade);
-		transform.position = player.transform.position;
-		ray = new Ray(player.position, new Vector2(0f, -gravidade));
-		if (Physics.Raycast(ray, out hit, float.PositiveInfinity, collisionMask) && hit.transform.gameObject.tag != "LavaEspinhos" && hit.transform.gameObject.tag != "Hole" && hit.transform.gameObject.tag != "NaoRespawn" && hit.transform.gameObject.tag != "Moving")
+		// With no player yet, CheckPos below places the marker once one appears.
+		if (player != null)
 		{
-			// Lifts the marker half a unit off the surface, on the side away from the ground.
-			transform.position = hit.point + (Vector3)new Vector2(0f, gravidade * 0.5f);
-		}
-		if (hit.transform != null)
-		{
-			CharacterBegin.destinedObject = hit.transform.gameObject;
+			transform.position = player.transform.position;
+			ray = new Ray(player.position, new Vector2(0f, -gravidade));
+			if (Physics.Raycast(ray, out hit, float.PositiveInfinity, collisionMask) && hit.transform.gameObject.tag != "LavaEspinhos" && hit.transform.gameObject.tag != "Hole" && hit.transform.gameObject.tag != "NaoRespawn" && hit.transform.gameObject.tag != "Moving")
+			{
+				// Lifts the marker half a unit off the surface, on the side away from the ground.
+				transform.position = hit.point + (Vector3)new Vector2(0f, gravidade * 0.5f);
+				CharacterBegin.destinedObject = hit.transform.gameObject;
+			}
 		}
 		while (enabled)
 		{
@@ -125,7 +126,7 @@ public class PlayerSpawn : MonoBehaviour
 		ray = new Ray(transform.position, new Vector2(0f, -gravidade));
 		if (Physics.Raycast(ray, out hit, float.PositiveInfinity, collisionMask))
 		{
-			if (player.gameObject.layer == 0)
+			if (player != null && player.gameObject.layer == 0)
 			{
 				return;
 			}

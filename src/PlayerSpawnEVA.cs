@@ -23,16 +23,18 @@ public class PlayerSpawnEVA : MonoBehaviour
 		if (GameObject.FindGameObjectWithTag ("Player") != null)
 			player = GameObject.FindGameObjectWithTag ("Player").transform;
 		gravidade = Mathf.Sign (PlayerController.gravidade);
-		transform.position = player.transform.position;
-		// Casts against gravity's sign, so it also works when gravity is flipped.
-		ray = new Ray (player.position, (Vector3)new Vector2 (0, - gravidade));
-		// The marker drops to the ground under the player unless that ground is lava, a hole, a
-		// no-respawn zone or a moving platform; it sits half a unit off the surface on the gravity
-		// side.
-		if (Physics.Raycast (ray, out hit, float.PositiveInfinity, collisionMask) && hit.transform.gameObject.tag != "LavaEspinhos" && hit.transform.gameObject.tag != "Hole" && hit.transform.gameObject.tag != "NaoRespawn" && hit.transform.gameObject.tag != "Moving") {
-			transform.position = hit.point + ((Vector3)new Vector2 (0, gravidade * 0.5f));
+		if (player != null) {
+			transform.position = player.transform.position;
+			// Casts against gravity's sign, so it also works when gravity is flipped.
+			ray = new Ray (player.position, (Vector3)new Vector2 (0, - gravidade));
+			// The marker drops to the ground under the player unless that ground is lava, a hole, a
+			// no-respawn zone or a moving platform; it sits half a unit off the surface on the gravity
+			// side.
+			if (Physics.Raycast (ray, out hit, float.PositiveInfinity, collisionMask) && hit.transform.gameObject.tag != "LavaEspinhos" && hit.transform.gameObject.tag != "Hole" && hit.transform.gameObject.tag != "NaoRespawn" && hit.transform.gameObject.tag != "Moving") {
+				transform.position = hit.point + ((Vector3)new Vector2 (0, gravidade * 0.5f));
+				CharacterBegin.destinedObject = hit.transform.gameObject;
+			}
 		}
-		CharacterBegin.destinedObject = hit.transform.gameObject;
 		while (true) {
 			CheckPos ();
 			yield return new WaitForSeconds (0.3f);

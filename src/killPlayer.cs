@@ -138,9 +138,8 @@ public class killPlayer : MonoBehaviour {
 	
 	public System.Collections.IEnumerator  Golpeado ( Collision hit  ){
 		
-		// Only these tags hurt. Deadly2 passes this check only when another tag matched, so it
-		// never reaches the knockback.
-		if (hit.gameObject.tag != "Deadly" && hit.gameObject.tag != "Hole" && hit.gameObject.tag != "LavaEspinhos")
+		// Only these tags hurt. Deadly2 takes no health but knocks back like Deadly further on.
+		if (hit.gameObject.tag != "Deadly" && hit.gameObject.tag != "Deadly2" && hit.gameObject.tag != "Hole" && hit.gameObject.tag != "LavaEspinhos")
 		yield break;
 		// A Hole kills even while invulnerable.
 		if (invencible && hit.gameObject.tag != "Hole")

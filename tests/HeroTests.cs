@@ -177,6 +177,77 @@ public class HeroDamageTests
         Assert.Equal(-0.2f, Stage.Hero().transform.position.y, 2);
         Assert.Equal(7f, HeroStage.Health());
     }
+
+    /// <summary>A Deadly2 hazard takes no health but knocks the hero back and starts the blinking invulnerability.</summary>
+    [Fact]
+    public void Deadly2TouchKnocksBackWithoutCostingHealth()
+    {
+        GameObject hero = HeroStage.Load(0, () => HeroStage.Spike(6).tag = "Deadly2");
+        var kill = hero.Get<killPlayer>();
+        Host.Hold(KeyCode.RightArrow);
+        Assert.True(Stage.StepUntil(() => kill.invencible, 120));
+        Host.ReleaseAll();
+        Host.Step(10);
+        Assert.True(hero.transform.position.x < 5);
+        Assert.Equal(7f, kill.health);
+    }
+
+    static GameObject body;
+
+    /// <summary>The hero's body as the spawn scripts see it: tagged Player, on the player layer.</summary>
+    static GameObject Body(float x)
+    {
+        GameObject b = Scenes.Box("Heroi", x, -0.2f, 0.8f, 1.6f, Scenes.PlayerLayer, typeof(Rigidbody));
+        b.tag = "Player";
+        b.Get<Rigidbody>().isKinematic = true;
+        return b;
+    }
+
+    /// <summary>The spawn point over a pit, ground from x 4 to 10, and a checkpoint flag at x 6 that the hero's body touches.</summary>
+    static Transform SpawnBesideAPit(bool eva)
+    {
+        GameObject spawn = null;
+        Stage.Build(() =>
+        {
+            Scenes.Obj("CameraOrto", 0, 2, typeof(Camera));
+            spawn = Scenes.Obj("PlayerSpawn", 0, 0, typeof(PlayerSpawn), typeof(PlayerSpawnEVA));
+            spawn.Get<PlayerSpawn>().collisionMask = spawn.Get<PlayerSpawnEVA>().collisionMask = 1 << Scenes.Terrain;
+            spawn.Get<PlayerSpawnEVA>().enabled = false;
+            Scenes.Box("Chao", 7, -1.5f, 6, 1, Scenes.Terrain);
+            GameObject flag = Scenes.Box("CheckPoint", 6, 0, 1, 3, 0, typeof(CheckPoint));
+            flag.Get<BoxCollider>().isTrigger = true;
+            flag.Get<CheckPoint>().evaCheckPoint = eva;
+            body = Body(6);
+        });
+        Host.Step(2);
+        return spawn.transform;
+    }
+
+    /// <summary>With no hero in play the respawn marker drops to the ground under the checkpoint, and follows a hero once one comes.</summary>
+    [Fact]
+    public void SpawnMarkerKeepsCheckingWhileNoHeroIsInPlay()
+    {
+        Transform spawn = SpawnBesideAPit(false);
+        UnityEngine.Object.Destroy(body);
+        Host.Step(200);
+        Assert.Equal(6f, spawn.position.x, 3);
+        Assert.Equal(-0.5f, spawn.position.y, 3);
+        Body(8);
+        Host.Step(40);
+        Assert.Equal(8f, spawn.position.x, 3);
+        Assert.Equal(-0.5f, spawn.position.y, 3);
+    }
+
+    /// <summary>After an EVA checkpoint the respawn marker sits on the ground under it, even while the hero is over a pit.</summary>
+    [Fact]
+    public void EvaCheckPointKeepsTheMarkerOnTheGroundUnderIt()
+    {
+        Transform spawn = SpawnBesideAPit(true);
+        body.transform.position = new Vector3(2, -0.2f, 0);
+        Host.Step(200);
+        Assert.Equal(7f, spawn.position.x, 3);
+        Assert.Equal(-0.5f, spawn.position.y, 3);
+    }
 }
 
 /// <summary>Job 11: coins add to the money, health refills stop at full health.</summary>

@@ -43,7 +43,7 @@ public class AfonsoSpriteRepeat : MonoBehaviour {
 				atual.transform.localScale=transform.localScale;
 				atual.transform.parent=null;
 				atual.renderer.material=renderer.material;
-				atual.renderer.material.SetTextureOffset("_MainText",new Vector2(xOff,yOff));
+				atual.renderer.material.SetTextureOffset("_MainTex",new Vector2(xOff,yOff));
 				atual.renderer.material.shader=shaderParticle;
 				atual.renderer.material.color=new Color(0.8f,1,0.8f,0.8f);
 				Vector3 posicaoAtual=atual.transform.position;

@@ -163,6 +163,9 @@ public class CaboMov : MonoBehaviour
 				if( this.sidePower )
 				{
 					this.especialAtual = (GameObject)Object.Instantiate( this.especial, this.myTransform.position + (Vector3)new Vector2( 0, 2 ), this.myTransform.rotation ) ;
+					position = this.especialAtual.transform.position ;
+					position.z = 0 ;
+					this.especialAtual.transform.position = position ;
 					this.especialAtual.rigidbody.AddForce( this.myTransform.forward * ( 200 + ( this.didiCharge * 300 ) ) ) ;
 					this.especialAtual.rigidbody.AddForce( this.myTransform.up * ( 200 + ( this.didiCharge * 600 ) ) ) ;
 				}

@@ -23,7 +23,7 @@ public class FogoJogador : MonoBehaviour {
 				
 				// Damage lands 0.2 s after impact and only on layer 15. Layer 16 just stops the
 				// shot.
-				if(hit.gameObject.layer == 15)
+				if(hit.collider != null && hit.gameObject.layer == 15)
 				{
 					((EnemyHit)hit.gameObject.GetComponent(typeof(EnemyHit))).life -= poder;
 					((EnemyHit)hit.gameObject.GetComponent(typeof(EnemyHit))).hit = true;

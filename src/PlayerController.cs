@@ -508,9 +508,9 @@ public class PlayerController : MonoBehaviour
     public virtual IEnumerator Rasteira()
     {
         Vector3 center = col.center;
-        // The slide collider is 0.7 high, shifted 0.3 toward the gravity side, so it stays on the
-        // floor under either gravity.
-        center.y = -Mathf.Sign(gravidade) * 0.3f;
+        // The slide collider is 0.7 high, shifted 0.3 toward the feet; the centre is local and the
+        // hero's y scale flips with gravity, so it stays on the floor under either gravity.
+        center.y = -0.3f;
         col.center = center;
         Vector3 size = col.size;
         size.y = 0.7f;
@@ -558,7 +558,7 @@ public class PlayerController : MonoBehaviour
             if (!stop)
             {
                 Vector3 duckCenter = col.center;
-                duckCenter.y = -Mathf.Sign(gravidade) * 0.3f;
+                duckCenter.y = -0.3f;
                 col.center = duckCenter;
                 Vector3 duckSize = col.size;
                 duckSize.y = 0.9f;

@@ -163,6 +163,32 @@ public class HeroMovementTests
         Assert.Equal(20, pc.deltaY);
         Assert.Equal(29, X(hero), 1);
     }
+
+    /// <summary>Under flipped gravity the hero stands on the ceiling, and its slide keeps the low box on that side, under a spike at head height.</summary>
+    [Fact]
+    public void UnderFlippedGravityTheSlidePassesUnderASpikeAtHeadHeight()
+    {
+        GameObject hero = Stage.Level(2);
+        Scenes.Box("Teto", 0, 4.5f, 20, 1, Scenes.Terrain);
+        GameObject spike = Scenes.Box("Espinho", X(hero) + 2, 2.6f, 0.5f, 0.6f, Scenes.Enemy);
+        spike.tag = "Deadly";
+        var gt = Scenes.Obj("GravityTimer", 0, 0, typeof(AudioSource), typeof(GravityTimer)).Get<GravityTimer>();
+        gt.tempo = 1;
+        gt.pads = Scenes.Obj("Pads", 0, 0);
+        gt.timers = Scenes.Obj("Timers", 0, 0);
+        gt.timerSprites = new[] { new Sprite(), new Sprite(), new Sprite(), new Sprite(), new Sprite() };
+        Assert.True(Stage.StepUntil(() => PlayerController.gravidade < 0, 400));
+        Host.Step(40);
+        Assert.Equal(3.2f, Y(hero), 3);
+
+        Host.Hold(KeyCode.UpArrow);
+        Host.Step(1);
+        Stage.Press(1, KeyCode.Space);
+        Host.Step(30);
+        Host.Release(KeyCode.UpArrow);
+        Assert.True(X(hero) > X(spike) + 1);
+        Assert.Equal(7f, hero.Get<killPlayer>().health);
+    }
 }
 
 /// <summary>Job 19: under flipped gravity Didi's air jump is as weak as under normal gravity.</summary>

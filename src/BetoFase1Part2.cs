@@ -23,8 +23,8 @@ public class BetoFase1Part2 : MonoBehaviour
     }
 
     /// <summary>
-    /// Moves the player to this object's spot with z forced to 0 and then removes itself, so
-    /// enabling it acts as a one-shot teleport marker.
+    /// Moves the player to this object's spot with z forced to 0. The cutscene stays; RestorePlayers
+    /// removes it at its end.
     /// </summary>
     public virtual void OnEnable()
     {
@@ -32,7 +32,6 @@ public class BetoFase1Part2 : MonoBehaviour
         Vector3 playerPosition = player.transform.position;
         playerPosition.z = 0;
         player.transform.position = playerPosition;
-        Destroy(gameObject);
     }
 
     /// <summary>

@@ -89,6 +89,8 @@ public class ElevadorFaseFinal : MonoBehaviour {
 		while(true)
 		{
 		yield return new WaitForSeconds(0.4f);
+		if(!collider.enabled)
+			break;
 		if(player.GetComponent<PlayerController>().deltaY == 0)
 			{
 			// The collider is turned off so that a second contact cannot start the sequence again.

@@ -90,7 +90,7 @@ public class LinhaChegadaDidi : MonoBehaviour
 		//depois, soma o tempo de segundos
 		totalEmSegundos += Relogio.segundos;
 		//compara
-		if(totalEmSegundos < CharacterStats.menteDidiTempo)//n pode ser <= pra detectar o dobro de trofeu
+		if(totalEmSegundos < CharacterStats.menteDidiTempo && perdeu == false)//n pode ser <= pra detectar o dobro de trofeu
 		{
 			//se o tempo for menor q o recorde, setar como recorde
 			CharacterStats.menteDidiTempo = totalEmSegundos;

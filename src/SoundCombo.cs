@@ -44,6 +44,7 @@ public class SoundCombo : MonoBehaviour
 	}
 	
 	public virtual void  OnDisable (){
+		StopAllCoroutines();
 		// Restores only the volume, not the stopped music. It also throws if no Audio1 was ever
 		// found.
 		source.GetComponent<AudioSource>().volume = originalVolume;//Caso o script seja desabilitado, ele faz com que o volume do audioSource volte ao original

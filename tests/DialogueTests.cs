@@ -70,4 +70,40 @@ public class DialogueTests
         Host.Release(KeyCode.RightArrow);
         Assert.True(hero.transform.position.x > x + 2);
     }
+
+    /// <summary>
+    /// Walking into the trigger starts Beto's cutscene: it takes the hero to its spot and holds the
+    /// controls while its clip plays; at the clip's end the hero leaves, Beto is put where his
+    /// sprite stood and the controls come back.
+    /// </summary>
+    [Fact]
+    public void BetoCutsceneHandsControlToBetoWhenItsClipEnds()
+    {
+        GameObject cutscene = null, beto = null;
+        GameObject hero = Stage.Level("Fase", 0, () =>
+        {
+            LevelBegin begin = GameObject.Find("LevelBegin").Get<LevelBegin>();
+            cutscene = Scenes.Obj("CutsceneBeto", 8, 0).Inactive();
+            cutscene.AddComponent<Animation>().playAutomatically = false;
+            cutscene.animation.clip = Scenes.Clip("BetoAparece", 1, "RestorePlayers", 1);
+            var c = cutscene.AddComponent<BetoFase1Part2>();
+            c.player = begin.afonso;
+            c.betoPlayer = beto = begin.beto;
+            c.betoSprite = cutscene.Child("BetoSprite", 2, 0, typeof(Renderer));
+            c.didiDeitado = cutscene.Child("DidiDeitado", -1, 0);
+            c.afonsoDeitado = cutscene.Child("AfonsoDeitado", 1, 0);
+            c.raioDeLuz1 = cutscene.Child("Raio1", 0, 0).Inactive();
+            c.raioDeLuz2 = cutscene.Child("Raio2", 0, 0).Inactive();
+            Scenes.Box("Gatilho", 4, 0, 1, 2, 0, typeof(ActivateTouch)).Get<ActivateTouch>().objeto = cutscene;
+        });
+        Levels.HoldUntil(() => cutscene.activeSelf, 120, KeyCode.RightArrow);
+        Host.Step(30);
+        Assert.True(PlayerController.stop);
+
+        Host.Step(240);
+        Assert.False(hero.activeSelf);
+        Assert.True(!PlayerController.stop && AimControl.canShoot);
+        Assert.Equal(10, beto.transform.position.x, 2);
+        Assert.True(cutscene == null);
+    }
 }

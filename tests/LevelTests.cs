@@ -79,6 +79,33 @@ public class TimeTrialTests
         Assert.Equal("01:05", display.Get<TextMesh>().text);
         Assert.True(exit.enabled);
     }
+
+    /// <summary>
+    /// In the race against Mente Didi, Didi reaching the finish line first means the race is lost:
+    /// the losing panel shows and the hero's time does not become the level's best time.
+    /// </summary>
+    [Fact]
+    public void LosingTheRaceToMenteDidiKeepsTheStoredBestTime()
+    {
+        GameObject lost = null;
+        Levels.Load("MenteDidiCorrida", () =>
+        {
+            GameObject display = Scenes.Obj("Tempo", 0, 5, typeof(TextMesh), typeof(FlashRenderer), typeof(mostradorTempo));
+            display.Get<FlashRenderer>().enabled = false;
+            Scenes.Obj("Relogio", 0, 0, typeof(Relogio)).Get<Relogio>().mostrador = display.Get<mostradorTempo>();
+            var line = Scenes.Box("LinhaChegada", 6, 0, 1, 2, 0, typeof(LinhaChegadaDidi)).Get<LinhaChegadaDidi>();
+            line.mostradorRelogio = display;
+            line.mostradorRank = Scenes.Obj("Rank", 0, 4).Inactive();
+            line.recordeObj = Scenes.Obj("Recorde", 0, 3).Inactive();
+            line.perdeuObj = lost = Scenes.Obj("Perdeu", 0, 3).Inactive();
+            line.tilesBloqueio = new[] { Scenes.Obj("Bloqueio", 8, 0, typeof(Renderer)) };
+            line.menteDidi = Scenes.Box("MenteDidi", 6, 0, 1, 2, 0, typeof(Rigidbody));
+            line.menteDidi.Get<Rigidbody>().isKinematic = true;
+        });
+        Levels.HoldUntil(() => Relogio.stop, 120, KeyCode.RightArrow);
+        Assert.True(Relogio.stop && lost.activeSelf);
+        Assert.Equal(3599f, CharacterStats.menteDidiTempo);
+    }
 }
 
 /// <summary>Job 23: the level exit and the section transitions.</summary>

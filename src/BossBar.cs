@@ -55,6 +55,9 @@ public class BossBar : MonoBehaviour
 			for (; i<objetosVida.Length; i++)
 				if (objetosVida [i] != null)
 					vidaAtual += ((EnemyHit)(objetosVida [i].GetComponent (typeof(EnemyHit)))).life;
+			// The mapped height stops 2 units short of originalScaleY, so no life left ends the loop.
+			if (vidaAtual <= 0)
+				break;
 			scale = preto.transform.localScale;
 			// Floor keeps the bar in whole units; the extra 0.05 keeps the scale above zero.
 			scale.y = Mathf.FloorToInt ((vidaInicial - vidaAtual) * multiplicador) + 0.05f;

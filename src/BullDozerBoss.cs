@@ -132,12 +132,12 @@ public class BullDozerBoss : MonoBehaviour
         yield return new WaitForSeconds(1.3f);
         EndMove();
         randomNum = Random.value;
-        // Each branch draws its own random value.
-        if(Random.value > 0.66666f)
+        // One draw picks among the three attacks in equal thirds.
+        if(randomNum > 0.66666f)
         {
             StartCoroutine(Punch());
         }
-        else if(Random.value < 0.33333f)
+        else if(randomNum < 0.33333f)
         {
             StartCoroutine(Hand());
         }

@@ -105,7 +105,7 @@ public class FireBoss : MonoBehaviour {
 		randomValue = Random.value;
 		// A spin toggles firing direction, and happens about half the time, unless the player
 		// object is named RoboMontaria.
-		if(!(randomValue <= 0.5f) && (GameObject.FindWithTag("Player").name != null) && (GameObject.FindWithTag("Player").name != "RoboMontaria"))  {
+		if(!(randomValue <= 0.5f) && (GameObject.FindWithTag("Player") != null) && (GameObject.FindWithTag("Player").name != "RoboMontaria"))  {
 			StartCoroutine_Auto(RotateWeapon());
 		}
 		// Returns early here and again after the wait, so an attack is never started once the

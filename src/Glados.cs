@@ -41,8 +41,8 @@ public class Glados : MonoBehaviour {
 	public IEnumerator Check () {
 	while (true) {
 		yield return new WaitForSeconds (0.3f);
-		// Polls every 0.3 seconds and removes the boss once its first child is gone.
-		if (transform.GetChild(0) == null) {
+		// Polls every 0.3 seconds and removes the boss once it has no child left.
+		if (transform.GetChildCount() == 0) {
 			animation.Stop();
 			StopAllCoroutines();
 			Destroy(gameObject);

@@ -68,19 +68,25 @@ public class HealthBar : MonoBehaviour
 				}
 				// The defence bar is made visible each pass; the robot branch below hides it
 				// again.
-				object obj = defesaBar.color;
-				Color color = (Color)((obj is Color) ? obj : null);
-				float z = color.a = 1f;
-				Color color2 = defesaBar.color = color;
+				if ((Object)defesaBar != (Object)null)
+				{
+					object obj = defesaBar.color;
+					Color color = (Color)((obj is Color) ? obj : null);
+					float z = color.a = 1f;
+					Color color2 = defesaBar.color = color;
+				}
 				// Only the object named "RoboMontaria" gets the robot frame and a fully
 				// transparent defence bar.
 				if (((Object)player).name == "RoboMontaria")
 				{
 					((SpriteRenderer)(object)((Component)((Component)this).transform.parent).GetComponent(typeof(SpriteRenderer))).sprite = robotBar;
-					object obj2 = defesaBar.color;
-					Color self = (Color)((obj2 is Color) ? obj2 : null);
-					float z2 = self.a = 0f;
-					Color color3 = defesaBar.color = self;
+					if ((Object)defesaBar != (Object)null)
+					{
+						object obj2 = defesaBar.color;
+						Color self = (Color)((obj2 is Color) ? obj2 : null);
+						float z2 = self.a = 0f;
+						Color color3 = defesaBar.color = self;
+					}
 				}
 				else
 				{

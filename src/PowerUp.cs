@@ -111,8 +111,11 @@ public class PowerUp : MonoBehaviour
 			// For shields the step count is divided by 4, so SmallLife adds 1 shield and BigLife
 			// adds 2.
 			lifeNum /= 4;
-			((ChangeCharacter)player.GetComponent(typeof(ChangeCharacter))).enabled = false;
-			((AimControl)player.GetComponent(typeof(AimControl))).enabled = false;
+			if (player.GetComponent(typeof(ChangeCharacter)) != null && player.name != "RoboMontaria")
+			{
+				((ChangeCharacter)player.GetComponent(typeof(ChangeCharacter))).enabled = false;
+				((AimControl)player.GetComponent(typeof(AimControl))).enabled = false;
+			}
 			startLife = true;
 			Time.timeScale = 0.01f;
 			for (i = 0; i < lifeNum; i++)
@@ -130,7 +133,7 @@ public class PowerUp : MonoBehaviour
 			}
 			audioObj.audio.PlayOneShot(((Component)this).audio.clip);
 			yield return new WaitForSeconds(0.00095f);
-			if (player.name != "Moto")
+			if (player.GetComponent(typeof(ChangeCharacter)) != null && player.name != "RoboMontaria")
 			{
 				((ChangeCharacter)player.GetComponent(typeof(ChangeCharacter))).enabled = true;
 				((AimControl)player.GetComponent(typeof(AimControl))).enabled = true;
@@ -225,7 +228,7 @@ public class PowerUp : MonoBehaviour
 				Vector3 position = transform.position;
 				position.y = a;
 				transform.position = position;
-				if (!(deltaY > 0f))
+				if (!(deltaY * gravidade < 0f))
 				{
 					deltaY = 0f;
 					// Each bounce launches at 4 + bounce and bounce then drops by 1, so a bounce
@@ -233,7 +236,7 @@ public class PowerUp : MonoBehaviour
 					// bounce nor lets the pickup settle.
 					if (bounce != 0f)
 					{
-						deltaY += 4f + bounce;
+						deltaY -= Mathf.Sign(gravidade) * (4f + bounce);
 						if (hit.transform.gameObject.tag != "Moving")
 						{
 							bounce -= 1f;
@@ -241,7 +244,7 @@ public class PowerUp : MonoBehaviour
 					}
 					else if (hit.transform.gameObject.tag == "Moving")
 					{
-						deltaY += 5f;
+						deltaY -= Mathf.Sign(gravidade) * 5f;
 					}
 					else
 					{

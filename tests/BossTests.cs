@@ -218,4 +218,64 @@ public class BossTests
         Assert.Equal(mark.transform.position, child.transform.position);
         Assert.Equal(new Vector3(0.5f, 1, 0), loose.transform.position);
     }
+
+    /// <summary>
+    /// Glados holds its part as its child; once that part is destroyed in the fight, Glados
+    /// stops and leaves the scene.
+    /// </summary>
+    [Fact]
+    public void GladosLeavesOnceItsPartIsDestroyed()
+    {
+        GameObject glados = null, part = null;
+        Arena(() =>
+        {
+            glados = Scenes.Obj("Glados", 10, 2, typeof(Renderer), typeof(AudioSource), typeof(Animation), typeof(Glados)).Inactive();
+            part = glados.Child("Cabeca", 0, 0, typeof(Renderer));
+            glados.Get<Glados>().bossBar = bossBar;
+        });
+        glados.SetActive(true);
+        Host.Step(30);
+        UnityEngine.Object.Destroy(part);
+        Host.Step(30);
+        Assert.True(glados == null);
+    }
+
+    /// <summary>
+    /// The fire boss walks, charges between the walls and jumps, each attack choosing the next,
+    /// and goes on so once no hero is left in play: its clips keep playing.
+    /// </summary>
+    [Fact]
+    public void FireBossKeepsChoosingAttacksWithNoHeroInPlay()
+    {
+        GameObject boss = null;
+        Stage.Build(() =>
+        {
+            // The walls are deep, as the boss walks at z = 2.
+            Scenes.Box("ParedeEsquerda", -8, 0, 1, 10, Scenes.Terrain).Get<BoxCollider>().size = new Vector3(1, 10, 10);
+            Scenes.Box("ParedeDireita", 8, 0, 1, 10, Scenes.Terrain).Get<BoxCollider>().size = new Vector3(1, 10, 10);
+            GameObject parent = Scenes.Obj("FireBoss", 0, 0, typeof(FireBossGun));
+            boss = parent.Child("Corpo", 0, 0, typeof(Animation), typeof(FireBoss));
+            var fb = boss.Get<FireBoss>();
+            fb.cinturaobj = boss.Child("Cintura", 0, 0);
+            fb.perna1obj = boss.Child("Perna1", 0, 0);
+            fb.perna2obj = boss.Child("Perna2", 0, 0);
+            fb.fogoEfeito = boss.Child("Fogo", 0, 0).Inactive();
+            fb.armaObj = boss.Child("Arma", 0, 0);
+            fb.armaSpin = boss.Child("ArmaSpin", 0, 0).Inactive();
+            fb.bracoDireito = boss.Child("Braco", 0, 0, typeof(Renderer));
+            fb.explosaoLados = Scenes.Effect("ExplosaoLados");
+            fb.collisionMask = fb.plataformaMask = 1 << Scenes.Terrain;
+            var gun = parent.Get<FireBossGun>();
+            gun.tempo = 1;
+            gun.fireballs = Host.Prefab(Scenes.Obj("BolaFogo", 0, 0));
+            gun.cabeca = boss;
+            var anim = boss.Get<Animation>();
+            anim.AddClip(Scenes.Clip("Perna D-E", 1, "RestorePos", 1), "Perna D-E");
+            anim.AddClip(Scenes.Clip("PernaRush", 0.5f, "RestorePos", 0.5f), "PernaRush");
+            anim.AddClip(Scenes.Clip("JumpAnim", 1.4f), "JumpAnim");
+        });
+        // Three minutes hold well over a dozen attacks; between two of them no clip plays for 1.5 s at most.
+        Host.Step(60 * 180);
+        Assert.True(Stage.StepUntil(() => boss.animation.isPlaying, 150));
+    }
 }

@@ -278,6 +278,53 @@ public class HeroPickupTests
         Assert.Equal(7f, HeroStage.Health());
         Assert.Equal(1f, Time.timeScale);
     }
+
+    /// <summary>
+    /// A ridden robot, which has no hero switching, takes a health pack at full health: the pack
+    /// fills its shields and time runs on at full speed.
+    /// </summary>
+    [Fact]
+    public void RefillAtFullHealthFillsTheRiddenRobotsShields()
+    {
+        GameObject robot = null;
+        HeroStage.Load(0, () =>
+        {
+            robot = Scenes.Box("RoboMontaria", 10, 0, 2, 2.8f, Scenes.PlayerLayer, typeof(Rigidbody), typeof(killPlayer)).Inactive();
+            robot.tag = "Player";
+            robot.Get<Rigidbody>().isKinematic = true;
+            robot.Get<killPlayer>().enabled = false;
+            robot.Get<killPlayer>().shieldTotal = 2;
+            Refill(10);
+        });
+        // Mounting hides the hero and brings in the robot at the hero's health.
+        Stage.Hero().SetActive(false);
+        robot.Get<killPlayer>().health = 7;
+        robot.SetActive(true);
+        Host.Step(60);
+        Assert.Equal(2, robot.Get<killPlayer>().shield);
+        Assert.Equal(1f, Time.timeScale);
+    }
+
+    /// <summary>
+    /// With gravity flipped a dropped pickup falls up to the ceiling and settles there, under it.
+    /// </summary>
+    [Fact]
+    public void DroppedPickupSettlesOnTheCeilingWhileGravityIsFlipped()
+    {
+        Stage.Build(() =>
+        {
+            PlayerController.gravidade = -60;
+            Scenes.Box("Teto", 0, 4, 10, 1, Scenes.Terrain);
+            GameObject life = Refill(0);
+            life.AddComponent<Rigidbody>().useGravity = false;
+            Scenes.Obj("Drop", 0, 0, typeof(ObjectDrop)).Get<ObjectDrop>().items.Add(Host.Prefab(life));
+        });
+        Host.Step(60);
+        Transform pickup = GameObject.Find("BigLife(Clone)").transform;
+        Assert.Equal(3f, pickup.position.y, 3);
+        Host.Step(30);
+        Assert.Equal(3f, pickup.position.y, 3);
+    }
 }
 
 /// <summary>Job 13: the HUD shows the money and the health bar follows the hero's health.</summary>
@@ -295,6 +342,19 @@ public class HeroHudTests
         Host.Step(25);
         Assert.Equal("$0000010", GameObject.Find("Dinheiro").Get<TextMesh>().text);
         Assert.Equal("$0000010", GameObject.Find("DinheiroSombra").Get<TextMesh>().text);
+        Assert.Equal(Mathf.Ceil(3 * 8.28f) + 0.05f, bar.localScale.y, 3);
+    }
+
+    /// <summary>A level whose HUD holds no defence bar still has its health bar follow health.</summary>
+    [Fact]
+    public void HealthBarFollowsHealthWithoutADefenceBar()
+    {
+        HeroStage.Load(0, () => { UnityEngine.Object.DestroyImmediate(GameObject.Find("DefesaBar")); HeroStage.Spike(6); });
+        Transform bar = GameObject.Find("HealthBar").transform;
+        Host.Hold(KeyCode.RightArrow);
+        Assert.True(Stage.StepUntil(() => HeroStage.Health() < 7, 120));
+        Host.ReleaseAll();
+        Host.Step(25);
         Assert.Equal(Mathf.Ceil(3 * 8.28f) + 0.05f, bar.localScale.y, 3);
     }
 }

@@ -44,6 +44,8 @@ public class Boulder : MonoBehaviour
 				((Boulder)(boulderAtual.GetComponent (typeof(Boulder)))).extra = posisaoAdicional;
 			}
 		}
+		// Waits a frame: the spawner sets extra only once Instantiate has run this far.
+		yield return null;
 		cameraOrto = GameObject.Find ("CameraOrto");
 		// Places the boulder 7 above and 17 in front of the camera; Random.Range on ints gives -4
 		// to 5, shifted by the spawner's extra.

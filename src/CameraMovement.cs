@@ -58,7 +58,7 @@ public class CameraMovement : MonoBehaviour
 								) ;
 				}
 			}
-			else
+			// Vertical tracking runs whatever the horizontal ray found.
 			{
 				if( this.player != null )
 				{

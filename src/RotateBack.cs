@@ -21,7 +21,9 @@ public class RotateBack : MonoBehaviour
 		
 		// Uses the parent Rotate values read once in Start, so later changes to them are not
 		// followed.
-		transform.eulerAngles = transform.eulerAngles - vetor * velocidade * Time.deltaTime * 100;
+		// Undoes exactly the parent's turn, which happens only at normal time scale.
+		if (Time.timeScale == 1f)
+			transform.eulerAngles = transform.eulerAngles - vetor * velocidade * PlayerController.myDeltaTime * 100;
 		
 	}
 	

@@ -149,8 +149,8 @@ public class geradorTiles : MonoBehaviour
 		posY = 0;
 
 		// Scans left to right, top to bottom, choosing corner, edge or centre tiles. Width 1
-		// always takes the left column; a zero width or height never reaches the break condition.
-		while(true)
+		// always takes the left column; a zero width or height builds no tiles.
+		while(maxX > 0 && maxY < 0)
 		{
 			if(posX == 0)
 			{

@@ -213,6 +213,45 @@ public class CameraTests
         Assert.Equal(y, cam.transform.position.y);
         Assert.Contains(cam.Get<NewCameraMovement>().shakeSound, GameObject.Find("Audio1").audio.played);
     }
+
+    /// <summary>The older follow camera, with a wall ahead, still comes down to two units above the hero, within its limits.</summary>
+    [Fact]
+    public void OlderCameraFollowsTheHeroDownWithAWallAhead()
+    {
+        GameObject cam = null;
+        // The limits are the level's to set; here they leave the camera free.
+        CameraMovement.lowestPos = -50;
+        CameraMovement.highestPos = 50;
+        GameObject hero = Levels.Load("Fase", () =>
+        {
+            cam = Scenes.Obj("CameraAntiga", 0, 8, typeof(CameraMovement));
+            cam.Get<CameraMovement>().collisionMask = 1 << Scenes.Terrain;
+        });
+        Host.Step(60);
+        Assert.Equal(hero.transform.position.y + 2, cam.transform.position.y, 2);
+    }
+
+    /// <summary>A piece turning against its turning parent keeps its orientation, also while slowed time holds the parent still.</summary>
+    [Fact]
+    public void CounterRotatingChildKeepsItsOrientationWhileTimeIsSlowed()
+    {
+        GameObject parent = null, child = null;
+        Stage.Build(() =>
+        {
+            parent = Scenes.Obj("Roda", 0, 0, typeof(Rotate));
+            parent.Get<Rotate>().vetor = new Vector3(0, 0, 1);
+            parent.Get<Rotate>().velocidade = 2;
+            child = parent.Child("Cabine", 0, 1, typeof(RotateBack));
+        });
+        Host.Step(30);
+        Assert.Equal(100f, parent.transform.eulerAngles.z, 1);
+        Assert.Equal(0f, child.transform.up.x, 2);
+
+        Time.timeScale = 0.1f;
+        Host.Step(60);
+        Assert.Equal(100f, parent.transform.eulerAngles.z, 1);
+        Assert.Equal(0f, child.transform.up.x, 2);
+    }
 }
 
 /// <summary>Job 27: sound effects on the level's music source.</summary>
@@ -307,5 +346,22 @@ public class TileBuilderTests
             Assert.Equal(kinds[i], tile.renderer.sharedMaterial.name);
             Assert.Equal(new Vector3(2 + i % 4, 6 - i / 4, 0), tile.position);
         }
+    }
+
+    /// <summary>A box thinner than one unit snaps to no height, so its platform gets no tiles.</summary>
+    [Fact]
+    public void BuildsNoTilesForABoxThinnerThanOneUnit()
+    {
+        GameObject builder = null;
+        Stage.Build(() =>
+        {
+            builder = Scenes.Box("Gerador", 0, 0, 1, 1, 0, typeof(Renderer), typeof(geradorTiles));
+            builder.transform.localScale = new Vector3(3, 0.5f, 1);
+            builder.Get<geradorTiles>().tileEsquerdaSuperior = Scenes.Obj("Tile7", 0, -20, typeof(Renderer));
+        });
+        builder.Get<geradorTiles>().gerar = true;
+        Host.Step(1);
+
+        Assert.Equal(0, GameObject.Find("Plataforma").transform.childCount);
     }
 }

@@ -48,6 +48,27 @@ public class HazardTests
         Assert.True(bomb == null);
         Assert.NotNull(GameObject.Find("Explosao(Clone)"));
     }
+
+    /// <summary>A boulder spawner drops boulders ahead of the camera, each shifted sideways by the spawner's offset.</summary>
+    [Fact]
+    public void SpawnerShiftsEachBoulderByItsOffset()
+    {
+        Boulder spawner = null;
+        Stage.Build(() =>
+        {
+            Scenes.Obj("CameraOrto", 0, 0, typeof(Camera));
+            GameObject boulder = Scenes.Box("Pedra", 0, 0, 2, 2, Scenes.Terrain, typeof(Renderer), typeof(Boulder));
+            boulder.collider.enabled = false;
+            spawner = Scenes.Obj("BoulderCaller", 0, 0, typeof(Boulder)).Get<Boulder>();
+            spawner.caller = true;
+            spawner.boulder = Host.Prefab(boulder);
+            spawner.tempo = 1;
+            spawner.posisaoAdicional = 20;
+        });
+        Host.Step(190);
+        // The camera's x plus -4 to 5, plus the offset.
+        Assert.InRange(spawner.boulderAtual.transform.position.x, 16, 25);
+    }
 }
 
 /// <summary>Job 19: gravity flips.</summary>

@@ -31,6 +31,8 @@ public class FlashRenderer : MonoBehaviour {
 	}
 	public void OnDisable() 
 	{
+		// Ends the running loop, so an enable soon after starts one loop rather than a second.
+		StopAllCoroutines();
 		stop = false;
 	}
 }

@@ -31,6 +31,9 @@ public class FrameEffects : MonoBehaviour {
 		// destroyed.
 		if(parentNull)transform.parent = null;
 		i = 0;
+		// A reused effect starts again from its first frame, shown.
+		offset.x = 0;
+		renderer.enabled = true;
 		// A non-zero delay hides the renderer until the first frame is shown.
 		if(delay != 0){renderer.enabled = false; yield return new WaitForSeconds(delay); renderer.enabled = true;}
 		while (i < frames) 

@@ -15,7 +15,7 @@ public class JunkBall : MonoBehaviour {
 		if(caller == false) {
 			// Random.Range with a float gives a random offset near plus or minus extra/2 around
 			// the spawn x.
-			transform.position = new Vector3(transform.position.x + (-extra/2 + Random.Range(0,extra + 1)),transform.position.y,transform.position.z);
+			transform.position = new Vector3(transform.position.x + (-extra/2 + Random.Range(0,extra)),transform.position.y,transform.position.z);
 			movement = 12;
 			yield return new WaitForSeconds(0.4f + Random.value/3);
 			movement /= 2;

@@ -25,7 +25,7 @@ public class MenteDidiSerra : MonoBehaviour {
 		// Caches the starting direction from the sign of velocidade on first enable. Re-enabling
 		// then reuses it after velocidade is made positive.
 		if (originalDeltaX == 0)
-			originalDeltaX = (int) velocidade;
+			originalDeltaX = (int) Mathf.Sign(velocidade);
 		deltaX = (int)Mathf.Sign(originalDeltaX);
 		serra.velocidade = Mathf.Sign(deltaX) * -2;
 		velocidade = Mathf.Abs(velocidade);

@@ -170,7 +170,7 @@ public class MotoController : MonoBehaviour {
 		while(f < 2 && deltaY != 0){
 			
 			ray = new Ray(myTransform.position + (Vector3)new Vector2(-s.x/2 + s.x * f,0), new Vector2(0,deltaY));
-			if(Physics.Raycast(ray, out hit, Mathf.Sign(deltaY) * myDeltaTime + 1.1f, collisionMask.value)){
+			if(Physics.Raycast(ray, out hit, Mathf.Abs(deltaY) * myDeltaTime + 1.1f, collisionMask.value)){
 				
 				if(deltaY < 0){
 					Vector3 posicao = myTransform.position;

@@ -18,7 +18,7 @@ public class MovingSpikey : MonoBehaviour
 	public void Start () {
 		// The starting child count is a baseline; an extra child means something is attached.
 		originalChild = transform.GetChildCount();
-		player = GameObject.FindWithTag("Player").transform.position;
+		if (GameObject.FindWithTag("Player") != null) player = GameObject.FindWithTag("Player").transform.position;
 		myTransform = transform;
 		// The target is re-read every half second, so direction changes lag by up to 0.5 s.
 		InvokeRepeating ("FindPlayer", 0.5f,0.5f);

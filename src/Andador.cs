@@ -39,13 +39,12 @@ public class Andador : MonoBehaviour {
 
 		transform.localPosition = Vector3.zero;
 		gun = transform.GetChild(0).gameObject;
-	 	NextAttack();
 		moving = false;
 		falling = false;
 		player = GameObject.FindWithTag("Player");
-		// A negative x scale faces left, and Fire shoots along -scale.x. So when the player is on
-		// the left, scale is -1 and bullets go +6. Velocity takes the opposite sign to scale.x.
-		if(player.transform.position.x <= transform.position.x)
+		// A negative x scale faces right, and Fire shoots along -scale.x. So when the player is on
+		// the right, scale is -1 and bullets go +6. Velocity takes the opposite sign to scale.x.
+		if(player.transform.position.x > transform.position.x)
 		{
 			var scale = transform.localScale;
 			scale.x = -1;
@@ -58,6 +57,7 @@ public class Andador : MonoBehaviour {
 			transform.localScale = scale;
 			velocidade = -Mathf.Abs(velocidade);
 		}
+	 	NextAttack();
 		
 
 	}

@@ -43,7 +43,7 @@ public class FireBug : MonoBehaviour {
 					
 					jumping = false;
 					StartCoroutine(Fire());
-			
+					break;
 				}
 				
 			} ///i

@@ -87,9 +87,9 @@ public class FireJoe : MonoBehaviour
 			localScale.x = (0f - Mathf.Sign(velocidade)) * 1f;
 			transform.localScale = localScale;
 			ray = new Ray(transform.position + (Vector3)new Vector2(Mathf.Sign(velocidade) * 1.5f, 0f), new Vector2(velocidade, 0f));
-			// The probe reaches only one frame of movement, so only walls right next to the enemy
-			// stop it.
-			if (Physics.Raycast(ray, out hit, Mathf.Abs(velocidade) * Time.deltaTime, (int)collisionMask))
+			// The probe reaches the distance walked until the next check (0.25 seconds, up to a frame
+			// more), so a wall is found before the enemy walks into it.
+			if (Physics.Raycast(ray, out hit, Mathf.Abs(velocidade) * (0.25f + Time.deltaTime), (int)collisionMask))
 			{
 				velocidade = 0f;
 			}

@@ -26,8 +26,10 @@ StartCoroutine(LookPlayer ());
 }
 public virtual void OnBecameInvisible()
 {
-// deltaX of zero stops all movement and probing in Update until seen again.
+// deltaX of zero stops all movement and probing in Update until seen again; the LookPlayer
+// chain stops too, and OnBecameVisible starts a new one.
 deltaX=0;
+StopAllCoroutines();
 }
 public virtual void Update()
 {
@@ -104,7 +106,8 @@ if(-Mathf.Sign(player.transform.localScale.z)!=Mathf.Sign(transform.localScale.x
 }}}
 yield return new WaitForSeconds(0.5f);}
 yield return new WaitForSeconds(0.5f);
-// Restarts itself after leaving view, so the car looks for the player again.
+// Reached only if the loop ends without OnBecameInvisible, which stops this chain as the car
+// leaves view; the car then looks for the player again.
 StartCoroutine(LookPlayer());
 
 }

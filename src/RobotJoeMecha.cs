@@ -104,7 +104,7 @@ public class RobotJoeMecha : MonoBehaviour
 			}
 			
 			// Pra impedir de cair
-			ray = new Ray(myTransform.position + (Vector3)new Vector2(Mathf.Sign(myTransform.localPosition.x) * -1, -1), new Vector2(0, -1));
+			ray = new Ray(myTransform.position + (Vector3)new Vector2(Mathf.Sign(myTransform.localScale.x), -1), new Vector2(0, -1));
 			if(Physics.Raycast(ray, out hit, Mathf.Infinity, collisionMask))
 			if(hit.transform.gameObject.name == "KillBox")
 			{

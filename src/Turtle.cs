@@ -81,14 +81,12 @@ StartCoroutine(Next());
 				}
 			}
 			// The ledge probe starts 0.5 units ahead in the walking direction and points along
-			// gravidade, so a floor more than 1 unit away counts as a ledge.
+			// gravidade, so no floor, or a floor more than 1 unit away, counts as a ledge.
 			ray = new Ray (transform.position + (Vector3)new Vector2 (Mathf.Sign (velocity) * 0.5f, 0), new Vector2 (0, gravidade));
-			if (Physics.Raycast (ray, out hit, Mathf.Infinity, (int)collisionMask)) {
-				if (hit.distance > 1) {
-					transform.eulerAngles = new Vector3 (transform.eulerAngles.x, transform.eulerAngles.y + 180, transform.eulerAngles.z);
-					transform.localScale = new Vector3 (transform.localScale.x, transform.localScale.y, -transform.localScale.z);
-					velocity = -velocity;
-				}
+			if (!Physics.Raycast (ray, out hit, Mathf.Infinity, (int)collisionMask) || hit.distance > 1) {
+				transform.eulerAngles = new Vector3 (transform.eulerAngles.x, transform.eulerAngles.y + 180, transform.eulerAngles.z);
+				transform.localScale = new Vector3 (transform.localScale.x, transform.localScale.y, -transform.localScale.z);
+				velocity = -velocity;
 			}
 		}
 	}
@@ -121,11 +119,11 @@ StartCoroutine(Next());
 			i3 = i3 + 1;
 		}
 		Instantiate (espinhos, transform.position, Quaternion.Euler (new Vector3 (0, 0, transform.eulerAngles.z)));
-		flashing = false;
 		stopped = true;
 		offset.x = 0;
 		renderer.material.SetTextureOffset ("_MainTex", offset);
 		yield return new WaitForSeconds (0.3f);
+		flashing = false;
 		StartCoroutine (WalkCycle ());
 		stopped = false;
 	}

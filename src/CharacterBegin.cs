@@ -67,7 +67,7 @@ IEnumerator Start () {
 void Update(){
 	// Two probes, f = -1 then 0; Mathf.Sign(0) is 1, so they sit 0.5 left and 0.5 right of centre.
 	for(f=-1; f<1; f++){
-		ray = new Ray(transform.position + (Vector3)new Vector2(0.5f * Mathf.Sign(f), -gravidade/2), new Vector2(0, -1* gravidade));
+		ray = new Ray(transform.position + (Vector3)new Vector2(0.5f * Mathf.Sign(f), -gravidade/2f), new Vector2(0, -1* gravidade));
 		Debug.DrawRay(ray.origin, ray.direction);
 		if(!stop){	
 		// The ray length equals this frame's fall step, so ground is caught before the sprite

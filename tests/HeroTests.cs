@@ -34,6 +34,15 @@ static class HeroStage
         spike.tag = "Deadly";
         return spike;
     }
+
+    /// <summary>A body as the scripts that look for the player see it: tagged Player, on the player layer, kinematic.</summary>
+    public static GameObject Body(string name, float x, float y, float width, float height, params Type[] components)
+    {
+        GameObject body = Scenes.Box(name, x, y, width, height, Scenes.PlayerLayer, components);
+        body.tag = "Player";
+        body.AddComponent<Rigidbody>().isKinematic = true;
+        return body;
+    }
 }
 
 /// <summary>Job 8: the fire key shoots the way the hero faces, and shots take their power off enemies.</summary>
@@ -192,21 +201,10 @@ public class HeroDamageTests
         Assert.Equal(7f, kill.health);
     }
 
-    static GameObject body;
-
-    /// <summary>The hero's body as the spawn scripts see it: tagged Player, on the player layer.</summary>
-    static GameObject Body(float x)
-    {
-        GameObject b = Scenes.Box("Heroi", x, -0.2f, 0.8f, 1.6f, Scenes.PlayerLayer, typeof(Rigidbody));
-        b.tag = "Player";
-        b.Get<Rigidbody>().isKinematic = true;
-        return b;
-    }
-
     /// <summary>The spawn point over a pit, ground from x 4 to 10, and a checkpoint flag at x 6 that the hero's body touches.</summary>
-    static Transform SpawnBesideAPit(bool eva)
+    static Transform SpawnBesideAPit(bool eva, out GameObject body)
     {
-        GameObject spawn = null;
+        GameObject spawn = null, heroBody = null;
         Stage.Build(() =>
         {
             Scenes.Obj("CameraOrto", 0, 2, typeof(Camera));
@@ -217,9 +215,10 @@ public class HeroDamageTests
             GameObject flag = Scenes.Box("CheckPoint", 6, 0, 1, 3, 0, typeof(CheckPoint));
             flag.Get<BoxCollider>().isTrigger = true;
             flag.Get<CheckPoint>().evaCheckPoint = eva;
-            body = Body(6);
+            heroBody = HeroStage.Body("Heroi", 6, -0.2f, 0.8f, 1.6f);
         });
         Host.Step(2);
+        body = heroBody;
         return spawn.transform;
     }
 
@@ -227,12 +226,12 @@ public class HeroDamageTests
     [Fact]
     public void SpawnMarkerKeepsCheckingWhileNoHeroIsInPlay()
     {
-        Transform spawn = SpawnBesideAPit(false);
+        Transform spawn = SpawnBesideAPit(false, out GameObject body);
         UnityEngine.Object.Destroy(body);
         Host.Step(200);
         Assert.Equal(6f, spawn.position.x, 3);
         Assert.Equal(-0.5f, spawn.position.y, 3);
-        Body(8);
+        HeroStage.Body("Heroi", 8, -0.2f, 0.8f, 1.6f);
         Host.Step(40);
         Assert.Equal(8f, spawn.position.x, 3);
         Assert.Equal(-0.5f, spawn.position.y, 3);
@@ -242,7 +241,7 @@ public class HeroDamageTests
     [Fact]
     public void EvaCheckPointKeepsTheMarkerOnTheGroundUnderIt()
     {
-        Transform spawn = SpawnBesideAPit(true);
+        Transform spawn = SpawnBesideAPit(true, out GameObject body);
         body.transform.position = new Vector3(2, -0.2f, 0);
         Host.Step(200);
         Assert.Equal(7f, spawn.position.x, 3);
@@ -289,9 +288,7 @@ public class HeroPickupTests
         GameObject robot = null;
         HeroStage.Load(0, () =>
         {
-            robot = Scenes.Box("RoboMontaria", 10, 0, 2, 2.8f, Scenes.PlayerLayer, typeof(Rigidbody), typeof(killPlayer)).Inactive();
-            robot.tag = "Player";
-            robot.Get<Rigidbody>().isKinematic = true;
+            robot = HeroStage.Body("RoboMontaria", 10, 0, 2, 2.8f, typeof(killPlayer)).Inactive();
             robot.Get<killPlayer>().enabled = false;
             robot.Get<killPlayer>().shieldTotal = 2;
             Refill(10);

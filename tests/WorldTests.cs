@@ -108,10 +108,8 @@ public class MotoTests
         Scenes.Box("Espinhos", 26, -0.75f, 1, 0.5f, 0).tag = "Deadly";
         Scenes.Box("Buraco", 37, -3, 6, 3, 0).tag = "Hole";
 
-        GameObject moto = Scenes.Box("Moto", 0, 0, 2, 1.6f, Scenes.PlayerLayer, typeof(AudioSource), typeof(Rigidbody),
+        GameObject moto = HeroStage.Body("Moto", 0, 0, 2, 1.6f, typeof(AudioSource),
             typeof(MotoController), typeof(motoKill), typeof(killPlayer));
-        moto.tag = "Player";
-        moto.Get<Rigidbody>().isKinematic = true;
         moto.Get<Rigidbody>().useGravity = false;
         var mc = moto.Get<MotoController>();
         mc.velocidade = 8;
@@ -187,10 +185,8 @@ public class MechTests
     static GameObject Mech()
     {
         GameObject vazio = Vazio(5, 3);
-        GameObject robo = Scenes.Box("RoboMontaria", 0, 0, 2, 2.8f, Scenes.PlayerLayer, typeof(AudioSource), typeof(Rigidbody),
+        GameObject robo = HeroStage.Body("RoboMontaria", 0, 0, 2, 2.8f, typeof(AudioSource),
             typeof(RoboMontariaController), typeof(RoboMontariaKill), typeof(killPlayer), typeof(AimControlRobo));
-        robo.tag = "Player";
-        robo.Get<Rigidbody>().isKinematic = true;
         robo.Get<Rigidbody>().useGravity = false;
         var rc = robo.Get<RoboMontariaController>();
         rc.speed = 5;

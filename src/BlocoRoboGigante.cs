@@ -17,10 +17,6 @@ public class BlocoRoboGigante : MonoBehaviour
     public Shader originalShader;
     public GameObject explosao;
 
-    public BlocoRoboGigante()
-    {
-    }
-
     /// <summary>
     /// The flash shader is looked up by name at startup and swapped in for 0.1 s on each hit.
     /// </summary>
@@ -60,9 +56,5 @@ public class BlocoRoboGigante : MonoBehaviour
             yield return new WaitForSeconds(0.1f);
             flashing = false;
         }
-    }
-
-    public virtual void Main()
-    {
     }
 }

@@ -68,8 +68,4 @@ public class FireBossBar : MonoBehaviour
 		}
 		preto.transform.localScale = new Vector3(preto.transform.localScale.x, originalScaleY, preto.transform.localScale.z);
 	}
-
-	public virtual void Main()
-	{
-	}
 }

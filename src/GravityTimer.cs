@@ -130,8 +130,4 @@ public class GravityTimer : MonoBehaviour
 		}
 		return;
 	}
-
-	public virtual void Main()
-	{
-	}
 }

@@ -131,8 +131,4 @@ public class HealthBar : MonoBehaviour
 			yield return (object)new WaitForSeconds(0.35f);
 		}
 	}
-
-	public virtual void Main()
-	{
-	}
 }

@@ -85,7 +85,4 @@ public class MotoFlip : MonoBehaviour
     this.flipping = false;
     (this.GetComponent("MotoController") as MotoController).flipping = false;
   }
-  
-  public void Main ()
-  {}
 }

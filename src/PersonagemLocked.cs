@@ -49,8 +49,4 @@ public class PersonagemLocked : MonoBehaviour
 	public virtual void Update()
 	{
 	}
-	
-	public virtual void Main()
-	{
-	}
 }

@@ -84,8 +84,4 @@ public class PersonagemRaptado : MonoBehaviour
 			AimControl.canShoot = true;
 		}
 	}
-	
-	public virtual void Main()
-	{
-	}
 }

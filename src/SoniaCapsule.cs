@@ -96,7 +96,4 @@ public class SoniaCapsule : MonoBehaviour
 			AimControl.canShoot = false;//Impede o jogador de atirar
 		}
 	}
-	
-	public virtual void  Main (){
-	}
 }

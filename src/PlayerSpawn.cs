@@ -1,9 +1,6 @@
 using System;
 using System.Collections;
-using System.Collections.Generic;
-using Boo.Lang.Runtime;
 using UnityEngine;
-using Object = UnityEngine.Object;
 
 /// <summary>
 /// Keeps a respawn marker on safe ground below the player, re-checked every 0.5 s; ground tagged

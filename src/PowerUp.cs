@@ -1,9 +1,7 @@
 using System;
 using System.Collections;
-using System.Collections.Generic;
 using Boo.Lang.Runtime;
 using UnityEngine;
-using Object = UnityEngine.Object;
 
 /// <summary>
 /// Pickup for coins, health packs and boxes. A dropped pickup falls, bounces and blinks out after 7

@@ -1,9 +1,6 @@
 using System;
 using System.Collections;
-using System.Collections.Generic;
-using Boo.Lang.Runtime;
 using UnityEngine;
-using Object = UnityEngine.Object;
 
 [Serializable]
 public class Revive : MonoBehaviour

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using UnityEngine;
-using Object = UnityEngine.Object;
 
 /// <summary>
 /// Cycles every 4 × tempo seconds: three countdown sprites with a tick each, then a warning sprite
@@ -34,34 +33,34 @@ public class GravityTimer : MonoBehaviour
 	public IEnumerator Start()
 	{
 		// Waits one second after load before the first cycle begins.
-		yield return (object)new WaitForSeconds(1f);
+		yield return new WaitForSeconds(1f);
 		while (true)
 		{
-			yield return (object)new WaitForSeconds(tempo);
+			yield return new WaitForSeconds(tempo);
 			i = 0;
 			while (i < timers.transform.GetChildCount())
 			{
-				((SpriteRenderer)(object)timers.transform.GetChild(i).GetComponent(typeof(SpriteRenderer))).sprite = timerSprites[0];
+				((SpriteRenderer)timers.transform.GetChild(i).GetComponent(typeof(SpriteRenderer))).sprite = timerSprites[0];
 				i++;
 			}
 			audio.PlayOneShot(timerSound);
-			yield return (object)new WaitForSeconds(tempo);
+			yield return new WaitForSeconds(tempo);
 			i = 0;
 			while (i < timers.transform.GetChildCount())
 			{
-				((SpriteRenderer)(object)timers.transform.GetChild(i).GetComponent(typeof(SpriteRenderer))).sprite = timerSprites[1];
+				((SpriteRenderer)timers.transform.GetChild(i).GetComponent(typeof(SpriteRenderer))).sprite = timerSprites[1];
 				i++;
 			}
 			audio.PlayOneShot(timerSound);
-			yield return (object)new WaitForSeconds(tempo);
+			yield return new WaitForSeconds(tempo);
 			i = 0;
 			while (i < timers.transform.GetChildCount())
 			{
-				((SpriteRenderer)(object)timers.transform.GetChild(i).GetComponent(typeof(SpriteRenderer))).sprite = timerSprites[2];
+				((SpriteRenderer)timers.transform.GetChild(i).GetComponent(typeof(SpriteRenderer))).sprite = timerSprites[2];
 				i++;
 			}
 			audio.PlayOneShot(timerSound);
-			yield return (object)new WaitForSeconds(tempo);
+			yield return new WaitForSeconds(tempo);
 			i = 0;
 			while (i < timers.transform.GetChildCount())
 			{
@@ -69,21 +68,19 @@ public class GravityTimer : MonoBehaviour
 				// direction gravity is about to take.
 				if (PlayerController.gravidade > 0)
 				{
-					((SpriteRenderer)(object)timers.transform.GetChild(i).GetComponent(typeof(SpriteRenderer))).sprite = timerSprites[4];
+					((SpriteRenderer)timers.transform.GetChild(i).GetComponent(typeof(SpriteRenderer))).sprite = timerSprites[4];
 				}
 				else
 				{
-					((SpriteRenderer)(object)timers.transform.GetChild(i).GetComponent(typeof(SpriteRenderer))).sprite = timerSprites[3];
+					((SpriteRenderer)timers.transform.GetChild(i).GetComponent(typeof(SpriteRenderer))).sprite = timerSprites[3];
 				}
 				i++;
 			}
 			// The pads' y scale is set to the opposite of the current gravity sign, matching the
 			// value gravidade takes once Pull runs just below.
-			float num5 = Mathf.Sign(PlayerController.gravidade);
-			float a = -num5;
-			Vector3 localScale = pads.transform.localScale;
-			float z = localScale.y = a;
-			Vector3 vector = pads.transform.localScale = localScale;
+			Vector3 scale = pads.transform.localScale;
+			scale.y = -Mathf.Sign(PlayerController.gravidade);
+			pads.transform.localScale = scale;
 			audio.PlayOneShot(gravitySound);
 			Pull();
 		}
@@ -95,31 +92,29 @@ public class GravityTimer : MonoBehaviour
 	/// </summary>
 	public virtual void Pull()
 	{
-		if (!((Object)GameObject.FindWithTag("Player") == (Object)null))
+		if (GameObject.FindWithTag("Player") != null)
 		{
 			player = GameObject.FindWithTag("Player");
-			if (!(((Object)player).name == "CharacterBegin(Clone)"))
+			if (player.name != "CharacterBegin(Clone)")
 			{
-				if ((Object)player != (Object)null)
+				if (player != null)
 				{
-					playercont = (PlayerController)(object)player.GetComponent(typeof(PlayerController));
-					if (!((Object)playercont == (Object)null))
+					playercont = (PlayerController)player.GetComponent(typeof(PlayerController));
+					if (playercont != null)
 					{
 						audio.Play();
 						// Vertical motion is zeroed so speed built up under the old gravity does
 						// not carry over.
 						playercont.deltaY = 0;
-						Transform transform = player.transform;
-						Transform parent = transform.parent;
+						Transform parent = player.transform.parent;
 						// Detaches the player's parent from whatever holds it, and the
 						// moving-platform flag is cleared below, so a platform does not keep
 						// carrying the player after the flip.
 						parent.parent = null;
 						PlayerController.gravidade = -PlayerController.gravidade;
-						float num = -((Component)playercont).transform.localScale.y;
-						Vector3 localScale = ((Component)playercont).transform.localScale;
-						float z = localScale.y = num;
-						Vector3 vector = ((Component)playercont).transform.localScale = localScale;
+						Vector3 scale = playercont.transform.localScale;
+						scale.y = -scale.y;
+						playercont.transform.localScale = scale;
 						PlayerController.inMovingPlatform = false;
 					}
 				}

@@ -12,7 +12,7 @@ public class PowerUp : MonoBehaviour
 {
 	public virtual void Start()
 	{
-		gravidade = (0f - Mathf.Sign(PlayerController.gravidade)) * 20f;
+		gravidade = -Mathf.Sign(PlayerController.gravidade) * 20f;
 		myTransform = transform;
 		audioObj = GameObject.Find("Audio1");
 		drop = true;
@@ -24,7 +24,8 @@ public class PowerUp : MonoBehaviour
 		}
 		if (drop)
 		{
-		StartCoroutine(Disapear());}
+			StartCoroutine(Disapear());
+		}
 	}
 
 	public virtual IEnumerator Disapear()
@@ -36,7 +37,7 @@ public class PowerUp : MonoBehaviour
 		// is still enabled, so a collected pickup stays hidden.
 		for (i = 0; i < 14; i++)
 		{
-			if ((bool)collider.enabled)
+			if (collider.enabled)
 			{
 				renderer.enabled = true;
 			}
@@ -68,7 +69,7 @@ public class PowerUp : MonoBehaviour
 			{
 				if (!(((killPlayer)player.GetComponent(typeof(killPlayer))).health >= 7f))
 				{
-					audioObj.audio.PlayOneShot(((Component)this).audio.clip);
+					audioObj.audio.PlayOneShot(audio.clip);
 					yield return new WaitForSeconds(0.00095f);
 					((killPlayer)player.GetComponent(typeof(killPlayer))).health = ((killPlayer)player.GetComponent(typeof(killPlayer))).health + 0.25f;
 					health = 7f - ((killPlayer)player.GetComponent(typeof(killPlayer))).health;
@@ -80,14 +81,13 @@ public class PowerUp : MonoBehaviour
 					// A negative scale is set to 0.
 					if (!(healthBar.transform.localScale.y >= 0f))
 					{
-						int num = 0;
 						Vector3 clampedScale = healthBar.transform.localScale;
-						clampedScale.y = num;
+						clampedScale.y = 0;
 						healthBar.transform.localScale = clampedScale;
 					}
 				}
 			}
-			audioObj.audio.PlayOneShot(((Component)this).audio.clip);
+			audioObj.audio.PlayOneShot(audio.clip);
 			yield return new WaitForSeconds(0.00095f);
 			if (player.name == "RoboMontaria")
 			{
@@ -122,14 +122,14 @@ public class PowerUp : MonoBehaviour
 				{
 					continue;
 				}
-				audioObj.audio.PlayOneShot(((Component)this).audio.clip);
+				audioObj.audio.PlayOneShot(audio.clip);
 				yield return new WaitForSeconds(0.00095f);
 				((killPlayer)player.GetComponent(typeof(killPlayer))).shield = ((killPlayer)player.GetComponent(typeof(killPlayer))).shield + 1;
 				// Turns on the HUD object named "Shield" followed by the new shield count, for
 				// example "Shield3".
 				GameObject.Find(RuntimeServices.op_Addition("Shield", ((killPlayer)player.GetComponent(typeof(killPlayer))).shield)).renderer.enabled = true;
 			}
-			audioObj.audio.PlayOneShot(((Component)this).audio.clip);
+			audioObj.audio.PlayOneShot(audio.clip);
 			yield return new WaitForSeconds(0.00095f);
 			if (player.GetComponent(typeof(ChangeCharacter)) != null && player.name != "RoboMontaria")
 			{
@@ -145,18 +145,18 @@ public class PowerUp : MonoBehaviour
 		if (hit.gameObject.tag == "Player")
 		{
 			// The pickup type is taken from the object name, with or without the "(Clone)" suffix.
-			if (((UnityEngine.Object)gameObject).name == "MoedaCenario" || ((UnityEngine.Object)gameObject).name == "Moeda(Clone)" || ((UnityEngine.Object)gameObject).name == "Diamante" || ((UnityEngine.Object)gameObject).name == "Diamante(Clone)")
+			if (gameObject.name == "MoedaCenario" || gameObject.name == "Moeda(Clone)" || gameObject.name == "Diamante" || gameObject.name == "Diamante(Clone)")
 			{
 				CharacterStats.dinheiro += valor;
 				Instantiate(numeroDinheiro, transform.position, Quaternion.Euler(Vector3.zero));
 				if (!somImportante)
 				{
 					audioObj.audio.Stop();
-					audioObj.audio.PlayOneShot(((Component)this).audio.clip);
+					audioObj.audio.PlayOneShot(audio.clip);
 				}
 				else
 				{
-					((Component)this).audio.Play();
+					audio.Play();
 					renderer.enabled = false;
 					collider.enabled = false;
 					// The important sound plays from this object, so it is hidden and kept alive
@@ -165,21 +165,21 @@ public class PowerUp : MonoBehaviour
 				}
 				Destroy(gameObject);
 			}
-			if (((UnityEngine.Object)gameObject).name == "SmallLife" || ((UnityEngine.Object)gameObject).name == "SmallLife(Clone)")
+			if (gameObject.name == "SmallLife" || gameObject.name == "SmallLife(Clone)")
 			{
 				healthBar = GameObject.Find("HealthPreto");
 				lifeNum = 4;
 				player = hit.gameObject;
 				StartCoroutine(FillLife());
 			}
-			if (((UnityEngine.Object)gameObject).name == "BigLife" || ((UnityEngine.Object)gameObject).name == "BigLife(Clone)")
+			if (gameObject.name == "BigLife" || gameObject.name == "BigLife(Clone)")
 			{
 				healthBar = GameObject.Find("HealthPreto");
 				lifeNum = 8;
 				player = hit.gameObject;
 				StartCoroutine(FillLife());
 			}
-			if (((UnityEngine.Object)gameObject).name == "MRGUpBox" || ((UnityEngine.Object)gameObject).name == "MRGUpBox(Clone)")
+			if (gameObject.name == "MRGUpBox" || gameObject.name == "MRGUpBox(Clone)")
 			{
 				// If the roster is below its starting size, the first dead character comes back.
 				// Otherwise an extra life is added, up to a cap of 9.
@@ -187,7 +187,7 @@ public class PowerUp : MonoBehaviour
 				{
 					ChangeCharacter.characterArray.Add(ChangeCharacter.deadCharacterArray[0]);
 					ChangeCharacter.deadCharacterArray.RemoveAt(0);
-					((Component)this).audio.Play();
+					audio.Play();
 					renderer.enabled = false;
 					collider.enabled = false;
 					yield return new WaitForSeconds(0.5f);
@@ -198,7 +198,7 @@ public class PowerUp : MonoBehaviour
 					{
 						CharacterStats.lifes++;
 					}
-					((Component)this).audio.Play();
+					audio.Play();
 					renderer.enabled = false;
 					collider.enabled = false;
 					yield return new WaitForSeconds(0.5f);
@@ -222,9 +222,8 @@ public class PowerUp : MonoBehaviour
 			ray = new Ray(transform.position, new Vector2(0f, deltaY));
 			if (Physics.Raycast(ray, out hit, float.PositiveInfinity, collisionMask) && !(hit.distance >= 0.5f))
 			{
-				float a = hit.point.y + (0f - Mathf.Sign(deltaY)) * 0.5f;
 				Vector3 position = transform.position;
-				position.y = a;
+				position.y = hit.point.y - Mathf.Sign(deltaY) * 0.5f;
 				transform.position = position;
 				if (!(deltaY * gravidade < 0f))
 				{
@@ -247,16 +246,14 @@ public class PowerUp : MonoBehaviour
 					else
 					{
 						drop = false;
-						int num = 0;
 						Vector3 velocity = rigidbody.velocity;
-						velocity.x = num;
+						velocity.x = 0;
 						rigidbody.velocity = velocity;
 					}
 				}
 			}
-			float a2 = transform.position.y + deltaY * Time.deltaTime;
 			Vector3 newPosition = transform.position;
-			newPosition.y = a2;
+			newPosition.y += deltaY * Time.deltaTime;
 			transform.position = newPosition;
 		}
 	}

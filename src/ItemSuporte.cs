@@ -37,30 +37,26 @@ public class ItemSuporte : MonoBehaviour {
 
 		if(CharacterStats.numeroItems == 0){
 			GetComponent<ItemSuporte>().enabled = false;
-			float floatA = 6.3f;
-			Vector3 vec3A = GameObject.Find("Dinheiro").transform.localPosition;
-			vec3A.x = floatA;
-			GameObject.Find("Dinheiro").transform.localPosition = vec3A;
+			Vector3 dinheiroPosition = GameObject.Find("Dinheiro").transform.localPosition;
+			dinheiroPosition.x = 6.3f;
+			GameObject.Find("Dinheiro").transform.localPosition = dinheiroPosition;
 
-			float floatB = transform.localPosition.x + 1.3f;
-			Vector3 vec3B = transform.localPosition;
-			vec3B.x = floatB;
-			transform.localPosition = vec3B;
+			Vector3 localPosition = transform.localPosition;
+			localPosition.x += 1.3f;
+			transform.localPosition = localPosition;
 		}
 		GameObject.Find(CharacterStats.tipoItems).renderer.enabled = true;
 	}
 
 	public void Update () {
 		if(coolDown){
-			float floatA = preto.transform.localScale.y - Time.deltaTime * 0.2f * coolDownTime;
-			Vector3 vec3A = preto.transform.localScale;
-			vec3A.y = floatA;
-			preto.transform.localScale = vec3A;
+			Vector3 scale = preto.transform.localScale;
+			scale.y -= Time.deltaTime * 0.2f * coolDownTime;
+			preto.transform.localScale = scale;
 			if(preto.transform.localScale.y < 0){
-				int intA = 0;
-				Vector3 vec3A2 = preto.transform.localScale;
-				vec3A2.y = intA;
-				preto.transform.localScale = vec3A2;
+				scale = preto.transform.localScale;
+				scale.y = 0;
+				preto.transform.localScale = scale;
 				coolDown = false;
 			}
 		}
@@ -77,10 +73,9 @@ public class ItemSuporte : MonoBehaviour {
 				return;
 
 			coolDownTime = CharacterStats.coolDown;
-			float floatA = 12.1f;
-			Vector3 vec3A = preto.transform.localScale;
-			vec3A.y = floatA;
-			preto.transform.localScale = vec3A;
+			Vector3 scale = preto.transform.localScale;
+			scale.y = 12.1f;
+			preto.transform.localScale = scale;
 			coolDown = true;
 
 			if( CharacterStats.tipoItems == "BombaHUD" || (CharacterStats.tipoItems == "InterrogacaoHUD" && randomNum == 0) ){

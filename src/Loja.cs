@@ -93,15 +93,13 @@ public class Loja : MonoBehaviour
 			CharacterStats.numeroItems++;
 			
 			// Moves the item and money HUD entries to fixed x positions, 7.3 and 5.
-			float x = 7.3f;
-			Vector3 y = GameObject.Find("BombaHUD").transform.localPosition;
-			y.x = x;
-			GameObject.Find("BombaHUD").transform.localPosition = y;
+			Vector3 bombaPosition = GameObject.Find("BombaHUD").transform.localPosition;
+			bombaPosition.x = 7.3f;
+			GameObject.Find("BombaHUD").transform.localPosition = bombaPosition;
 			
-			int w = 5;
-			Vector3 z = GameObject.Find("Dinheiro").transform.localPosition;
-			z.x = w;
-			GameObject.Find("Dinheiro").transform.localPosition = z;
+			Vector3 dinheiroPosition = GameObject.Find("Dinheiro").transform.localPosition;
+			dinheiroPosition.x = 5;
+			GameObject.Find("Dinheiro").transform.localPosition = dinheiroPosition;
 			
 			GameObject.Find(CharacterStats.tipoItems).renderer.enabled = true;
 			
@@ -123,10 +121,9 @@ public class Loja : MonoBehaviour
 				// Each refill adds 10 to coolDown.
 				CharacterStats.coolDown += 10;
 				
-				float k = (balaoMenu.position.y + 40);
-				Vector3 l = balaoMenu.position;
-				l.y = k;
-				balaoMenu.position = l;
+				Vector3 balaoPosition = balaoMenu.position;
+				balaoPosition.y += 40;
+				balaoMenu.position = balaoPosition;
 				
 				balaoMenu.transform.parent = null;
 				comprando = false;
@@ -140,10 +137,9 @@ public class Loja : MonoBehaviour
 				CharacterStats.dinheiro = CharacterStats.dinheiro - preco;
 				Dinheiro();
 				
-				float m = (balaoMenu.position.y + 40);
-				Vector3 n = balaoMenu.position;
-				n.y = m;
-				balaoMenu.position = n;
+				Vector3 balaoPosition = balaoMenu.position;
+				balaoPosition.y += 40;
+				balaoMenu.position = balaoPosition;
 				
 				balaoMenu.transform.parent = null;
 				Destroy(gameObject);
@@ -158,10 +154,9 @@ public class Loja : MonoBehaviour
 				
 				GameObject.Find("DefesaBar").renderer.enabled = true;
 				
-				float o = (balaoMenu.position.y + 40);
-				Vector3 p = balaoMenu.position;
-				p.y = o;
-				balaoMenu.position = p;
+				Vector3 balaoPosition = balaoMenu.position;
+				balaoPosition.y += 40;
+				balaoMenu.position = balaoPosition;
 				
 				balaoMenu.transform.parent = null;
 				Destroy(gameObject);

@@ -55,10 +55,9 @@ public class MotoCameraMovement : MonoBehaviour
 				// and stops horizontal following.
 				if (Physics.Raycast (ray, out hit, Mathf.Infinity, collisionMask) && hit.distance <= 8){
 					if (deltaX != 0) {
-						float x = hit.point.x + Mathf.Sign (deltaX) * 8;
-						Vector3 yTemp = transform.position;
-						yTemp.x = x;
-						transform.position = yTemp;
+						Vector3 position = transform.position;
+						position.x = hit.point.x + Mathf.Sign (deltaX) * 8;
+						transform.position = position;
 					}
 					// DeltaX is cleared even when it was already zero, so the lerp below is
 					// skipped.
@@ -68,10 +67,9 @@ public class MotoCameraMovement : MonoBehaviour
 				if (deltaX != 0) {
 					// The lerp factor is fixed per frame, so the approach speed depends on frame
 					// rate.
-					float rangeX = Mathf.Lerp (myTransform.position.x, destined.position.x, 2.0f/60.0f);
-					Vector3 tempPositionX = myTransform.position;
-					tempPositionX.x = rangeX;
-					myTransform.position = tempPositionX;
+					Vector3 position = myTransform.position;
+					position.x = Mathf.Lerp (myTransform.position.x, destined.position.x, 2.0f/60.0f);
+					myTransform.position = position;
 				}
 			}
 
@@ -82,18 +80,16 @@ public class MotoCameraMovement : MonoBehaviour
 				// Only walls between 4 and 6.05 units away clamp the camera, holding it 6 units
 				// from the hit point.
 				if (Physics.Raycast (ray, out hit, Mathf.Infinity, collisionMask) && hit.distance <= 6.05f && hit.distance > 4){
-					float y = hit.point.y + Mathf.Sign (deltaY) * 6;
-					Vector3 yTemp1 = transform.position;
-					yTemp1.y = y;
-					transform.position = yTemp1;
+					Vector3 position = transform.position;
+					position.y = hit.point.y + Mathf.Sign (deltaY) * 6;
+					transform.position = position;
 					deltaY = 0;
 				}
 
 				if (deltaY != 0) {
-					float rangeY = Mathf.Lerp (myTransform.position.y, (player.position.y - alturaCamera) - deltaY, 2.0f/60.0f);
-					Vector3 tempPositionY = myTransform.position;
-					tempPositionY.y = rangeY;
-					myTransform.position = tempPositionY;
+					Vector3 position = myTransform.position;
+					position.y = Mathf.Lerp (myTransform.position.y, (player.position.y - alturaCamera) - deltaY, 2.0f/60.0f);
+					myTransform.position = position;
 				}
 			}
 		}
@@ -109,10 +105,9 @@ public class MotoCameraMovement : MonoBehaviour
 			// With forceShake set, the shake stays enabled and the saved height is not restored.
 			if (!forceShake){
 				GetComponent<Shake>().enabled = false;
-				Vector3 yTemp3 = transform.position;
-				float yAfter = YBeforeShake;
-				yTemp3.y = yAfter;
-				transform.position = yTemp3;
+				Vector3 position = transform.position;
+				position.y = YBeforeShake;
+				transform.position = position;
 			}
 		}
 	}

@@ -54,10 +54,9 @@ public class RoboMontariaVazio : MonoBehaviour
 			{
 				// Snaps the pivot 1.7 units above the hit point; the hit.distance < 1 check means
 				// this only fires close to the ground.
-				float newY = hit.point.y + 1.7f;
-				Vector3 newPos = myTransform.position;
-				newPos.y = newY;
-				myTransform.position = newPos;				
+				Vector3 landedPosition = myTransform.position;
+				landedPosition.y = hit.point.y + 1.7f;
+				myTransform.position = landedPosition;
 				deltaY = 0;
 				
 				// Landing on an object tagged NaoRespawn keeps physics running, so the robot can
@@ -68,10 +67,9 @@ public class RoboMontariaVazio : MonoBehaviour
 		}
 		
 		// Runs after the probes, so after a landing deltaY is 0 and the snapped height is kept.
-		float newY2 = myTransform.position.y + deltaY * Time.deltaTime;
-		Vector3 finalvector = myTransform.position;
-		finalvector.y = newY2;
-		myTransform.position = finalvector;
+		Vector3 position = myTransform.position;
+		position.y += deltaY * Time.deltaTime;
+		myTransform.position = position;
 		
 		}
 		
@@ -104,10 +102,9 @@ public class RoboMontariaVazio : MonoBehaviour
 			if(!GameObject.Find("Didirobo").renderer.enabled) Destroy(GameObject.Find("Didirobo"));
 			if(!GameObject.Find("Betorobo").renderer.enabled) Destroy(GameObject.Find("Betorobo"));
 			
-			int zcoord = 0;
-			Vector3 newVector = roboAtual.transform.position;
-			newVector.z = zcoord;
-			roboAtual.transform.position = newVector;
+			Vector3 roboPosition = roboAtual.transform.position;
+			roboPosition.z = 0;
+			roboAtual.transform.position = roboPosition;
 			roboAtual.name = "RoboMontaria";
 			
 			((RoboMontariaController)roboAtual.GetComponent(typeof(RoboMontariaController))).player = hit.transform.gameObject;
@@ -115,10 +112,9 @@ public class RoboMontariaVazio : MonoBehaviour
 			((RoboMontariaKill)roboAtual.GetComponent(typeof(RoboMontariaKill))).health = ((RoboMontariaKill)GetComponent(typeof(RoboMontariaKill))).health;
 				((killPlayer)roboAtual.GetComponent(typeof(killPlayer))).health = ((RoboMontariaKill)GetComponent(typeof(RoboMontariaKill))).health;
 			
-			float newScale = this.transform.localScale.x;
-			Vector3 finalScale = roboAtual.transform.localScale;
-			finalScale.x = newScale;
-			roboAtual.transform.localScale = finalScale;
+			Vector3 roboScale = roboAtual.transform.localScale;
+			roboScale.x = this.transform.localScale.x;
+			roboAtual.transform.localScale = roboScale;
 			
 			// The empty robot is removed after handing its health and facing to the spawned
 			// RoboMontaria.

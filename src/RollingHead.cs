@@ -36,34 +36,30 @@ public class RollingHead : MonoBehaviour
 				if(hit.transform.gameObject.name != "PlataformaInvisivel")
 				{
 					// Rests the centre 3.5 units above ground, just inside the 3.6 check.
-					float newY = hit.point.y + 3.5f;
-					Vector3 newPos = myTransform.position;
-					newPos.y = newY;
-					myTransform.position = newPos;				
+					Vector3 landedPosition = myTransform.position;
+					landedPosition.y = hit.point.y + 3.5f;
+					myTransform.position = landedPosition;
 					deltaY = 0;
 				}
 			
-			float newY2 = myTransform.position.y + deltaY * Time.deltaTime;
-			Vector3 finalvector = myTransform.position;
-			finalvector.y = newY2;
-			myTransform.position = finalvector;
+			Vector3 position = myTransform.position;
+			position.y += deltaY * Time.deltaTime;
+			myTransform.position = position;
 			
 			// Código pra quando o player montar na rooll
 			if(playerTrans != null)
 			{
 				// While ridden, x eases toward one unit right of the player at rate 12 per second.
-				float newX3 = Mathf.Lerp(myTransform.position.x, playerTrans.position.x + 1, Time.deltaTime * 12);
-				Vector3 finalvector2 = myTransform.position;
-				finalvector2.x = newX3;
-				myTransform.position = finalvector2;
+				position = myTransform.position;
+				position.x = Mathf.Lerp(myTransform.position.x, playerTrans.position.x + 1, Time.deltaTime * 12);
+				myTransform.position = position;
 			}
 			else if(visto == true)
 			{
 				// After the player leaves, it keeps rolling right at 14 units per second.
-				float newX = myTransform.position.x + 14 * Time.deltaTime;
-				Vector3 finalvector3 = myTransform.position;
-				finalvector3.x = newX;
-				myTransform.position = finalvector3;
+				position = myTransform.position;
+				position.x += 14 * Time.deltaTime;
+				myTransform.position = position;
 			}
 			
 		}

@@ -22,19 +22,19 @@ public class CrossHair : MonoBehaviour
 		
 			if (Input.GetAxisRaw("Horizontal")==1)
 			{			//vai para a frente do player
-				Vector3 temp = transform.position;
+				Vector3 position = transform.position;
 				// Only x changes. The crosshair jumps to 300 units ahead of or behind the player
 				// when the raw axis is exactly ±1, and otherwise stays where it is.
-				temp.x = player.position.x+300;
-				transform.position = temp;
+				position.x = player.position.x+300;
+				transform.position = position;
 			}
 			
 			
 			if (Input.GetAxisRaw("Horizontal")==-1) 
 			{
-				Vector3 temp = transform.position;	//vai para traz do player
-				temp.x = player.position.x-300;
-				transform.position = temp;
+				Vector3 position = transform.position;	//vai para traz do player
+				position.x = player.position.x-300;
+				transform.position = position;
 			}
 		
 		}

@@ -78,10 +78,9 @@ public class EscadaMov : MonoBehaviour
 			deltaY=1;
 			// Lerp by Time.deltaTime toward y-2 moves about 2*deltaTime units per frame. For
 			// example, at 60 fps that is about 0.033 units downward.
-			float f = Mathf.Lerp(myTransform.position.y, myTransform.position.y-2, Time.deltaTime);
-			Vector3 temp = myTransform.position;
-			temp.y=f;
-			myTransform.position=temp;
+			Vector3 position = myTransform.position;
+			position.y=Mathf.Lerp(myTransform.position.y, myTransform.position.y-2, Time.deltaTime);
+			myTransform.position=position;
 		}
 		else
 		{
@@ -90,11 +89,10 @@ public class EscadaMov : MonoBehaviour
 				deltaY=4*Input.GetAxis("Vertical");
 			if (Input.GetAxis("Horizontal")!=0)
 			{
-				float f = Mathf.Sign(Input.GetAxis("Horizontal"));
-				Vector3 temp = myTransform.localScale;
+				Vector3 scale = myTransform.localScale;
 				// Facing is stored in localScale.z as +1 or -1, not in the rotation.
-				temp.z = f;
-				myTransform.localScale=temp;
+				scale.z = Mathf.Sign(Input.GetAxis("Horizontal"));
+				myTransform.localScale=scale;
 			}
 		
 			//Verificar se acima da escada não há nada  

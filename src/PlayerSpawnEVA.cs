@@ -55,16 +55,11 @@ public class PlayerSpawnEVA : MonoBehaviour
 				if (player.gameObject.layer == 0)
 					return;
 				transform.position = hit.point + ((Vector3)new Vector2 (0, gravidade * 0.5f));
-				float x, a;
-				Vector3 p;
-				
 				// Centres the marker horizontally on the object that was hit, not on the
 				// checkpoint.
-				x = hit.transform.gameObject.transform.position.x;
-				p = transform.position;
-				a = x;
-				p.x = a;
-				transform.position = p;
+				Vector3 position = transform.position;
+				position.x = hit.transform.gameObject.transform.position.x;
+				transform.position = position;
 				CharacterBegin.destinedObject = hit.transform.gameObject;
 			}
 		}

@@ -62,24 +62,23 @@ public class motoKill : MonoBehaviour {
 	public IEnumerator TakeHit (){
 		// Damage applies only while alive and not invincible, but the death check below runs on
 		// every hit, so a hit at zero health still calls Morte.
-		if (!(health <= (float)0) && !(invencible)){
+		if (!(health <= 0) && !(invencible)){
 			health = (GetComponent(typeof (killPlayer)) as killPlayer).health;
 			audio.PlayOneShot(hitSound);
-			health -= (float)dano;
+			health -= dano;
 			(GetComponent(typeof (killPlayer)) as killPlayer).health = health;
 			canInvencible = true;
 			invencible = true;
 		}
-		if (!(health > (float)0)){
+		if (!(health > 0)){
 			Morte();
 		}
 		// Unless reverso is set, half a second after the hit CameraDestinedX is moved back to
 		// local x = 11.
 		yield return new WaitForSeconds(0.5f);
 		if (!(reverso)){
-			int x = 11;
 			Vector3 camPos = GameObject.Find("CameraDestinedX").transform.localPosition;
-			camPos.x = x;
+			camPos.x = 11;
 			GameObject.Find("CameraDestinedX").transform.localPosition = camPos;
 		}
 	}
@@ -90,9 +89,9 @@ public class motoKill : MonoBehaviour {
 	/// </summary>
 	public void Morte (){
 		if (GameObject.Find("BossMusic") != null){
-			GameObject.Find("BossMusic").audio.volume = (float)0;
+			GameObject.Find("BossMusic").audio.volume = 0;
 		}
-		GameObject.Find("HUD").audio.volume = (float)0;
+		GameObject.Find("HUD").audio.volume = 0;
 		GameObject.Find("CameraDestinedX").transform.parent = null;
 		(GameObject.Find("CameraDestinedX").GetComponent(typeof (Move)) as Move).enabled = true;
 		Instantiate(death, transform.position, Quaternion.Euler(Vector3.zero));

@@ -54,7 +54,7 @@ public class CaboMov : MonoBehaviour
 		// While delay is set (the first 0.3 s after BeginFunction), deltaX keeps the value it had
 		// and input is ignored.
 		if( !this.delay )
-			this.deltaX = (float)( 2 * Input.GetAxis( "Horizontal" ) ) ;
+			this.deltaX = 2 * Input.GetAxis( "Horizontal" ) ;
 		this.f = 0 ;
 		// Four horizontal rays at heights 0.01, 0.01+s.y/3, 0.01+2s.y/3 and 0.01+s.y. If any of
 		// them hits collisionMask within this frame's step plus 0.01, the horizontal move is

@@ -16,20 +16,20 @@ public class JaulasPrimeiraFase : MonoBehaviour {
 		
 		player = GameObject.FindWithTag("Player");
 		
-		if( (player as GameObject).name == "RoboMontaria" ){
+		if( player.name == "RoboMontaria" ){
 			player = (player.GetComponent(typeof(RoboMontariaController)) as RoboMontariaController).player;
 		}
-		if( (player as GameObject).name == "Afonso"){
+		if( player.name == "Afonso"){
 			GameObject.Find("BetoLocked").renderer.enabled = true;
 			GameObject.Find("DidiLocked2").renderer.enabled = true;
 		}
 		
-		if((player as GameObject).name == "Beto"){
+		if(player.name == "Beto"){
 			GameObject.Find("AfonsoLocked").renderer.enabled = true;
 			GameObject.Find("DidiLocked").renderer.enabled = true;
 		}
 		
-		if((player as GameObject).name == "Didi"){
+		if(player.name == "Didi"){
 			GameObject.Find("AfonsoLocked").renderer.enabled = true;
 			GameObject.Find("BetoLocked").renderer.enabled = true;
 		}

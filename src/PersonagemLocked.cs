@@ -15,7 +15,7 @@ public class PersonagemLocked : MonoBehaviour
 	{
 		yield return new WaitForSeconds(0.6f);
 		// A cage whose character was already rescued is removed.
-		if ((((GameObject) gameObject).name == "JaulaDidi" && CharacterStats.foundDidi) || ((((GameObject) gameObject).name == "JaulaAfonso" && CharacterStats.foundAfonso) || (((GameObject) gameObject).name == "JaulaBeto" && CharacterStats.foundBeto)))
+		if ((gameObject.name == "JaulaDidi" && CharacterStats.foundDidi) || ((gameObject.name == "JaulaAfonso" && CharacterStats.foundAfonso) || (gameObject.name == "JaulaBeto" && CharacterStats.foundBeto)))
 		{
 			UnityEngine.Object.Destroy(gameObject);
 			Debug.Log("morri");
@@ -24,17 +24,17 @@ public class PersonagemLocked : MonoBehaviour
 		yield return new WaitForSeconds(0.6f);
 		// The "Livre" cage variants are the ones that mark a character as found and activate the
 		// matching playable character from LevelBegin.
-		if (((GameObject) gameObject).name == "JaulaDidiLivre")
+		if (gameObject.name == "JaulaDidiLivre")
 		{
 			CharacterStats.foundDidi = true;
 			this.jogador = ((LevelBegin) GameObject.Find("MainCharacters").GetComponent(typeof(LevelBegin))).didi;
 		}
-		if (((GameObject) gameObject).name == "JaulaBetoLivre")
+		if (gameObject.name == "JaulaBetoLivre")
 		{
 			CharacterStats.foundBeto = true;
 			this.jogador = ((LevelBegin) GameObject.Find("MainCharacters").GetComponent(typeof(LevelBegin))).beto;
 		}
-		if (((GameObject) gameObject).name == "JaulaAfonsoLivre")
+		if (gameObject.name == "JaulaAfonsoLivre")
 		{
 			CharacterStats.foundAfonso = true;
 			this.jogador = ((LevelBegin) GameObject.Find("MainCharacters").GetComponent(typeof(LevelBegin))).afonso;

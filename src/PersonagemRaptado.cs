@@ -31,10 +31,10 @@ public class PersonagemRaptado : MonoBehaviour
 			{
 				// Faces the player: the scale is -1 while the player is at or to the right, and 1
 				// otherwise. This is re-checked every 0.4 seconds.
-				transform.localScale = new Vector3((float) -1, transform.localScale.y, transform.localScale.z);
+				transform.localScale = new Vector3(-1, transform.localScale.y, transform.localScale.z);
 				if (!(GameObject.FindWithTag("Player").transform.position.x >= transform.position.x))
 				{
-					transform.localScale = new Vector3((float) 1, transform.localScale.y, transform.localScale.z);
+					transform.localScale = new Vector3(1, transform.localScale.y, transform.localScale.z);
 				}
 			}
 			yield return new WaitForSeconds(0.4f);
@@ -53,15 +53,15 @@ public class PersonagemRaptado : MonoBehaviour
 			player.collider.enabled = false;
 			((ChangeCharacter) player.GetComponent(typeof(ChangeCharacter))).cantChange = true;
 			AimControl.canShoot = false;
-			if (((UnityEngine.GameObject) player).name == "Afonso")
+			if (player.name == "Afonso")
 			{
 				textAfonso.SetActive(true);
 			}
-			if (((UnityEngine.GameObject) player).name == "Didi")
+			if (player.name == "Didi")
 			{
 				textDidi.SetActive(true);
 			}
-			if (((UnityEngine.GameObject) player).name == "Beto")
+			if (player.name == "Beto")
 			{
 				textBeto.SetActive(true);
 			}

@@ -54,7 +54,7 @@ public class Revive : MonoBehaviour
 		{
 			// Moves the fallen character from the live list to the dead list. The break stops the
 			// loop after the removal, so no index is skipped.
-			if (!((UnityEngine.Object)ChangeCharacter.characterArray[(int)f] != player))
+			if (!(ChangeCharacter.characterArray[(int)f] != player))
 			{
 				ChangeCharacter.deadCharacterArray.Add(ChangeCharacter.characterArray[(int)f]);
 				ChangeCharacter.characterArray.RemoveAt((int)f);

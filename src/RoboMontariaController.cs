@@ -178,20 +178,20 @@ public class RoboMontariaController : MonoBehaviour {
 			}
 		}
 		if(deltaX != 0 && deltaY == 0 && !stop){
-			(corpoShake as Behaviour).enabled = true;
-			(bracoShake as Behaviour).enabled = true;
-			(pernaFShake as Behaviour).enabled = true;
-			(pernaF2Shake as Behaviour).enabled = true;
-			(pernaTShake as Behaviour).enabled = true;
-			(pernaT2Shake as Behaviour).enabled = true;
+			corpoShake.enabled = true;
+			bracoShake.enabled = true;
+			pernaFShake.enabled = true;
+			pernaF2Shake.enabled = true;
+			pernaTShake.enabled = true;
+			pernaT2Shake.enabled = true;
 		}
 		else{
-			(corpoShake as Behaviour).enabled = false;
-			(bracoShake as Behaviour).enabled = false;
-			(pernaFShake as Behaviour).enabled = false;
-			(pernaF2Shake as Behaviour).enabled = false;
-			(pernaTShake as Behaviour).enabled = false;
-			(pernaT2Shake as Behaviour).enabled = false;
+			corpoShake.enabled = false;
+			bracoShake.enabled = false;
+			pernaFShake.enabled = false;
+			pernaF2Shake.enabled = false;
+			pernaTShake.enabled = false;
+			pernaT2Shake.enabled = false;
 		}
 		if(deltaY != 0){
 			perna1Sprite.enabled = false;

@@ -14,13 +14,13 @@ public class vetores : MonoBehaviour {
 
 	// Use this for initialization
 	public void Start (){
-		u = new UnityEngine.Vector3((float) 1, (float) 3, (float) - 4);
-		v = new UnityEngine.Vector3((float) 2, (float) 1, (float) 5);
-		w = new UnityEngine.Vector3((float) 3, (float) - 2, (float) 6);
+		u = new UnityEngine.Vector3(1, 3, -4);
+		v = new UnityEngine.Vector3(2, 1, 5);
+		w = new UnityEngine.Vector3(3, -2, 6);
 		// a = 2u − 3v = (2, 6, −8) − (6, 3, 15) = (−4, 3, −23).
-		a = (float) 2 * u - (float) 3 * v;
+		a = 2 * u - 3 * v;
 		// b = (2, 6, −8) + (8, 4, 20) − (18, −12, 36) = (−8, 22, −24).
-		b = (float) 2 * u + (float) 4 * v - (float) 6 * w;
+		b = 2 * u + 4 * v - 6 * w;
 	}
 
 	// Update is called once per frame

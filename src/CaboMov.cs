@@ -67,7 +67,7 @@ public class CaboMov : MonoBehaviour
 					) ;
 			// The ray length is |deltaX*dt ± 0.01|. For example, with deltaX=2 and dt=0.02 it is
 			// 0.05.
-			if( Physics.Raycast( this.ray, out this.hit, Mathf.Abs( ( this.deltaX * Time.deltaTime ) + ( Mathf.Sign( this.deltaX ) * 0.01f ) ), (int)this.collisionMask ) )
+			if( Physics.Raycast( this.ray, out this.hit, Mathf.Abs( ( this.deltaX * Time.deltaTime ) + ( Mathf.Sign( this.deltaX ) * 0.01f ) ), this.collisionMask ) )
 				this.deltaX = 0 ;
 			this.f += 1 ;
 		}
@@ -90,7 +90,7 @@ public class CaboMov : MonoBehaviour
 				) ;
 		// If no cable lies within 3 units below, the hero drops off and control goes back to
 		// PlayerController.
-		if( Physics.Raycast( this.ray, out this.hit, 3, (int)this.specialMask ) )
+		if( Physics.Raycast( this.ray, out this.hit, 3, this.specialMask ) )
 		{
 			// Past a gap of 0.2 the hero eases down toward the cable. At or under 0.2 the height
 			// is left as it is.
@@ -129,9 +129,8 @@ public class CaboMov : MonoBehaviour
 			// way the hero faces.
 			this.especialAtual = (GameObject)Object.Instantiate( this.especial, ( this.myTransform.position + this.c ) + (Vector3)new Vector2( Mathf.Sign( this.myTransform.forward.x ) * 1.1f, 0.3f ), new Quaternion( 0, 90, 0, 0 ) ) ;
 			// The local x scale is mirrored so the spawned special faces the same way as the hero.
-			float scaleX = Mathf.Sign( this.myTransform.forward.x ) * this.especialAtual.transform.localScale.x ;
 			Vector3 scale = this.especialAtual.transform.localScale ;
-			scale.x = scaleX ;
+			scale.x = Mathf.Sign( this.myTransform.forward.x ) * scale.x ;
 			this.especialAtual.transform.localScale = scale ;
 			if( this.sidePower )
 				this.especialAtual.rigidbody.AddForce( this.myTransform.forward * 1500 ) ;

@@ -134,7 +134,7 @@ public class RoboMontariaController : MonoBehaviour {
 		// vertical travel; the loop stops early once deltaY is zeroed by a landing.
 		for(f=-1 ;  (f<2)  &&  (deltaY != 0)  ; f+=1){
 			ray = new Ray(myTransform.position + ((Vector3) new Vector2(f*(s.x/2), Mathf.Sign(deltaY)*s.y/4)), ((Vector3)new Vector2(0, deltaY)));
-			if(Physics.Raycast(ray, out hit, Mathf.Infinity, (int)(collisionMask))){
+			if(Physics.Raycast(ray, out hit, Mathf.Infinity, collisionMask)){
 				if(deltaY < 0)
 				if(myTransform.position.y - hit.point.y < 1.8f){
 					altura = hit.point.y+1.7f;
@@ -173,7 +173,7 @@ public class RoboMontariaController : MonoBehaviour {
 			// Three horizontal rays at the collider centre and ± s.y/2.3 block movement against
 			// walls nearer than 1.
 			ray = new Ray(myTransform.position + col.center + ((Vector3) new Vector2(0, s.y/2.3f*f)),((Vector3)new Vector2(deltaX, 0)));
-			if(Physics.Raycast(ray, out hit, Mathf.Infinity, (int)(collisionMask)) && (hit.distance < 1)){
+			if(Physics.Raycast(ray, out hit, Mathf.Infinity, collisionMask) && (hit.distance < 1)){
 				deltaX = 0;
 			}
 		}

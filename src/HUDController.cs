@@ -32,18 +32,18 @@ public class HUDController : MonoBehaviour {
 			if(allFaces[(int)f] == null)
 				return;
 		
-			allFaces[(int)f].renderer.enabled = (false);
+			allFaces[(int)f].renderer.enabled = false;
 		}
 		
 		// Faces of the characters in characterArray line up one unit apart from x = -5.5, each
 		// with its shadow.
 		for(f = 0; f<ChangeCharacter.characterArray.Count; f++) {
 		
-			currentFace = GameObject.Find(ChangeCharacter.characterArray[(int)f].name+"Face") as GameObject;
+			currentFace = GameObject.Find(ChangeCharacter.characterArray[(int)f].name+"Face");
 			currentFace.renderer.enabled = true;
 			currentFace.transform.localPosition = new Vector3(-5.5f + f, currentFace.transform.localPosition.y, currentFace.transform.localPosition.z);
 			
-			currentFace = GameObject.Find(ChangeCharacter.characterArray[(int)f].name+"FaceShadow") as GameObject;
+			currentFace = GameObject.Find(ChangeCharacter.characterArray[(int)f].name+"FaceShadow");
 			currentFace.renderer.enabled = true;
 			currentFace.transform.localPosition = new Vector3(-5.5f + f, currentFace.transform.localPosition.y, currentFace.transform.localPosition.z);
 			
@@ -54,7 +54,7 @@ public class HUDController : MonoBehaviour {
 		shadowCount = -1;
 		for(f = 0; f<allFaces.Count; f++) {
 			
-			currentFace = GameObject.Find(allFaces[(int)f].name+"Shadow") as GameObject;
+			currentFace = GameObject.Find(allFaces[(int)f].name+"Shadow");
 			
 			if(!allFaces[(int)f].renderer.enabled) {
 				

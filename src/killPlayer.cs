@@ -84,7 +84,7 @@ public class killPlayer : MonoBehaviour {
 		StartCoroutine_Auto(Imune());
 	}
 	
-	public System.Collections.IEnumerator  Imune (){
+	public IEnumerator  Imune (){
 		
 		(GetComponent(typeof(ChangeCharacter)) as ChangeCharacter).cantChange = true;
 		
@@ -136,7 +136,7 @@ public class killPlayer : MonoBehaviour {
 		StartCoroutine_Auto(Golpeado(hit));
 	}
 	
-	public System.Collections.IEnumerator  Golpeado ( Collision hit  ){
+	public IEnumerator  Golpeado ( Collision hit  ){
 		
 		// Only these tags hurt. Deadly2 takes no health but knocks back like Deadly further on.
 		if (hit.gameObject.tag != "Deadly" && hit.gameObject.tag != "Deadly2" && hit.gameObject.tag != "Hole" && hit.gameObject.tag != "LavaEspinhos")

@@ -1,9 +1,6 @@
 using System;
 using System.Collections;
-using System.Collections.Generic;
-using Boo.Lang;
 using UnityEngine;
-using Object = UnityEngine.Object;
 
 [Serializable]
 public class HommingMissle : MonoBehaviour
@@ -38,19 +35,17 @@ public class HommingMissle : MonoBehaviour
 		StartCoroutine_Auto(Destruir());
 		while (true)
 		{
-			if ((Object)GameObject.FindWithTag("Player") != (Object)null)
+			if (GameObject.FindWithTag("Player") != null)
 			{
 				player = GameObject.FindWithTag("Player").transform;
-				Vector3 position = player.position;
-				Vector3 position2 = ((Component)this).transform.position;
-				dir = position - position2;
+				dir = player.position - transform.position;
 				// Atan2 gives radians; 57.29578 converts to degrees for AngleAxis around the z
 				// axis.
 				angle = Mathf.Atan2(dir.y, dir.x) * 57.29578f;
 				q = Quaternion.AngleAxis(angle, Vector3.forward);
-				((Component)this).transform.parent.rotation = q;
+				transform.parent.rotation = q;
 			}
-			yield return (object)new WaitForSeconds(0.4f);
+			yield return new WaitForSeconds(0.4f);
 		}
 	}
 
@@ -62,12 +57,11 @@ public class HommingMissle : MonoBehaviour
 			// Advances 6 units per step along local x, which is the parent's facing. The parent
 			// then takes the new world position and the child resets to zero, so the parent
 			// travels and the rotation applies.
-			float num = ((Component)this).transform.localPosition.x + 6f * PlayerController.myDeltaTime;
-			Vector3 localPosition = ((Component)this).transform.localPosition;
-			float z = localPosition.x = num;
-			Vector3 vector = ((Component)this).transform.localPosition = localPosition;
-			((Component)this).transform.parent.position = ((Component)this).transform.position;
-			((Component)this).transform.localPosition = Vector3.zero;
+			Vector3 localPosition = transform.localPosition;
+			localPosition.x += 6f * PlayerController.myDeltaTime;
+			transform.localPosition = localPosition;
+			transform.parent.position = transform.position;
+			transform.localPosition = Vector3.zero;
 		}
 	}
 
@@ -77,21 +71,17 @@ public class HommingMissle : MonoBehaviour
 	/// </summary>
 	public virtual IEnumerator Destruir()
 	{
-		yield return (object)new WaitForSeconds(2f);
+		yield return new WaitForSeconds(2f);
 		i = 0;
 		while (i < 5)
 		{
-			((Component)this).renderer.material = flashMaterial;
-			yield return (object)new WaitForSeconds(0.1f);
-			((Component)this).renderer.material = spriteMaterial;
-			yield return (object)new WaitForSeconds(0.1f);
+			renderer.material = flashMaterial;
+			yield return new WaitForSeconds(0.1f);
+			renderer.material = spriteMaterial;
+			yield return new WaitForSeconds(0.1f);
 			i++;
 		}
-		UnityEngine.Object.Instantiate((UnityEngine.Object)explosion, ((Component)this).transform.position, Quaternion.Euler(Vector3.zero));
-		UnityEngine.Object.Destroy((UnityEngine.Object)((Component)((Component)this).transform.parent).gameObject);
-	}
-
-	public virtual void Main()
-	{
+		Instantiate(explosion, transform.position, Quaternion.Euler(Vector3.zero));
+		Destroy(transform.parent.gameObject);
 	}
 }

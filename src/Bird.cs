@@ -197,8 +197,4 @@ public class Bird : MonoBehaviour
         for (; j < filhos.Length; ((Bird)(object)filhoAtual.GetComponent(typeof(Bird))).velocity = velocity, filhos[j] = filhoAtual, j++)
             filhoAtual = (GameObject)Instantiate(passaroFilho, transform.position + (Vector3)new Vector2(1.5f * (j + 1) * -Mathf.Sign(velocity), 0), transform.rotation);
     }
-
-    public virtual void Main()
-    {
-    }
 }

@@ -111,7 +111,4 @@ yield return new WaitForSeconds(0.5f);
 StartCoroutine(LookPlayer());
 
 }
-public virtual void Main()
-{
-}
 }

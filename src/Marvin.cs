@@ -156,9 +156,6 @@ public class Marvin : MonoBehaviour
         corpoSpawner.transform.position = this.originPos;
     }
 
-    public virtual void Main()
-    {
-    }
 
     public Marvin()
     {

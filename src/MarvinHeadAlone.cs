@@ -69,9 +69,6 @@ public class MarvinHeadAlone : MonoBehaviour
         transform.position = (new Vector3(((transform.position.x) + velocidade * Time.deltaTime), transform.position.y, transform.position.z));;
     }
 
-    public virtual void Main()
-    {
-    }
 
     public MarvinHeadAlone()
     {

@@ -136,7 +136,4 @@ public class MotoJoe : MonoBehaviour
       this.normalSprite.renderer.enabled = true;
     }
   }
-  
-  public void Main ()
-  {}
 }

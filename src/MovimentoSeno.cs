@@ -44,7 +44,4 @@ public class MovimentoSeno : MonoBehaviour
     positionY.y = this.myTransform.position.y + this.velocidadeY * Time.deltaTime;
     this.myTransform.position = positionY;
   }
-  
-  public void Main ()
-  {}
 }

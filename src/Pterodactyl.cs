@@ -101,9 +101,6 @@ public class Pterodactyl : MonoBehaviour
 		transform.position = position;
 	}
 
-	public virtual void Main()
-	{
-	}
 
     public float delay;
 

@@ -130,9 +130,6 @@ public class R2D2 : MonoBehaviour
 		}
 	}
 
-	public virtual void Main()
-	{
-	}
 
 	[HideInInspector]
 	public GameObject balaAtual;

@@ -94,9 +94,6 @@ public class Raptor : MonoBehaviour
 		transform.position = position3;
 	}
 
-	public virtual void Main()
-	{
-	}
 
 	public float velocity;
 

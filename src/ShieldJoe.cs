@@ -214,7 +214,4 @@ public class ShieldJoe : MonoBehaviour
 			transform.localScale = escala;
 		}
 	}
-	
-	public virtual void  Main (){
-	}
 }

@@ -288,5 +288,4 @@ public class ed209 : MonoBehaviour
         yield return new WaitForSeconds(tempoBase);
         NextAttack();
     }
-    public void Main() { }
 }

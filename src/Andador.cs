@@ -111,34 +111,26 @@ public class Andador : MonoBehaviour {
 		renderer.material.SetTextureOffset ("_MainTex", new Vector2(0.3333333f, 0));
 		yield return new WaitForSeconds(0.3f);
 		renderer.material.SetTextureOffset ("_MainTex", new Vector2(0.6666666f, 0));
-		var a = -0.1f;
-		var b = ((BoxCollider)GetComponent(typeof(BoxCollider))).center;
-		
-		b.y = a;
-		((BoxCollider)GetComponent(typeof(BoxCollider))).center = b;
+		var center = ((BoxCollider)GetComponent(typeof(BoxCollider))).center;
+		center.y = -0.1f;
+		((BoxCollider)GetComponent(typeof(BoxCollider))).center = center;
 
 		yield return new WaitForSeconds(0.3f);
-		var c = -0.1f;
-		var g = gun.transform.localPosition;
-		
-		g.y = c;
-		gun.transform.localPosition = g;
+		var gunPosition = gun.transform.localPosition;
+		gunPosition.y = -0.1f;
+		gun.transform.localPosition = gunPosition;
 
 		renderer.material.SetTextureOffset ("_MainTex", new Vector2(0.3333333f, 0));
 		yield return new WaitForSeconds(0.1f);
 
-		var l = 0.2f;
-		var n = ((BoxCollider)GetComponent(typeof(BoxCollider))).center;
-		
-		n.y = l;
-		((BoxCollider)GetComponent(typeof(BoxCollider))).center = n;
+		center = ((BoxCollider)GetComponent(typeof(BoxCollider))).center;
+		center.y = 0.2f;
+		((BoxCollider)GetComponent(typeof(BoxCollider))).center = center;
 
 		renderer.material.SetTextureOffset ("_MainTex", Vector2.zero);
-		var r = 0.1f;
-		var s = gun.transform.localPosition;
-		
-		s.y = r;
-		gun.transform.localPosition = s;
+		gunPosition = gun.transform.localPosition;
+		gunPosition.y = 0.1f;
+		gun.transform.localPosition = gunPosition;
 
 
 
@@ -169,37 +161,29 @@ public class Andador : MonoBehaviour {
 		renderer.material.SetTextureOffset ("_MainTex", new Vector2(0.3333333f, 0));
 		yield return new WaitForSeconds(0.15f);
 		renderer.material.SetTextureOffset ("_MainTex", new Vector2(0.6666666f, 0));
-		var a = -0.1f;
-		var b = gun.transform.localPosition;
-		
-		b.y = a;
-		gun.transform.localPosition = b;
+		var gunPosition = gun.transform.localPosition;
+		gunPosition.y = -0.1f;
+		gun.transform.localPosition = gunPosition;
 
-		var c = -0.1f;
-		var g = ((BoxCollider)GetComponent(typeof(BoxCollider))).center;
-		
-		g.y = c;
-		((BoxCollider)GetComponent(typeof(BoxCollider))).center = g;
+		var center = ((BoxCollider)GetComponent(typeof(BoxCollider))).center;
+		center.y = -0.1f;
+		((BoxCollider)GetComponent(typeof(BoxCollider))).center = center;
 
 		yield return new WaitForSeconds(0.5f);
 		Fire();
 		yield return new WaitForSeconds(0.5f);
 		
 		renderer.material.SetTextureOffset ("_MainTex", new Vector2(0.3333333f, 0));
-		var l = 0.2f;
-		var n = ((BoxCollider)GetComponent(typeof(BoxCollider))).center;
-		
-		n.y = l;
-		((BoxCollider)GetComponent(typeof(BoxCollider))).center = n;
+		center = ((BoxCollider)GetComponent(typeof(BoxCollider))).center;
+		center.y = 0.2f;
+		((BoxCollider)GetComponent(typeof(BoxCollider))).center = center;
 
 		yield return new WaitForSeconds(0.1f);
 
 		renderer.material.SetTextureOffset ("_MainTex", Vector2.zero);
-		var r = 0.1f;
-		var s = gun.transform.localPosition;
-		
-		s.y = r;
-		gun.transform.localPosition = s;
+		gunPosition = gun.transform.localPosition;
+		gunPosition.y = 0.1f;
+		gun.transform.localPosition = gunPosition;
 
 		yield return new WaitForSeconds(1);
 		NextAttack();

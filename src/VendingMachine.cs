@@ -30,26 +30,22 @@ public class VendingMachine : MonoBehaviour
         // direction facing the player.
         if (player.transform.position.x > transform.position.x)
         {
-            int value = 180;
-            var existing = transform.parent.eulerAngles;
-            existing.y = value;
-            transform.parent.eulerAngles = existing;
+            var angles = transform.parent.eulerAngles;
+            angles.y = 180;
+            transform.parent.eulerAngles = angles;
 
-            int value1 = -1;
-            var existing1 = transform.localScale;
-            existing1.z = value1;
-            transform.localScale = existing1;
+            var scale = transform.localScale;
+            scale.z = -1;
+            transform.localScale = scale;
         }
         else
         {
-            int value = 0;
-            var existing = transform.parent.eulerAngles;
-            existing.y = value;
-            transform.parent.eulerAngles = existing;
-            int value1 = 1;
-            var existing1 = transform.localScale;
-            existing1.z = value1;
-            transform.localScale = existing1;
+            var angles = transform.parent.eulerAngles;
+            angles.y = 0;
+            transform.parent.eulerAngles = angles;
+            var scale = transform.localScale;
+            scale.z = 1;
+            transform.localScale = scale;
         }
         Next();
     }
@@ -82,14 +78,12 @@ public class VendingMachine : MonoBehaviour
 
         // The spawned can is moved 0.1 closer on z and 0.6 lower than the machine's own position,
         // so it appears in front at the slot.
-        var existing = lataAtual.transform.position.z - 0.1f;
-        Vector3 existing1 = lataAtual.transform.position;
-        existing1.z = existing;
-        lataAtual.transform.position = existing1;
-        var existing2 = lataAtual.transform.position.y - 0.6f;
-        Vector3 existing3 = lataAtual.transform.position;
-        existing3.y = existing2;
-        lataAtual.transform.position = existing3;
+        Vector3 lataPosition = lataAtual.transform.position;
+        lataPosition.z -= 0.1f;
+        lataAtual.transform.position = lataPosition;
+        lataPosition = lataAtual.transform.position;
+        lataPosition.y -= 0.6f;
+        lataAtual.transform.position = lataPosition;
         yield return new WaitForSeconds(0.15f);
         offset = new Vector2(0.25f, 0);
         renderer.material.SetTextureOffset("_MainTex", offset);
@@ -135,15 +129,13 @@ public class VendingMachine : MonoBehaviour
             // scale z, keeping both in step.
             if (Physics.Raycast(ray, out hit, Mathf.Infinity, collisionMask) && hit.distance < 5)
             {
-                var existing = ((transform.parent.eulerAngles.y + 180));
-                Vector3 existing1 = transform.parent.eulerAngles;
-                existing1.y = existing;
-                transform.parent.eulerAngles = existing1;
+                Vector3 angles = transform.parent.eulerAngles;
+                angles.y += 180;
+                transform.parent.eulerAngles = angles;
 
-                var existing2 = -transform.localScale.z;
-                Vector3 existing3 = transform.localScale;
-                existing3.z = existing2;
-                transform.localScale = existing3;
+                Vector3 scale = transform.localScale;
+                scale.z = -scale.z;
+                transform.localScale = scale;
             }
 
 
@@ -153,15 +145,13 @@ public class VendingMachine : MonoBehaviour
 
             if (Physics.Raycast(ray, out hit, Mathf.Infinity, collisionMask) && hit.distance > 1.8f)
             {
-                var existing = (transform.parent.eulerAngles.y + 180);
-                var existing1 = transform.parent.eulerAngles;
-                existing1.y = existing;
-                transform.parent.eulerAngles = existing1;
+                Vector3 angles = transform.parent.eulerAngles;
+                angles.y += 180;
+                transform.parent.eulerAngles = angles;
 
-                var existing2 = -transform.localScale.z;
-                Vector3 existing3 = transform.localScale;
-                existing3.z = existing2;
-                transform.localScale = existing3;
+                Vector3 scale = transform.localScale;
+                scale.z = -scale.z;
+                transform.localScale = scale;
             }
         }
         offset = new Vector2(0, 0.5f);

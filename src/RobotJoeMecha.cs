@@ -59,10 +59,9 @@ public class RobotJoeMecha : MonoBehaviour
 					if(deltaY < 0)
 					if(myTransform.position.y - hit.point.y < 1.8f)
 					{
-						float newY = hit.point.y + 1.7f;
-						Vector3 newPos = myTransform.position;
-						newPos.y = newY;
-						myTransform.position = newPos;
+						Vector3 position = myTransform.position;
+						position.y = hit.point.y + 1.7f;
+						myTransform.position = position;
 											
 						// Ending a jump here is what releases the wait loop in Jump().
 						if(jumping)
@@ -94,10 +93,9 @@ public class RobotJoeMecha : MonoBehaviour
 					// matches localScale.x.
 					deltaX = -deltaX;
 					
-					float xScale = -this.transform.localScale.x;
-					Vector3 finalVector = this.transform.localScale;
-					finalVector.x = xScale;
-					this.transform.localScale = finalVector;
+					Vector3 scale = this.transform.localScale;
+					scale.x = -scale.x;
+					this.transform.localScale = scale;
 				}
 				f++;
 			}
@@ -109,10 +107,9 @@ public class RobotJoeMecha : MonoBehaviour
 			{
 			deltaX = -deltaX;
 			
-			float xScale = -this.transform.localScale.x;
-			Vector3 finalVector = this.transform.localScale;
-			finalVector.x = xScale;
-			this.transform.localScale = finalVector;
+			Vector3 scale = this.transform.localScale;
+			scale.x = -scale.x;
+			this.transform.localScale = scale;
 			}
 			
 			finalmovement.y = deltaY;
@@ -128,10 +125,9 @@ public class RobotJoeMecha : MonoBehaviour
 	{
 		
 		LookPlayer();
-		float newY = -0.1f;
-		Vector3 newvector = corpo.transform.localPosition;
-		newvector.y = newY;
-		corpo.transform.localPosition = newvector;
+		Vector3 corpoPosition = corpo.transform.localPosition;
+		corpoPosition.y = -0.1f;
+		corpo.transform.localPosition = corpoPosition;
 		yield return new WaitForSeconds(0.4f);
 		
 		// Range(0, 4) yields 0 to 3, so Jump has half the chance and Dash and Fire a quarter each.
@@ -151,20 +147,18 @@ public class RobotJoeMecha : MonoBehaviour
 	public virtual IEnumerator Fire()
 	{
 		
-			float newY2 = -0.5f;
-			Vector3 newvector2 = corpo.transform.localPosition;
-			newvector2.y = newY2;
-			corpo.transform.localPosition = newvector2;
+			Vector3 corpoPosition = corpo.transform.localPosition;
+			corpoPosition.y = -0.5f;
+			corpo.transform.localPosition = corpoPosition;
 		yield return new WaitForSeconds(0.5f);
 	
 			balaAtual = Instantiate(bala, arma.transform.position, Quaternion.Euler(0, 0, 0)) as GameObject;
 			((Move)balaAtual.GetComponent(typeof(Move))).movement.x = this.transform.localScale.x * 8;
 		yield return new WaitForSeconds(0.8f);
 		
-			float newY = -0.1f;
-			Vector3 newvector = corpo.transform.localPosition;
-			newvector.y = newY;
-			corpo.transform.localPosition = newvector;
+			corpoPosition = corpo.transform.localPosition;
+			corpoPosition.y = -0.1f;
+			corpo.transform.localPosition = corpoPosition;
 		yield return new WaitForSeconds(0.3f);
 		
 			balaAtual = Instantiate(bala, arma.transform.position, Quaternion.Euler(0, 0, 0)) as GameObject;
@@ -179,10 +173,9 @@ public class RobotJoeMecha : MonoBehaviour
 		
 		LookPlayer();
 		
-			float newY = -0.5f;
-			Vector3 newvector = corpo.transform.localPosition;
-			newvector.y = newY;
-			corpo.transform.localPosition = newvector;
+			Vector3 corpoPosition = corpo.transform.localPosition;
+			corpoPosition.y = -0.5f;
+			corpo.transform.localPosition = corpoPosition;
 		yield return new WaitForSeconds(0.7f);
 		
 		moving = true;
@@ -190,10 +183,9 @@ public class RobotJoeMecha : MonoBehaviour
 		deltaX = this.transform.localScale.x * 7;
 		yield return new WaitForSeconds(1);
 		
-			newY = -0.1f;
-			newvector = corpo.transform.localPosition;
-			newvector.y = newY;
-			corpo.transform.localPosition = newvector;
+			corpoPosition = corpo.transform.localPosition;
+			corpoPosition.y = -0.1f;
+			corpo.transform.localPosition = corpoPosition;
 		
 		deltaX = 0;
 		// Physics stays on while still falling clearly, so the mecha keeps dropping after the
@@ -206,16 +198,14 @@ public class RobotJoeMecha : MonoBehaviour
 	{
 		LookPlayer();
 		
-			float newY = -0.5f;
-			Vector3 newvector = corpo.transform.localPosition;
-			newvector.y = newY;
-			corpo.transform.localPosition = newvector;
+			Vector3 corpoPosition = corpo.transform.localPosition;
+			corpoPosition.y = -0.5f;
+			corpo.transform.localPosition = corpoPosition;
 		yield return new WaitForSeconds(0.3f);
 			
-			newY = -0.1f;
-			newvector = corpo.transform.localPosition;
-			newvector.y = newY;
-			corpo.transform.localPosition = newvector;
+			corpoPosition = corpo.transform.localPosition;
+			corpoPosition.y = -0.1f;
+			corpo.transform.localPosition = corpoPosition;
 		yield return new WaitForSeconds(0.1f);
 		
 		moving = true;
@@ -239,17 +229,15 @@ public class RobotJoeMecha : MonoBehaviour
 		if(GameObject.FindWithTag("Player") != null)
 		{
 			// Olhar todos para a esquerda (Todas a faces são viradas a esquerda)
-			float newX = -Mathf.Abs(this.transform.localScale.x);
-			Vector3 newVector = this.transform.localScale;
-			newVector.x = newX;
-			this.transform.localScale = newVector;
+			Vector3 scale = this.transform.localScale;
+			scale.x = -Mathf.Abs(scale.x);
+			this.transform.localScale = scale;
 			
 			if(GameObject.FindWithTag("Player").transform.position.x > this.transform.position.x)
 			{
-				float newX2 = Mathf.Abs(this.transform.localScale.x);
-				Vector3 newVector2 = this.transform.localScale;
-				newVector2.x = newX2;
-				this.transform.localScale = newVector2;
+				scale = this.transform.localScale;
+				scale.x = Mathf.Abs(scale.x);
+				this.transform.localScale = scale;
 			}
 		}
 	}

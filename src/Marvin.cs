@@ -42,16 +42,16 @@ public class Marvin : MonoBehaviour
         }
         // Sprite faces opposite to the sign of velocidade, so negative speed gives x scale 1 and
         // positive gives -1.
-        float sign = -Mathf.Sign(velocidade);
-        Vector3 localS = transform.localScale;
-        transform.localScale = (new Vector3((sign), localS.y, localS.z));;
+        Vector3 scale = transform.localScale;
+        scale.x = -Mathf.Sign(velocidade);
+        transform.localScale = scale;
     }
 
     public virtual void Start()
     {
         // Floor is below (-1) by default; inverted gravity flips it so the ledge probe looks
         // upward.
-        gravidade = -(1);
+        gravidade = -1;
         if (gravidadeInvertida)
         {
             gravidade = -gravidade;
@@ -71,9 +71,9 @@ public class Marvin : MonoBehaviour
             if (Physics.Raycast(ray, out  hit, Mathf.Abs(velocidade) * Time.deltaTime, collisionMask.value))
             {
                 velocidade = -velocidade;
-                float sign = -Mathf.Sign(velocidade);
-                Vector3 localS = transform.localScale;
-                transform.localScale = (new Vector3((sign), localS.y, localS.z));;
+                Vector3 scale = transform.localScale;
+                scale.x = -Mathf.Sign(velocidade);
+                transform.localScale = scale;
             }
             ray = new Ray(transform.position + (Vector3) new Vector2(Mathf.Sign(velocidade) * 0.5f, 0), new Vector2(0, gravidade));
             // No ground within one unit below the front edge means a ledge, so turn around instead
@@ -81,11 +81,11 @@ public class Marvin : MonoBehaviour
             if (Physics.Raycast(ray, out  hit, 1, collisionMask.value) == false)
             {
                 velocidade = -velocidade;
-                float sign_0 = -Mathf.Sign(velocidade);
-                Vector3 localS_0 = transform.localScale;
-                transform.localScale = (new Vector3((sign_0), localS_0.y, localS_0.z));;
+                Vector3 scale = transform.localScale;
+                scale.x = -Mathf.Sign(velocidade);
+                transform.localScale = scale;
             }
-            transform.position = (new Vector3(((transform.position.x) + velocidade * Time.deltaTime), transform.position.y, transform.position.z));;
+            transform.position = new Vector3(transform.position.x + velocidade * Time.deltaTime, transform.position.y, transform.position.z);
             // Losing either part kills the enemy; which part survived decides what happens next.
             if (cabeca.active == false || corpo.active == false)
             {
@@ -94,7 +94,7 @@ public class Marvin : MonoBehaviour
                 if (corpo.active == false && cabeca.active == true)
                 {
                     cabecaSpawner.transform.position = corpo.transform.position;
-                    cabecaObjAtual = (GameObject) (GameObject.Instantiate(cabecaObj, cabeca.transform.position, Quaternion.Euler(Vector3.zero)) as GameObject);
+                    cabecaObjAtual = GameObject.Instantiate(cabecaObj, cabeca.transform.position, Quaternion.Euler(Vector3.zero)) as GameObject;
                     ((MarvinHeadAlone) cabecaObjAtual.GetComponent(typeof(MarvinHeadAlone))).deltaY = ((FireBallKick) cabeca.GetComponent(typeof(FireBallKick))).deltaY;
                     if (transform.localScale.y < 0)
                     {
@@ -102,7 +102,7 @@ public class Marvin : MonoBehaviour
                     }
                     // The attached head is lifted 50 units away rather than deactivated, leaving
                     // both parts active.
-                    cabeca.transform.position = (new Vector3(transform.position.x, ((cabeca.transform.position.y) + 50), transform.position.z));;
+                    cabeca.transform.position = new Vector3(transform.position.x, cabeca.transform.position.y + 50, transform.position.z);
                 }
                 else
                 {
@@ -121,20 +121,20 @@ public class Marvin : MonoBehaviour
             morto = false;
             transform.position = this.originPos;
             corpo.transform.position = this.originPos;
-            corpo.transform.position = (new Vector3(transform.position.x, (corpo.transform.position.y + 0.08313823f * gravidade), transform.position.z));;
+            corpo.transform.position = new Vector3(transform.position.x, corpo.transform.position.y + 0.08313823f * gravidade, transform.position.z);
             cabeca.transform.position = this.corpo.transform.position;
             // Head sits 2 units above the body, measured against gravity, so with inverted gravity
             // it goes below.
-            cabeca.transform.position = (new Vector3(transform.position.x, (cabeca.transform.position.y + 2 * -gravidade), transform.position.z));;
+            cabeca.transform.position = new Vector3(transform.position.x, cabeca.transform.position.y + 2 * -gravidade, transform.position.z);
             cabecaSpawner.transform.position = this.originPos;
             corpoSpawner.transform.position = this.originPos;
             if (GameObject.FindWithTag("Player") != null)
             {
                 velocidade = Mathf.Sign(GameObject.FindWithTag("Player").transform.position.x - transform.position.x) * Mathf.Abs(velocidade);
             }
-            float sign_1 = -Mathf.Sign(velocidade);
-            Vector3 localS_1 = transform.localScale;
-            transform.localScale = (new Vector3((sign_1), localS_1.y, localS_1.z));;
+            Vector3 scale = transform.localScale;
+            scale.x = -Mathf.Sign(velocidade);
+            transform.localScale = scale;
         }
     }
 
@@ -147,17 +147,10 @@ public class Marvin : MonoBehaviour
         yield return new WaitForSeconds(0.2f);
         transform.position = this.originPos;
         corpo.transform.position = this.originPos;
-        corpo.transform.position = (new Vector3(transform.position.x, (corpo.transform.position.y + 0.08313823f * gravidade), transform.position.z));;
+        corpo.transform.position = new Vector3(transform.position.x, corpo.transform.position.y + 0.08313823f * gravidade, transform.position.z);
         cabeca.transform.position = this.corpo.transform.position;
-        cabeca.transform.position = (new Vector3(transform.position.x, (cabeca.transform.position.y + 2 * -gravidade), transform.position.z));;
+        cabeca.transform.position = new Vector3(transform.position.x, cabeca.transform.position.y + 2 * -gravidade, transform.position.z);
         cabecaSpawner.transform.position = this.originPos;
         corpoSpawner.transform.position = this.originPos;
     }
-
-
-    public Marvin()
-    {
-        gravidadeInvertida = false;
-    }
-
 }

@@ -34,9 +34,9 @@ public class MarvinHeadAlone : MonoBehaviour
             velocidade = Mathf.Sign(GameObject.FindWithTag("Player").transform.position.x - transform.position.x) * Mathf.Abs(velocidade);
         }
         // Same facing rule as Marvin: x scale is the opposite sign of velocidade.
-        float sign = -Mathf.Sign(velocidade);
-        Vector3 localS = transform.localScale;
-        transform.localScale = (new Vector3((sign), localS.y, localS.z));;
+        Vector3 scale = transform.localScale;
+        scale.x = -Mathf.Sign(velocidade);
+        transform.localScale = scale;
     }
 
     public virtual void FixedUpdate()
@@ -55,23 +55,16 @@ public class MarvinHeadAlone : MonoBehaviour
         }
         else
         {
-            transform.position = (new Vector3(transform.position.x, ((transform.position.y) + deltaY * Time.deltaTime), transform.position.z));;
+            transform.position = new Vector3(transform.position.x, transform.position.y + deltaY * Time.deltaTime, transform.position.z);
         }
         ray = new Ray(transform.position + (Vector3) new Vector2(Mathf.Sign(velocidade) * 0.5f, 0), new Vector2(velocidade, 0));
         if (Physics.Raycast(ray, out  hit, Mathf.Abs(velocidade) * Time.deltaTime, collisionMask.value))
         {
             velocidade = -velocidade;
-            float sign = -Mathf.Sign(velocidade);
-            Vector3 localS = transform.localScale;
-            transform.localScale = (new Vector3((sign), localS.y, localS.z));;
+            Vector3 scale = transform.localScale;
+            scale.x = -Mathf.Sign(velocidade);
+            transform.localScale = scale;
         }
-        transform.position = (new Vector3(((transform.position.x) + velocidade * Time.deltaTime), transform.position.y, transform.position.z));;
+        transform.position = new Vector3(transform.position.x + velocidade * Time.deltaTime, transform.position.y, transform.position.z);
     }
-
-
-    public MarvinHeadAlone()
-    {
-        gravidadeInvertida = false;
-    }
-
 }

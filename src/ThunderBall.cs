@@ -21,10 +21,9 @@ public class ThunderBall : MonoBehaviour
         // other ball only moves along x.
         if (father)
         {
-            var deltaY = transform.position.y + this.deltaY * Time.deltaTime;
-            Vector3 posTrans = transform.position;
-            posTrans.y = deltaY;
-            transform.position = posTrans;
+            Vector3 position = transform.position;
+            position.y += deltaY * Time.deltaTime;
+            transform.position = position;
 
             // Casts along the direction of travel, so the sign of deltaY picks up or down.
             ray = new Ray(transform.position, new Vector2(0, this.deltaY));
@@ -41,10 +40,9 @@ public class ThunderBall : MonoBehaviour
         }
         else
         {
-            var deltaY = transform.position.x + this.deltaY * Time.deltaTime;
-            Vector3 posTrans = transform.position;
-            posTrans.x = deltaY;
-            transform.position = posTrans;
+            Vector3 position = transform.position;
+            position.x += deltaY * Time.deltaTime;
+            transform.position = position;
         }
     }
 }

@@ -31,9 +31,9 @@ public class MinaAranha : MonoBehaviour {
 		if(originPos == Vector3.zero){
 			ray = new Ray(transform.position, new Vector2(0, -1));
 			if(Physics.Raycast(ray, out hit, Mathf.Infinity, collisionMask)){
-				transform.position = transform.position = transform.position = new Vector3(transform.position.x, hit.point.y - 0.5f, transform.position.z);
+				transform.position = new Vector3(transform.position.x, hit.point.y - 0.5f, transform.position.z);
 			}
-			transform.position = transform.position = transform.position = new Vector3(transform.position.x, transform.position.y, 1);
+			transform.position = new Vector3(transform.position.x, transform.position.y, 1);
 			
 			originPos = transform.position;
 		}
@@ -121,10 +121,10 @@ public class MinaAranha : MonoBehaviour {
 			
 			// Faces its travel direction at double width; with deltaX 0 Mathf.Sign gives 1, so it
 			// faces left.
-			transform.localScale = transform.localScale = new Vector3(-Mathf.Sign(deltaX)*2, transform.localScale.y, transform.localScale.z);
+			transform.localScale = new Vector3(-Mathf.Sign(deltaX)*2, transform.localScale.y, transform.localScale.z);
 			
-			transform.position =transform.position = transform.position = new Vector3(transform.position.x + deltaX*Time.deltaTime, transform.position.y, transform.position.z);
-			transform.position =transform.position = transform.position = new Vector3(transform.position.x, transform.position.y + deltaY*Time.deltaTime, transform.position.z);
+			transform.position = new Vector3(transform.position.x + deltaX*Time.deltaTime, transform.position.y, transform.position.z);
+			transform.position = new Vector3(transform.position.x, transform.position.y + deltaY*Time.deltaTime, transform.position.z);
 		}
 	}
 }

@@ -18,11 +18,10 @@ public class Gordo : MonoBehaviour {
 	}
 
 	public IEnumerator Atirar () {
-		bool m = true;
 		// Waiting one frame lets the active check see the object's state after enabling has
 		// finished.
 		yield return null;
-		if (gameObject.active == m)
+		if (gameObject.active)
 		{
 		destinoY = transform.position.y;
 		Instantiate(gordoBackground,canhao.transform.position,Quaternion.Euler(Vector3.zero));

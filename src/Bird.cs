@@ -37,10 +37,6 @@ public class Bird : MonoBehaviour
     public GameObject[] filhos;
     public bool filho;
 
-    public Bird()
-    {
-    }
-
     public virtual void OnEnable()
     {
         if (filho)
@@ -92,7 +88,7 @@ public class Bird : MonoBehaviour
             // A hit on collisionMask ends the dive and tells children where to level off.
             ray = new Ray(transform.position, (Vector3)new Vector2(-Mathf.Sign(velocity), 0));
             Debug.DrawRay(ray.origin, ray.direction);
-            if (Physics.Raycast(ray, out hit, System.Single.PositiveInfinity, (int)(collisionMask)))
+            if (Physics.Raycast(ray, out hit, float.PositiveInfinity, (int)collisionMask))
             {
                 Vector3 scale = transform.localScale;
                 scale.x = -transform.localScale.x;
@@ -136,7 +132,7 @@ public class Bird : MonoBehaviour
             if (!filho)
             {
                 DesligarFilhos();
-                ((EnemyHit)(object)GetComponent(typeof(EnemyHit))).life = 0;
+                ((EnemyHit)GetComponent(typeof(EnemyHit))).life = 0;
             }
             else
             {
@@ -155,7 +151,7 @@ public class Bird : MonoBehaviour
         i = 0;
         for (; i < filhos.Length; i++)
             if (filhos[i] != null)
-                ((Bird)(object)filhos[i].GetComponent(typeof(Bird))).destinoY = transform.position.y;
+                ((Bird)filhos[i].GetComponent(typeof(Bird))).destinoY = transform.position.y;
     }
 
     /// <summary>
@@ -169,7 +165,7 @@ public class Bird : MonoBehaviour
         i = 0;
         for (; i < filhos.Length; i++)
             if (filhos[i] != null)
-                ((Bird)(object)filhos[i].GetComponent(typeof(Bird))).destinoX = transform.position.x;
+                ((Bird)filhos[i].GetComponent(typeof(Bird))).destinoX = transform.position.x;
         velocity = -velocity;
         vertical = true;
         deltaY = -Mathf.Abs(velocity) / 2;
@@ -194,7 +190,7 @@ public class Bird : MonoBehaviour
     {
         yield return null;
         j = 0;
-        for (; j < filhos.Length; ((Bird)(object)filhoAtual.GetComponent(typeof(Bird))).velocity = velocity, filhos[j] = filhoAtual, j++)
+        for (; j < filhos.Length; ((Bird)filhoAtual.GetComponent(typeof(Bird))).velocity = velocity, filhos[j] = filhoAtual, j++)
             filhoAtual = (GameObject)Instantiate(passaroFilho, transform.position + (Vector3)new Vector2(1.5f * (j + 1) * -Mathf.Sign(velocity), 0), transform.rotation);
     }
 }

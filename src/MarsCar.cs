@@ -63,10 +63,9 @@ if(Physics.Raycast(ray,out hit,Mathf.Infinity,(int)collisionMask)){
 	deltaX=0;
 }}
 // deltaX is 2 or -2 at first, later plus or minus 1, so speed changes with the source.
-float posicao=transform.position.x + deltaX*velocidade*Time.deltaTime;
-Vector3 posicaoAtual=transform.position;
-posicaoAtual.x=posicao;
-transform.position=posicaoAtual;
+Vector3 posicao=transform.position;
+posicao.x+=deltaX*velocidade*Time.deltaTime;
+transform.position=posicao;
 }
 }
 public virtual IEnumerator LookPlayer()

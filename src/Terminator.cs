@@ -88,7 +88,7 @@ public class Terminator : MonoBehaviour {
 		while(i < randomNum){
 			//Fire
 			balaAtual = Instantiate(balaComum, transform.position + new Vector3(-transform.localScale.x*0.35f,-0.40f), Quaternion.Euler( Vector3.zero) ) as GameObject;
-			(balaAtual.GetComponent<Move>() as Move).movement.x = -transform.localScale.x*(3.5f + velocidadeExtraBala);
+			balaAtual.GetComponent<Move>().movement.x = -transform.localScale.x*(3.5f + velocidadeExtraBala);
 			yield return new WaitForSeconds (0.1f);
 			i = i + 1;}//q atack
 		
@@ -125,7 +125,7 @@ public class Terminator : MonoBehaviour {
 		while(i < randomNum){
 			//Fire
 			balaAtual = Instantiate(balaComum, transform.position + new Vector3(-transform.localScale.x*0.35f,0), Quaternion.Euler( Vector3.zero) ) as GameObject;
-			(balaAtual.GetComponent<Move>() as Move).movement.x = -transform.localScale.x*(3.5f + velocidadeExtraBala);
+			balaAtual.GetComponent<Move>().movement.x = -transform.localScale.x*(3.5f + velocidadeExtraBala);
 			yield return new WaitForSeconds (0.1f);
 			i = i + 1;}//q atack
 		

@@ -87,9 +87,9 @@ public class Pterodactyl : MonoBehaviour
 		{
 			if (!(GameObject.FindWithTag("Player").transform.position.x <= transform.position.x))
 			{
-				Vector3 scale2 = transform.localScale;
-				scale2.x = 3.5f;
-				transform.localScale = scale2;
+				scale = transform.localScale;
+				scale.x = 3.5f;
+				transform.localScale = scale;
 			}
 		}
 	}

@@ -102,9 +102,9 @@ public class R2D2 : MonoBehaviour
 			Debug.DrawRay(ray.origin, ray.direction);
 			if (Physics.Raycast(ray, out hit, float.PositiveInfinity, collisionMask) && !(hit.distance >= 1.4f) && hit.transform.gameObject.name != "MarsCar")
 			{
-				Vector3 scale2 = transform.localScale;
-				scale2.x = -transform.localScale.x;
-				transform.localScale = scale2;
+				Vector3 scale = transform.localScale;
+				scale.x = -transform.localScale.x;
+				transform.localScale = scale;
 				deltaX = -deltaX;
 			}
 		}
@@ -123,9 +123,9 @@ public class R2D2 : MonoBehaviour
 			if (!(GameObject.FindWithTag("Player").transform.position.x <= transform.position.x))
 			{
 				deltaX = 1;
-				Vector3 scale2 = transform.localScale;
-				scale2.x = -Mathf.Abs(transform.localScale.x);
-				transform.localScale = scale2;
+				scale = transform.localScale;
+				scale.x = -Mathf.Abs(transform.localScale.x);
+				transform.localScale = scale;
 			}
 		}
 	}

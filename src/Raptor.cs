@@ -25,9 +25,9 @@ public class Raptor : MonoBehaviour
 			if (!(GameObject.FindWithTag("Player").transform.position.x <= transform.position.x))
 			{
 				velocity = Mathf.Abs(velocity);
-				Vector3 scale2 = transform.localScale;
-				scale2.x = -3;
-				transform.localScale = scale2;
+				scale = transform.localScale;
+				scale.x = -3;
+				transform.localScale = scale;
 			}
 		}
 		while (true)
@@ -44,9 +44,9 @@ public class Raptor : MonoBehaviour
 				if (!(velocity <= 0) && player.transform.position.x < transform.position.x || !(velocity >= 0) && !(player.transform.position.x <= transform.position.x))
 				{
 					velocity = -velocity;
-					Vector3 scale3 = transform.localScale;
-					scale3.x = -transform.localScale.x;
-					transform.localScale = scale3;
+					scale = transform.localScale;
+					scale.x = -transform.localScale.x;
+					transform.localScale = scale;
 				}
 			}
 		}
@@ -61,9 +61,9 @@ public class Raptor : MonoBehaviour
 		if (Physics.Raycast(ray, out hit, float.PositiveInfinity, collisionMask) && !(hit.distance >= 1.5f))
 		{
 			deltaY = 0;
-			Vector3 position = transform.position;
-			position.y = hit.point.y + 1.4f;
-			transform.position = position;
+			Vector3 groundPosition = transform.position;
+			groundPosition.y = hit.point.y + 1.4f;
+			transform.position = groundPosition;
 		}
 		ray = new Ray(transform.position + (Vector3)new Vector2(0, -1), new Vector2(velocity, 0));
 		if (Physics.Raycast(ray, out hit, float.PositiveInfinity, collisionMask) && !(hit.distance >= 1.5f))
@@ -81,17 +81,17 @@ public class Raptor : MonoBehaviour
 		if ((Physics.Raycast(ray, out hit, float.PositiveInfinity, collisionMask) && hit.distance > 5) || (hit.transform != null && hit.transform.gameObject.tag == "Moving"))
 		{
 			Debug.Log(hit.distance);
-			Vector3 scale2 = transform.localScale;
-			scale2.x = -transform.localScale.x;
-			transform.localScale = scale2;
+			Vector3 scale = transform.localScale;
+			scale.x = -transform.localScale.x;
+			transform.localScale = scale;
 			velocity = -velocity;
 		}
-		Vector3 position2 = transform.position;
-		position2.x = transform.position.x + velocity * Time.deltaTime;
-		transform.position = position2;
-		Vector3 position3 = transform.position;
-		position3.y = transform.position.y + deltaY * Time.deltaTime;
-		transform.position = position3;
+		Vector3 position = transform.position;
+		position.x = transform.position.x + velocity * Time.deltaTime;
+		transform.position = position;
+		position = transform.position;
+		position.y = transform.position.y + deltaY * Time.deltaTime;
+		transform.position = position;
 	}
 
 

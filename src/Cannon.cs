@@ -33,11 +33,11 @@ public class Cannon : MonoBehaviour
 			sprite.renderer.material.SetTextureOffset ("_MainTex", new Vector2(0, 0));
 			yield return new WaitForSeconds(0.3f);
 			sprite.renderer.material.SetTextureOffset ("_MainTex", new Vector2(0.16666f, 0));
-			yield return new WaitForSeconds((0.15f));
-			sprite.renderer.material.SetTextureOffset ("_MainTex", new Vector2((0.333333f), 0));
-			yield return new WaitForSeconds((0.15f));
-			sprite.renderer.material.SetTextureOffset ("_MainTex", new Vector2((0.16666f), 0));
-			yield return new WaitForSeconds((0.15f));
+			yield return new WaitForSeconds(0.15f);
+			sprite.renderer.material.SetTextureOffset ("_MainTex", new Vector2(0.333333f, 0));
+			yield return new WaitForSeconds(0.15f);
+			sprite.renderer.material.SetTextureOffset ("_MainTex", new Vector2(0.16666f, 0));
+			yield return new WaitForSeconds(0.15f);
 			sprite.renderer.material.SetTextureOffset ("_MainTex", new Vector2(0, 0));
 			// Shoots only when visible and within 7.4 units of the camera on x.
 			if(sprite.renderer.isVisible)
@@ -53,11 +53,11 @@ public class Cannon : MonoBehaviour
 			sprite.renderer.material.SetTextureOffset ("_MainTex", new Vector2(0.5f, 0));
 			yield return new WaitForSeconds(0.3f);
 			sprite.renderer.material.SetTextureOffset ("_MainTex", new Vector2(0.6666f, 0));
-			yield return new WaitForSeconds((0.15f));
-			sprite.renderer.material.SetTextureOffset ("_MainTex", new Vector2((0.8333333f), 0));
-			yield return new WaitForSeconds((0.15f));
-			sprite.renderer.material.SetTextureOffset ("_MainTex", new Vector2((0.666666f), 0));
-			yield return new WaitForSeconds((0.15f));
+			yield return new WaitForSeconds(0.15f);
+			sprite.renderer.material.SetTextureOffset ("_MainTex", new Vector2(0.8333333f, 0));
+			yield return new WaitForSeconds(0.15f);
+			sprite.renderer.material.SetTextureOffset ("_MainTex", new Vector2(0.666666f, 0));
+			yield return new WaitForSeconds(0.15f);
 			sprite.renderer.material.SetTextureOffset ("_MainTex", new Vector2(0.5f, 0));
 			if(sprite.renderer.isVisible)
 			if(Mathf.Abs(transform.position.x - cameraOrto.position.x) < 7)

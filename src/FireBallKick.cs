@@ -27,7 +27,7 @@ public class FireBallKick : MonoBehaviour {
 		deltaY += -13*Time.deltaTime*gravidade;
 		ray = new Ray(transform.position, new Vector2(0, deltaY));
 		// Ground is only probed when moving toward gravity, and only as far as this step's travel.
-		if(((deltaY > 0 && gravidade < 0)) || ((deltaY < 0) && (gravidade > 0))) {
+		if((deltaY > 0 && gravidade < 0) || (deltaY < 0 && gravidade > 0)) {
 			if(Physics.Raycast(ray, out hit, Mathf.Abs(deltaY)*Time.deltaTime, collisionMask)){
 				Debug.DrawRay (ray.origin,ray.direction);
 				// On contact the ball rebounds at alturaPulo along the gravity direction and skips

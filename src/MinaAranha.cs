@@ -97,7 +97,7 @@ public class MinaAranha : MonoBehaviour {
 		if(!enterrado){
 		
 			// Gravity of 20 units per second squared.
-			deltaY -=(20)*Time.deltaTime;
+			deltaY -= 20*Time.deltaTime;
 			
 			for (i = 0; i < 2; i++)
 			{

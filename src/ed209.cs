@@ -204,7 +204,7 @@ public class ed209 : MonoBehaviour
         }
         // Step of 0.3 per frame toward the facing direction: positive scale (facing left) gives
         // -0.3.
-        deltaX = (Mathf.Sign(transform.localScale.x) * -0.3f);
+        deltaX = Mathf.Sign(transform.localScale.x) * -0.3f;
         // Outside the patrol bounds the step is forced back inward regardless of facing, which can
         // make the boss walk backwards.
         if (transform.position.x > maxPos)

@@ -113,10 +113,9 @@ public class SpaceSpider : MonoBehaviour
 		// next volley, and Fire keeps re-arming this flag until voltas reaches numeroDeVoltas.
 		if (littleJump)
 		{
-			float num = transform.position.x + deltaX * Time.deltaTime;
-			Vector3 vector = transform.position;
-			float num2 = (vector.x = num);
-			Vector3 vector3 = (transform.position = vector);
+			Vector3 position = transform.position;
+			position.x += deltaX * Time.deltaTime;
+			transform.position = position;
 			ray = new Ray(transform.position, new Vector2(deltaX, 0f));
 			// A wall within 5 units reverses the hop instead of stopping it.
 			if (Physics.Raycast(ray, out hit, float.PositiveInfinity, collisionMask) && hit.distance < 5f)
@@ -124,10 +123,9 @@ public class SpaceSpider : MonoBehaviour
 				deltaX = 0f - deltaX;
 				eyeAnim.look = true;
 			}
-			float num3 = transform.position.y + jumpDeltaY * Time.deltaTime;
-			Vector3 vector2 = transform.position;
-			float num4 = (vector2.y = num3);
-			Vector3 vector5 = (transform.position = vector2);
+			position = transform.position;
+			position.y += jumpDeltaY * Time.deltaTime;
+			transform.position = position;
 			ray = new Ray(transform.position, new Vector2(0f, jumpDeltaY));
 			if (Physics.Raycast(ray, out hit, float.PositiveInfinity, collisionMask) && hit.distance < 1.23f)
 			{
@@ -139,10 +137,9 @@ public class SpaceSpider : MonoBehaviour
 		// the jump and may end the attack.
 		if (jumping)
 		{
-			float num5 = transform.position.x + deltaX * Time.deltaTime;
-			Vector3 vector3 = transform.position;
-			float num6 = (vector3.x = num5);
-			Vector3 vector6 = (transform.position = vector3);
+			Vector3 position = transform.position;
+			position.x += deltaX * Time.deltaTime;
+			transform.position = position;
 			ray = new Ray(transform.position, new Vector2(deltaX, 0f));
 			// Near a wall the jump loses its sideways motion but keeps its vertical arc. Unlike
 			// the walk, it does not bounce.
@@ -150,10 +147,9 @@ public class SpaceSpider : MonoBehaviour
 			{
 				deltaX = 0f;
 			}
-			float num7 = transform.position.y + jumpDeltaY * Time.deltaTime;
-			Vector3 vector4 = transform.position;
-			float num8 = (vector4.y = num7);
-			Vector3 vector7 = (transform.position = vector4);
+			position = transform.position;
+			position.y += jumpDeltaY * Time.deltaTime;
+			transform.position = position;
 			ray = new Ray(transform.position, new Vector2(0f, jumpDeltaY));
 			if (Physics.Raycast(ray, out hit, float.PositiveInfinity, collisionMask) && hit.distance < 1.23f)
 			{
@@ -163,10 +159,9 @@ public class SpaceSpider : MonoBehaviour
 		}
 		if (sideWalk)
 		{
-			float num9 = transform.position.x + deltaX * Time.deltaTime;
-			Vector3 vector5 = transform.position;
-			float num10 = (vector5.x = num9);
-			Vector3 vector8 = (transform.position = vector5);
+			Vector3 position = transform.position;
+			position.x += deltaX * Time.deltaTime;
+			transform.position = position;
 			ray = new Ray(transform.position, new Vector2(deltaX, 0f));
 			// Each bounce counts one lap. deltaXBeforeJump keeps the new direction so that a drop
 			// can resume walking the same way.
@@ -205,10 +200,9 @@ public class SpaceSpider : MonoBehaviour
 		{
 			// Drops move at twice deltaY. On landing deltaY is negated, so the next drop goes back
 			// the other way.
-			float num11 = transform.position.y + deltaY * 2f * Time.deltaTime;
-			Vector3 vector6 = transform.position;
-			float num12 = (vector6.y = num11);
-			Vector3 vector9 = (transform.position = vector6);
+			Vector3 position = transform.position;
+			position.y += deltaY * 2f * Time.deltaTime;
+			transform.position = position;
 			ray = new Ray(transform.position, new Vector2(0f, deltaY));
 			if (Physics.Raycast(ray, out hit, float.PositiveInfinity, collisionMask) && hit.distance < 1.23f)
 			{
@@ -230,10 +224,9 @@ public class SpaceSpider : MonoBehaviour
 		{
 			return;
 		}
-		float num13 = transform.position.y + deltaY * 2f * Time.deltaTime;
-		Vector3 vector11 = transform.position;
-		float num14 = (vector11.y = num13);
-		Vector3 vector10 = (transform.position = vector11);
+		Vector3 dropPosition = transform.position;
+		dropPosition.y += deltaY * 2f * Time.deltaTime;
+		transform.position = dropPosition;
 		ray = new Ray(transform.position, new Vector2(0f, deltaY));
 		if (Physics.Raycast(ray, out hit, float.PositiveInfinity, collisionMask) && hit.distance < 1.23f)
 		{
@@ -254,53 +247,42 @@ public class SpaceSpider : MonoBehaviour
 		{
 			StartCoroutine_Auto(OpenShelter());
 		}
-		float num = transform.position.y + Mathf.Sign(0f - deltaY) * 0.15f;
-		Vector3 vector = transform.position;
-		float num2 = (vector.y = num);
-		Vector3 vector3 = (transform.position = vector);
-		float num3 = rightl.transform.localPosition.y + Mathf.Sign(deltaY) * 0.15f;
-		Vector3 vector2 = rightl.transform.localPosition;
-		float num4 = (vector2.y = num3);
-		Vector3 vector5 = (rightl.transform.localPosition = vector2);
-		float num5 = leftl.transform.localPosition.y + Mathf.Sign(deltaY) * 0.15f;
-		Vector3 vector4 = leftl.transform.localPosition;
-		float num6 = (vector4.y = num5);
-		Vector3 vector7 = (leftl.transform.localPosition = vector4);
+		Vector3 position = transform.position;
+		position.y += Mathf.Sign(-deltaY) * 0.15f;
+		transform.position = position;
+		Vector3 rightLegPosition = rightl.transform.localPosition;
+		rightLegPosition.y += Mathf.Sign(deltaY) * 0.15f;
+		rightl.transform.localPosition = rightLegPosition;
+		Vector3 leftLegPosition = leftl.transform.localPosition;
+		leftLegPosition.y += Mathf.Sign(deltaY) * 0.15f;
+		leftl.transform.localPosition = leftLegPosition;
 		yield return new WaitForSeconds(0.4f);
-		float num7 = transform.position.y + Mathf.Sign(deltaY) * 0.15f;
-		Vector3 vector6 = transform.position;
-		float num8 = (vector6.y = num7);
-		Vector3 vector9 = (transform.position = vector6);
-		float num9 = rightl.transform.localPosition.y + Mathf.Sign(0f - deltaY) * 0.15f;
-		Vector3 vector8 = rightl.transform.localPosition;
-		float num10 = (vector8.y = num9);
-		Vector3 vector11 = (rightl.transform.localPosition = vector8);
-		float num11 = leftl.transform.localPosition.y + Mathf.Sign(0f - deltaY) * 0.15f;
-		Vector3 vector10 = leftl.transform.localPosition;
-		float num12 = (vector10.y = num11);
-		Vector3 vector13 = (leftl.transform.localPosition = vector10);
+		position = transform.position;
+		position.y += Mathf.Sign(deltaY) * 0.15f;
+		transform.position = position;
+		rightLegPosition = rightl.transform.localPosition;
+		rightLegPosition.y += Mathf.Sign(-deltaY) * 0.15f;
+		rightl.transform.localPosition = rightLegPosition;
+		leftLegPosition = leftl.transform.localPosition;
+		leftLegPosition.y += Mathf.Sign(-deltaY) * 0.15f;
+		leftl.transform.localPosition = leftLegPosition;
 		// The eye and both legs are mirrored in y, position and scale, so the sprite faces the
 		// surface it is dropping toward.
-		float num13 = 0f - eye.transform.localScale.y;
-		Vector3 vector12 = eye.transform.localScale;
-		float num14 = (vector12.y = num13);
-		Vector3 vector15 = (eye.transform.localScale = vector12);
-		float num15 = 0f - rightl.transform.localPosition.y;
-		Vector3 vector14 = rightl.transform.localPosition;
-		float num16 = (vector14.y = num15);
-		Vector3 vector17 = (rightl.transform.localPosition = vector14);
-		float num17 = 0f - rightl.transform.localScale.y;
-		Vector3 vector16 = rightl.transform.localScale;
-		float num18 = (vector16.y = num17);
-		Vector3 vector19 = (rightl.transform.localScale = vector16);
-		float num19 = 0f - leftl.transform.localPosition.y;
-		Vector3 vector18 = leftl.transform.localPosition;
-		float num20 = (vector18.y = num19);
-		Vector3 vector21 = (leftl.transform.localPosition = vector18);
-		float num21 = 0f - leftl.transform.localScale.y;
-		Vector3 vector20 = leftl.transform.localScale;
-		float num22 = (vector20.y = num21);
-		Vector3 vector23 = (leftl.transform.localScale = vector20);
+		Vector3 eyeScale = eye.transform.localScale;
+		eyeScale.y = -eyeScale.y;
+		eye.transform.localScale = eyeScale;
+		rightLegPosition = rightl.transform.localPosition;
+		rightLegPosition.y = -rightLegPosition.y;
+		rightl.transform.localPosition = rightLegPosition;
+		Vector3 rightLegScale = rightl.transform.localScale;
+		rightLegScale.y = -rightLegScale.y;
+		rightl.transform.localScale = rightLegScale;
+		leftLegPosition = leftl.transform.localPosition;
+		leftLegPosition.y = -leftLegPosition.y;
+		leftl.transform.localPosition = leftLegPosition;
+		Vector3 leftLegScale = leftl.transform.localScale;
+		leftLegScale.y = -leftLegScale.y;
+		leftl.transform.localScale = leftLegScale;
 		fall = true;
 	}
 
@@ -315,52 +297,41 @@ public class SpaceSpider : MonoBehaviour
 		{
 			StartCoroutine_Auto(OpenShelter());
 		}
-		float num = transform.position.y + Mathf.Sign(0f - deltaY) * 0.15f;
-		Vector3 vector = transform.position;
-		float num2 = (vector.y = num);
-		Vector3 vector3 = (transform.position = vector);
-		float num3 = rightl.transform.localPosition.y + Mathf.Sign(deltaY) * 0.15f;
-		Vector3 vector2 = rightl.transform.localPosition;
-		float num4 = (vector2.y = num3);
-		Vector3 vector5 = (rightl.transform.localPosition = vector2);
-		float num5 = leftl.transform.localPosition.y + Mathf.Sign(deltaY) * 0.15f;
-		Vector3 vector4 = leftl.transform.localPosition;
-		float num6 = (vector4.y = num5);
-		Vector3 vector7 = (leftl.transform.localPosition = vector4);
+		Vector3 position = transform.position;
+		position.y += Mathf.Sign(-deltaY) * 0.15f;
+		transform.position = position;
+		Vector3 rightLegPosition = rightl.transform.localPosition;
+		rightLegPosition.y += Mathf.Sign(deltaY) * 0.15f;
+		rightl.transform.localPosition = rightLegPosition;
+		Vector3 leftLegPosition = leftl.transform.localPosition;
+		leftLegPosition.y += Mathf.Sign(deltaY) * 0.15f;
+		leftl.transform.localPosition = leftLegPosition;
 		yield return new WaitForSeconds(0.4f);
-		float num7 = transform.position.y + Mathf.Sign(deltaY) * 0.15f;
-		Vector3 vector6 = transform.position;
-		float num8 = (vector6.y = num7);
-		Vector3 vector9 = (transform.position = vector6);
-		float num9 = rightl.transform.localPosition.y + Mathf.Sign(0f - deltaY) * 0.15f;
-		Vector3 vector8 = rightl.transform.localPosition;
-		float num10 = (vector8.y = num9);
-		Vector3 vector11 = (rightl.transform.localPosition = vector8);
-		float num11 = leftl.transform.localPosition.y + Mathf.Sign(0f - deltaY) * 0.15f;
-		Vector3 vector10 = leftl.transform.localPosition;
-		float num12 = (vector10.y = num11);
-		Vector3 vector13 = (leftl.transform.localPosition = vector10);
+		position = transform.position;
+		position.y += Mathf.Sign(deltaY) * 0.15f;
+		transform.position = position;
+		rightLegPosition = rightl.transform.localPosition;
+		rightLegPosition.y += Mathf.Sign(-deltaY) * 0.15f;
+		rightl.transform.localPosition = rightLegPosition;
+		leftLegPosition = leftl.transform.localPosition;
+		leftLegPosition.y += Mathf.Sign(-deltaY) * 0.15f;
+		leftl.transform.localPosition = leftLegPosition;
 		yield return new WaitForSeconds(0.2f);
-		float num13 = 0f - eye.transform.localScale.y;
-		Vector3 vector12 = eye.transform.localScale;
-		float num14 = (vector12.y = num13);
-		Vector3 vector15 = (eye.transform.localScale = vector12);
-		float num15 = 0f - rightl.transform.localPosition.y;
-		Vector3 vector14 = rightl.transform.localPosition;
-		float num16 = (vector14.y = num15);
-		Vector3 vector17 = (rightl.transform.localPosition = vector14);
-		float num17 = 0f - rightl.transform.localScale.y;
-		Vector3 vector16 = rightl.transform.localScale;
-		float num18 = (vector16.y = num17);
-		Vector3 vector19 = (rightl.transform.localScale = vector16);
-		float num19 = 0f - leftl.transform.localPosition.y;
-		Vector3 vector18 = leftl.transform.localPosition;
-		float num20 = (vector18.y = num19);
-		Vector3 vector21 = (leftl.transform.localPosition = vector18);
-		float num21 = 0f - leftl.transform.localScale.y;
-		Vector3 vector20 = leftl.transform.localScale;
-		float num22 = (vector20.y = num21);
-		Vector3 vector23 = (leftl.transform.localScale = vector20);
+		Vector3 eyeScale = eye.transform.localScale;
+		eyeScale.y = -eyeScale.y;
+		eye.transform.localScale = eyeScale;
+		rightLegPosition = rightl.transform.localPosition;
+		rightLegPosition.y = -rightLegPosition.y;
+		rightl.transform.localPosition = rightLegPosition;
+		Vector3 rightLegScale = rightl.transform.localScale;
+		rightLegScale.y = -rightLegScale.y;
+		rightl.transform.localScale = rightLegScale;
+		leftLegPosition = leftl.transform.localPosition;
+		leftLegPosition.y = -leftLegPosition.y;
+		leftl.transform.localPosition = leftLegPosition;
+		Vector3 leftLegScale = leftl.transform.localScale;
+		leftLegScale.y = -leftLegScale.y;
+		leftl.transform.localScale = leftLegScale;
 		fallDestroy = true;
 	}
 
@@ -385,18 +356,15 @@ public class SpaceSpider : MonoBehaviour
 		yield return new WaitForSeconds(0.6f);
 		StartCoroutine_Auto(CannonOut());
 		yield return new WaitForSeconds(0.8f);
-		float num = transform.position.y + Mathf.Sign(0f - deltaY) * 0.15f;
-		Vector3 vector = transform.position;
-		float num2 = (vector.y = num);
-		Vector3 vector3 = (transform.position = vector);
-		float num3 = rightl.transform.localPosition.y + Mathf.Sign(deltaY) * 0.15f;
-		Vector3 vector2 = rightl.transform.localPosition;
-		float num4 = (vector2.y = num3);
-		Vector3 vector5 = (rightl.transform.localPosition = vector2);
-		float num5 = leftl.transform.localPosition.y + Mathf.Sign(deltaY) * 0.15f;
-		Vector3 vector4 = leftl.transform.localPosition;
-		float num6 = (vector4.y = num5);
-		Vector3 vector7 = (leftl.transform.localPosition = vector4);
+		Vector3 position = transform.position;
+		position.y += Mathf.Sign(-deltaY) * 0.15f;
+		transform.position = position;
+		Vector3 rightLegPosition = rightl.transform.localPosition;
+		rightLegPosition.y += Mathf.Sign(deltaY) * 0.15f;
+		rightl.transform.localPosition = rightLegPosition;
+		Vector3 leftLegPosition = leftl.transform.localPosition;
+		leftLegPosition.y += Mathf.Sign(deltaY) * 0.15f;
+		leftl.transform.localPosition = leftLegPosition;
 		yield return new WaitForSeconds(0.4f);
 		// voltas is still 0 from NextAttack, so this fires numeroDeVoltas * 2 balls, 0.2 s apart.
 		// For example, numeroDeVoltas = 3 gives 6 balls over about 1.2 s.
@@ -408,18 +376,15 @@ public class SpaceSpider : MonoBehaviour
 			voltas += 1f;
 			yield return new WaitForSeconds(0.2f);
 		}
-		float num7 = transform.position.y + Mathf.Sign(deltaY) * 0.15f;
-		Vector3 vector6 = transform.position;
-		float num8 = (vector6.y = num7);
-		Vector3 vector9 = (transform.position = vector6);
-		float num9 = rightl.transform.localPosition.y + Mathf.Sign(0f - deltaY) * 0.15f;
-		Vector3 vector8 = rightl.transform.localPosition;
-		float num10 = (vector8.y = num9);
-		Vector3 vector11 = (rightl.transform.localPosition = vector8);
-		float num11 = leftl.transform.localPosition.y + Mathf.Sign(0f - deltaY) * 0.15f;
-		Vector3 vector10 = leftl.transform.localPosition;
-		float num12 = (vector10.y = num11);
-		Vector3 vector13 = (leftl.transform.localPosition = vector10);
+		position = transform.position;
+		position.y += Mathf.Sign(deltaY) * 0.15f;
+		transform.position = position;
+		rightLegPosition = rightl.transform.localPosition;
+		rightLegPosition.y += Mathf.Sign(-deltaY) * 0.15f;
+		rightl.transform.localPosition = rightLegPosition;
+		leftLegPosition = leftl.transform.localPosition;
+		leftLegPosition.y += Mathf.Sign(-deltaY) * 0.15f;
+		leftl.transform.localPosition = leftLegPosition;
 		yield return new WaitForSeconds(0.2f);
 		eyeAnim.open = true;
 		StartCoroutine_Auto(CannonIn());
@@ -513,31 +478,25 @@ public class SpaceSpider : MonoBehaviour
 		((ThunderBall)thunderBallAtual.GetComponent(typeof(ThunderBall))).deltaY = 0f - Mathf.Sign(deltaY) * 10f;
 		thunderBallAtual = (GameObject)Instantiate(thunderBall, transform.position + new Vector3(0f, Mathf.Sign(deltaY) * 4f), transform.rotation);
 		((ThunderBall)thunderBallAtual.GetComponent(typeof(ThunderBall))).deltaY = Mathf.Sign(deltaY) * 10f;
-		float num = transform.position.y + Mathf.Sign(0f - deltaY) * 0.15f;
-		Vector3 vector = transform.position;
-		float num2 = (vector.y = num);
-		Vector3 vector3 = (transform.position = vector);
-		float num3 = rightl.transform.localPosition.y + Mathf.Sign(deltaY) * 0.15f;
-		Vector3 vector2 = rightl.transform.localPosition;
-		float num4 = (vector2.y = num3);
-		Vector3 vector5 = (rightl.transform.localPosition = vector2);
-		float num5 = leftl.transform.localPosition.y + Mathf.Sign(deltaY) * 0.15f;
-		Vector3 vector4 = leftl.transform.localPosition;
-		float num6 = (vector4.y = num5);
-		Vector3 vector7 = (leftl.transform.localPosition = vector4);
+		Vector3 position = transform.position;
+		position.y += Mathf.Sign(-deltaY) * 0.15f;
+		transform.position = position;
+		Vector3 rightLegPosition = rightl.transform.localPosition;
+		rightLegPosition.y += Mathf.Sign(deltaY) * 0.15f;
+		rightl.transform.localPosition = rightLegPosition;
+		Vector3 leftLegPosition = leftl.transform.localPosition;
+		leftLegPosition.y += Mathf.Sign(deltaY) * 0.15f;
+		leftl.transform.localPosition = leftLegPosition;
 		yield return new WaitForSeconds(0.4f);
-		float num7 = transform.position.y + Mathf.Sign(deltaY) * 0.15f;
-		Vector3 vector6 = transform.position;
-		float num8 = (vector6.y = num7);
-		Vector3 vector9 = (transform.position = vector6);
-		float num9 = rightl.transform.localPosition.y + Mathf.Sign(0f - deltaY) * 0.15f;
-		Vector3 vector8 = rightl.transform.localPosition;
-		float num10 = (vector8.y = num9);
-		Vector3 vector11 = (rightl.transform.localPosition = vector8);
-		float num11 = leftl.transform.localPosition.y + Mathf.Sign(0f - deltaY) * 0.15f;
-		Vector3 vector10 = leftl.transform.localPosition;
-		float num12 = (vector10.y = num11);
-		Vector3 vector13 = (leftl.transform.localPosition = vector10);
+		position = transform.position;
+		position.y += Mathf.Sign(deltaY) * 0.15f;
+		transform.position = position;
+		rightLegPosition = rightl.transform.localPosition;
+		rightLegPosition.y += Mathf.Sign(-deltaY) * 0.15f;
+		rightl.transform.localPosition = rightLegPosition;
+		leftLegPosition = leftl.transform.localPosition;
+		leftLegPosition.y += Mathf.Sign(-deltaY) * 0.15f;
+		leftl.transform.localPosition = leftLegPosition;
 		yield return new WaitForSeconds(0.3f);
 		voltas += 1f;
 		// While shots remain, start a hop. Update fires again when it lands.
@@ -588,31 +547,25 @@ public class SpaceSpider : MonoBehaviour
 			yield break;
 		}
 		yield return new WaitForSeconds(0.4f);
-		float num = transform.position.y + Mathf.Sign(0f - deltaY) * 0.15f;
-		Vector3 vector = transform.position;
-		float num2 = (vector.y = num);
-		Vector3 vector3 = (transform.position = vector);
-		float num3 = rightl.transform.localPosition.y + Mathf.Sign(deltaY) * 0.15f;
-		Vector3 vector2 = rightl.transform.localPosition;
-		float num4 = (vector2.y = num3);
-		Vector3 vector5 = (rightl.transform.localPosition = vector2);
-		float num5 = leftl.transform.localPosition.y + Mathf.Sign(deltaY) * 0.15f;
-		Vector3 vector4 = leftl.transform.localPosition;
-		float num6 = (vector4.y = num5);
-		Vector3 vector7 = (leftl.transform.localPosition = vector4);
+		Vector3 position = transform.position;
+		position.y += Mathf.Sign(-deltaY) * 0.15f;
+		transform.position = position;
+		Vector3 rightLegPosition = rightl.transform.localPosition;
+		rightLegPosition.y += Mathf.Sign(deltaY) * 0.15f;
+		rightl.transform.localPosition = rightLegPosition;
+		Vector3 leftLegPosition = leftl.transform.localPosition;
+		leftLegPosition.y += Mathf.Sign(deltaY) * 0.15f;
+		leftl.transform.localPosition = leftLegPosition;
 		yield return new WaitForSeconds(0.4f);
-		float num7 = transform.position.y + Mathf.Sign(deltaY) * 0.15f;
-		Vector3 vector6 = transform.position;
-		float num8 = (vector6.y = num7);
-		Vector3 vector9 = (transform.position = vector6);
-		float num9 = rightl.transform.localPosition.y + Mathf.Sign(0f - deltaY) * 0.15f;
-		Vector3 vector8 = rightl.transform.localPosition;
-		float num10 = (vector8.y = num9);
-		Vector3 vector11 = (rightl.transform.localPosition = vector8);
-		float num11 = leftl.transform.localPosition.y + Mathf.Sign(0f - deltaY) * 0.15f;
-		Vector3 vector10 = leftl.transform.localPosition;
-		float num12 = (vector10.y = num11);
-		Vector3 vector13 = (leftl.transform.localPosition = vector10);
+		position = transform.position;
+		position.y += Mathf.Sign(deltaY) * 0.15f;
+		transform.position = position;
+		rightLegPosition = rightl.transform.localPosition;
+		rightLegPosition.y += Mathf.Sign(-deltaY) * 0.15f;
+		rightl.transform.localPosition = rightLegPosition;
+		leftLegPosition = leftl.transform.localPosition;
+		leftLegPosition.y += Mathf.Sign(-deltaY) * 0.15f;
+		leftl.transform.localPosition = leftLegPosition;
 		FindPlayer();
 		jumping = true;
 		eyeAnim.look = true;
@@ -665,10 +618,9 @@ public class SpaceSpider : MonoBehaviour
 	/// </summary>
 	public virtual IEnumerator CannonOut()
 	{
-		float num = canon.transform.localPosition.y - 0.25f;
-		Vector3 vector = canon.transform.localPosition;
-		float num2 = (vector.y = num);
-		Vector3 vector3 = (canon.transform.localPosition = vector);
+		Vector3 cannonPosition = canon.transform.localPosition;
+		cannonPosition.y -= 0.25f;
+		canon.transform.localPosition = cannonPosition;
 		yield return new WaitForSeconds(0.15f);
 		frames = 0;
 		offset.x = 0.5f;
@@ -679,10 +631,9 @@ public class SpaceSpider : MonoBehaviour
 			frames++;
 			yield return new WaitForSeconds(0.15f);
 		}
-		float num3 = canon.transform.localPosition.y - 0.25f;
-		Vector3 vector2 = canon.transform.localPosition;
-		float num4 = (vector2.y = num3);
-		Vector3 vector5 = (canon.transform.localPosition = vector2);
+		cannonPosition = canon.transform.localPosition;
+		cannonPosition.y -= 0.25f;
+		canon.transform.localPosition = cannonPosition;
 		yield return new WaitForSeconds(0.15f);
 	}
 
@@ -702,10 +653,9 @@ public class SpaceSpider : MonoBehaviour
 		frames = 0;
 		while (frames < 2)
 		{
-			float num = canon.transform.localPosition.y + 0.25f;
-			Vector3 vector = canon.transform.localPosition;
-			float num2 = (vector.y = num);
-			Vector3 vector3 = (canon.transform.localPosition = vector);
+			Vector3 cannonPosition = canon.transform.localPosition;
+			cannonPosition.y += 0.25f;
+			canon.transform.localPosition = cannonPosition;
 			yield return new WaitForSeconds(0.15f);
 			frames++;
 		}
@@ -717,38 +667,33 @@ public class SpaceSpider : MonoBehaviour
 	/// </summary>
 	public virtual IEnumerator StandUp()
 	{
-		int num = 0;
-		Vector3 vector = body.transform.localPosition;
-		float num2 = (vector.y = num);
-		Vector3 vector3 = (body.transform.localPosition = vector);
-		float num3 = Mathf.Sign(deltaY) * 1.3f;
-		Vector3 vector2 = body.transform.localPosition;
-		float num4 = (vector2.y = num3);
-		Vector3 vector5 = (body.transform.localPosition = vector2);
+		Vector3 bodyPosition = body.transform.localPosition;
+		bodyPosition.y = 0f;
+		body.transform.localPosition = bodyPosition;
+		bodyPosition = body.transform.localPosition;
+		bodyPosition.y = Mathf.Sign(deltaY) * 1.3f;
+		body.transform.localPosition = bodyPosition;
 		rightl.renderer.material.SetTextureOffset("_MainTex", new Vector2(0.6f, 0f));
 		leftl.renderer.material.SetTextureOffset("_MainTex", new Vector2(0.6f, 0f));
 		yield return new WaitForSeconds(0.2f);
-		float num5 = Mathf.Sign(deltaY) * 2.25f;
-		Vector3 vector4 = body.transform.localPosition;
-		float num6 = (vector4.y = num5);
-		Vector3 vector7 = (body.transform.localPosition = vector4);
+		bodyPosition = body.transform.localPosition;
+		bodyPosition.y = Mathf.Sign(deltaY) * 2.25f;
+		body.transform.localPosition = bodyPosition;
 		rightl.renderer.material.SetTextureOffset("_MainTex", new Vector2(0.8f, 0f));
 		leftl.renderer.material.SetTextureOffset("_MainTex", new Vector2(0.8f, 0f));
 	}
 
 	public virtual IEnumerator StandDown()
 	{
-		float num = Mathf.Sign(deltaY) * 1.3f;
-		Vector3 vector = body.transform.localPosition;
-		float num2 = (vector.y = num);
-		Vector3 vector3 = (body.transform.localPosition = vector);
+		Vector3 bodyPosition = body.transform.localPosition;
+		bodyPosition.y = Mathf.Sign(deltaY) * 1.3f;
+		body.transform.localPosition = bodyPosition;
 		rightl.renderer.material.SetTextureOffset("_MainTex", new Vector2(0.6f, 0f));
 		leftl.renderer.material.SetTextureOffset("_MainTex", new Vector2(0.6f, 0f));
 		yield return new WaitForSeconds(0.2f);
-		int num3 = 0;
-		Vector3 vector2 = body.transform.localPosition;
-		float num4 = (vector2.y = num3);
-		Vector3 vector5 = (body.transform.localPosition = vector2);
+		bodyPosition = body.transform.localPosition;
+		bodyPosition.y = 0f;
+		body.transform.localPosition = bodyPosition;
 		rightl.renderer.material.SetTextureOffset("_MainTex", new Vector2(0f, 0f));
 		leftl.renderer.material.SetTextureOffset("_MainTex", new Vector2(0f, 0f));
 	}

@@ -120,7 +120,7 @@ public class SpaceSpider : MonoBehaviour
 			// A wall within 5 units reverses the hop instead of stopping it.
 			if (Physics.Raycast(ray, out hit, float.PositiveInfinity, collisionMask) && hit.distance < 5f)
 			{
-				deltaX = 0f - deltaX;
+				deltaX = -deltaX;
 				eyeAnim.look = true;
 			}
 			position = transform.position;
@@ -167,7 +167,7 @@ public class SpaceSpider : MonoBehaviour
 			// can resume walking the same way.
 			if (Physics.Raycast(ray, out hit, float.PositiveInfinity, collisionMask) && hit.distance < 2.5f)
 			{
-				deltaX = 0f - deltaX;
+				deltaX = -deltaX;
 				eyeAnim.look = true;
 				voltas += 1f;
 				deltaXBeforeJump = deltaX;
@@ -213,7 +213,7 @@ public class SpaceSpider : MonoBehaviour
 				{
 					StartCoroutine_Auto(CloseShelter());
 				}
-				deltaY = 0f - deltaY;
+				deltaY = -deltaY;
 				fall = false;
 				StartCoroutine_Auto(NextAttack());
 			}
@@ -231,7 +231,7 @@ public class SpaceSpider : MonoBehaviour
 		if (Physics.Raycast(ray, out hit, float.PositiveInfinity, collisionMask) && hit.distance < 1.23f)
 		{
 			deltaX = deltaXBeforeJump;
-			deltaY = 0f - deltaY;
+			deltaY = -deltaY;
 			fallDestroy = false;
 			StartCoroutine_Auto(Destroy());
 		}
@@ -475,7 +475,7 @@ public class SpaceSpider : MonoBehaviour
 		// The first ball starts at the centre and moves against deltaY. The second starts 4 units
 		// out and moves along deltaY, so each volley covers both directions.
 		thunderBallAtual = (GameObject)Instantiate(thunderBall, transform.position, transform.rotation);
-		((ThunderBall)thunderBallAtual.GetComponent(typeof(ThunderBall))).deltaY = 0f - Mathf.Sign(deltaY) * 10f;
+		((ThunderBall)thunderBallAtual.GetComponent(typeof(ThunderBall))).deltaY = -Mathf.Sign(deltaY) * 10f;
 		thunderBallAtual = (GameObject)Instantiate(thunderBall, transform.position + new Vector3(0f, Mathf.Sign(deltaY) * 4f), transform.rotation);
 		((ThunderBall)thunderBallAtual.GetComponent(typeof(ThunderBall))).deltaY = Mathf.Sign(deltaY) * 10f;
 		Vector3 position = transform.position;
@@ -509,9 +509,9 @@ public class SpaceSpider : MonoBehaviour
 			yield return new WaitForSeconds(0.2f);
 			jumpDeltaY /= 2f;
 			yield return new WaitForSeconds(0.15f);
-			jumpDeltaY = (0f - jumpDeltaY) / 2f;
+			jumpDeltaY = -jumpDeltaY / 2f;
 			yield return new WaitForSeconds(0.2f);
-			jumpDeltaY = 0f - deltaY;
+			jumpDeltaY = -deltaY;
 		}
 		if (!(voltas < numeroDeVoltas))
 		{
@@ -576,9 +576,9 @@ public class SpaceSpider : MonoBehaviour
 		yield return new WaitForSeconds(0.3f);
 		jumpDeltaY /= 2f;
 		yield return new WaitForSeconds(0.2f);
-		jumpDeltaY = (0f - jumpDeltaY) / 2f;
+		jumpDeltaY = -jumpDeltaY / 2f;
 		yield return new WaitForSeconds(0.2f);
-		jumpDeltaY = 0f - deltaY;
+		jumpDeltaY = -deltaY;
 	}
 
 	/// <summary>
@@ -712,9 +712,5 @@ public class SpaceSpider : MonoBehaviour
 		((AnimatedTiles)leftl.GetComponent(typeof(AnimatedTiles))).offset = Vector2.zero;
 		((AnimatedTiles)leftl.GetComponent(typeof(AnimatedTiles))).index = 0;
 		leftl.renderer.material.SetTextureOffset("_MainTex", Vector2.zero);
-	}
-
-	public virtual void Main()
-	{
 	}
 }

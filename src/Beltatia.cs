@@ -331,7 +331,7 @@ public class Beltatia : MonoBehaviour
 			transform.localPosition = ownPosition;
 			int otherX = 5;
 			Vector3 otherPosition = outroVilao.transform.localPosition;
-			otherPosition.x = (float)otherX;
+			otherPosition.x = otherX;
 			outroVilao.transform.localPosition = otherPosition;
 			if (Random.Range(0, 2) == 0)
 			{
@@ -341,7 +341,7 @@ public class Beltatia : MonoBehaviour
 				transform.localPosition = swappedOwnPosition;
 				int swappedOtherX = -6;
 				Vector3 swappedOtherPosition = outroVilao.transform.localPosition;
-				swappedOtherPosition.x = (float)swappedOtherX;
+				swappedOtherPosition.x = swappedOtherX;
 				outroVilao.transform.localPosition = swappedOtherPosition;
 			}
 		}

@@ -27,7 +27,7 @@ public class FireBossDead : MonoBehaviour
 		originalCameraY = GameObject.Find("CameraOrto").transform.position.y;
 		((Shake)GameObject.Find("CameraOrto").GetComponent(typeof(Shake))).enabled = true;
 		NewCameraMovement.forceShake = true;
-		yield return new WaitForSeconds((float)6);
+		yield return new WaitForSeconds(6);
 		((Shake)GameObject.Find("CameraOrto").GetComponent(typeof(Shake))).enabled = false;
 		GameObject.Find("CameraOrto").transform.position = new Vector3(GameObject.Find("CameraOrto").transform.position.x, originalCameraY, GameObject.Find("CameraOrto").transform.position.z);
 		NewCameraMovement.forceShake = false;

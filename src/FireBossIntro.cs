@@ -25,7 +25,7 @@ public class FireBossIntro : MonoBehaviour
 		player.collider.enabled = false;
 		((ChangeCharacter)player.GetComponent(typeof(ChangeCharacter))).cantChange = true;
 		AimControl.canShoot = false;
-		yield return new WaitForSeconds((float)1);
+		yield return new WaitForSeconds(1);
 		yield return new WaitForSeconds(0.5f);
 		// The head's life is set through a static field, so it resets at the start of each intro.
 		CabecaFall.life = 55;

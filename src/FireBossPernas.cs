@@ -23,21 +23,21 @@ public class FireBossPernas : MonoBehaviour
 		randomNum = UnityEngine.Random.Range(0, 2);
 		if (randomNum == 0f)
 		{
-			yield return new WaitForSeconds((float)2);
+			yield return new WaitForSeconds(2);
 		}
 		else
 		{
-			yield return new WaitForSeconds((float)3);
+			yield return new WaitForSeconds(3);
 		}
 		((FireBoss)GetComponent(typeof(FireBoss))).moving = true;
 		randomNum = UnityEngine.Random.Range(0, 2);
 		if (randomNum == 0f)
 		{
-			yield return new WaitForSeconds((float)2);
+			yield return new WaitForSeconds(2);
 		}
 		else
 		{
-			yield return new WaitForSeconds((float)3);
+			yield return new WaitForSeconds(3);
 		}
 		((Component)this).collider.enabled = true;
 	}

@@ -22,8 +22,8 @@ public class OptimusPrimeDead : MonoBehaviour
 		yield return new WaitForSeconds(0.3f);
 		// Restores the bike's fixed step of one sixtieth of a second.
 		MotoController.myDeltaTime = 0.01666666f;
-		Time.timeScale = (float) 1;
-		yield return new WaitForSeconds((float) 5);
+		Time.timeScale = 1;
+		yield return new WaitForSeconds(5);
 		((SairFaseMoto) GameObject.Find("SairFase").GetComponent(typeof(SairFaseMoto))).enabled = true;
 		UnityEngine.Object.Destroy(gameObject);
 	}

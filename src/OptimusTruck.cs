@@ -37,10 +37,10 @@ public class OptimusTruck : MonoBehaviour
 		((MotoFlip) GameObject.Find("Moto").GetComponent(typeof(MotoFlip))).enabled = true;
 		camOrtoTransform = camOrto.transform;
 		myTransform = transform;
-		yield return new WaitForSeconds((float) 4);
+		yield return new WaitForSeconds(4);
 		animation.Play();
 		StartCoroutine(BeginMissles());
-		yield return new WaitForSeconds((float) 3);
+		yield return new WaitForSeconds(3);
 		GameObject.Find("OptimusLaser").animation.Play();
 		gravidade = 30;
 	}
@@ -117,7 +117,7 @@ public class OptimusTruck : MonoBehaviour
 			}
 			yield return new WaitForSeconds(tempoMissil);
 			// Spawns 13 units left of the camera and i units below it, at z = 0.
-			UnityEngine.Object.Instantiate(missle, new Vector3(camOrtoTransform.position.x - 13, camOrtoTransform.position.y - i, (float) 0), Quaternion.Euler(Vector3.zero));
+			UnityEngine.Object.Instantiate(missle, new Vector3(camOrtoTransform.position.x - 13, camOrtoTransform.position.y - i, 0), Quaternion.Euler(Vector3.zero));
 		}
 	}
 	

@@ -11,10 +11,10 @@ public class OptimusTruckDead : MonoBehaviour
 	{
 		// Starts the robot phase by destroying the whole truck hierarchy.
 		UnityEngine.Object.Destroy(GameObject.Find("OptimusTruckParent"));
-		yield return new WaitForSeconds((float) 2);
+		yield return new WaitForSeconds(2);
 		((SoundCombo) GetComponent(typeof(SoundCombo))).enabled = false;
 		((MotoFlip) GameObject.Find("Moto").GetComponent(typeof(MotoFlip))).flip = true;
-		yield return new WaitForSeconds((float) 1);
+		yield return new WaitForSeconds(1);
 		// Moves the robot to the camera's x position so it appears on screen, keeping its own
 		// height and depth.
 		GameObject.Find("OptimusRobotParent").transform.position = new Vector3(GameObject.Find("CameraOrto").transform.position.x, GameObject.Find("OptimusRobotParent").transform.position.y, GameObject.Find("OptimusRobotParent").transform.position.z);

@@ -114,7 +114,7 @@ public class Planador : MonoBehaviour
 		// bursts fired while visible count toward that total.
 		while (i < 5 + UnityEngine.Random.Range(1, 3))
 		{
-			yield return new WaitForSeconds((float) 1);
+			yield return new WaitForSeconds(1);
 			if (this.renderer.isVisible)
 			{
 				f = 0;
@@ -144,24 +144,24 @@ public class Planador : MonoBehaviour
 		{
 			// Steps the door texture offset from 0.75 down to 0, opening it before a spider
 			// spawns, then steps it back up.
-			porta.renderer.material.SetTextureOffset("_MainTex", new Vector2((float) 0, 0.75f));
+			porta.renderer.material.SetTextureOffset("_MainTex", new Vector2(0, 0.75f));
 			yield return new WaitForSeconds(0.2f);
-			porta.renderer.material.SetTextureOffset("_MainTex", new Vector2((float) 0, 0.5f));
+			porta.renderer.material.SetTextureOffset("_MainTex", new Vector2(0, 0.5f));
 			yield return new WaitForSeconds(0.2f);
-			porta.renderer.material.SetTextureOffset("_MainTex", new Vector2((float) 0, 0.25f));
+			porta.renderer.material.SetTextureOffset("_MainTex", new Vector2(0, 0.25f));
 			yield return new WaitForSeconds(0.2f);
-			porta.renderer.material.SetTextureOffset("_MainTex", new Vector2((float) 0, (float) 0));
+			porta.renderer.material.SetTextureOffset("_MainTex", new Vector2(0, 0));
 			yield return new WaitForSeconds(0.3f);
 			this.aranhaAtual = (GameObject) UnityEngine.Object.Instantiate(aranha, porta.transform.position, Quaternion.Euler(Vector3.zero));
 			// Forces the spider to z = 0, the play plane, whatever depth the door is at.
-			aranhaAtual.transform.position = new Vector3(aranhaAtual.transform.position.x, aranhaAtual.transform.position.y, (float) 0);
+			aranhaAtual.transform.position = new Vector3(aranhaAtual.transform.position.x, aranhaAtual.transform.position.y, 0);
 			((AranhaDrop) aranhaAtual.GetComponent(typeof(AranhaDrop))).deltaY = 10;
 			yield return new WaitForSeconds(0.1f);
-			porta.renderer.material.SetTextureOffset("_MainTex", new Vector2((float) 0, 0.25f));
+			porta.renderer.material.SetTextureOffset("_MainTex", new Vector2(0, 0.25f));
 			yield return new WaitForSeconds(0.2f);
-			porta.renderer.material.SetTextureOffset("_MainTex", new Vector2((float) 0, 0.5f));
+			porta.renderer.material.SetTextureOffset("_MainTex", new Vector2(0, 0.5f));
 			yield return new WaitForSeconds(0.2f);
-			porta.renderer.material.SetTextureOffset("_MainTex", new Vector2((float) 0, 0.75f));
+			porta.renderer.material.SetTextureOffset("_MainTex", new Vector2(0, 0.75f));
 			yield return new WaitForSeconds(0.1f);
 			i++;
 		}

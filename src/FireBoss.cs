@@ -69,9 +69,8 @@ public class FireBoss : MonoBehaviour {
 		// Moves the root to where the animation left the waist, then resets the limbs below. This
 		// keeps the walk cycles from snapping back to the start point.
 		transform.position = cinturaobj.transform.position;
-		int pos = 2;
 		Vector3 position = transform.position;
-		position.z = pos;
+		position.z = 2;
 		transform.position = position;
 		perna1obj.transform.localPosition = perna1;
 		perna2obj.transform.localPosition = perna2;
@@ -216,18 +215,16 @@ public class FireBoss : MonoBehaviour {
 					}
 				}
 				// Charge speed is 7 units per second, e.g. 0.7 units in a 0.1 s frame.
-				float x = transform.position.x + (deltaX * 7) * Time.deltaTime;
 				Vector3 position = transform.position;
-				position.x = x;
+				position.x += deltaX * 7 * Time.deltaTime;
 				transform.position = position;
 			}
 			if(jumping) {
 				// Moves the parent rather than this transform, because the jump clip animates the
 				// body locally under it.
-				float x2 = transform.parent.position.x + (deltaX * 3) * Time.deltaTime;
-				Vector3 position2 = transform.parent.position;
-				position2.x = x2;
-				transform.parent.position = position2;
+				Vector3 parentPosition = transform.parent.position;
+				parentPosition.x += deltaX * 3 * Time.deltaTime;
+				transform.parent.position = parentPosition;
 				ray = new Ray(transform.position, (new Vector2(deltaX, (0))));
 				if(Physics.Raycast(ray, out hit, Mathf.Infinity, plataformaMask))  {
 					Debug.Log(hit.distance);
@@ -298,9 +295,8 @@ public class FireBoss : MonoBehaviour {
 			armaObj.SetActive(true);
 			// Negating the y scale flips the weapon. FastWalk reads this sign to decide whether to
 			// fire.
-			float a = -armaObj.transform.localScale.y;
 			Vector3 localScale = armaObj.transform.localScale;
-			localScale.y = a;
+			localScale.y = -localScale.y;
 			armaObj.transform.localScale = localScale;
 		}
 		armaSpin.SetActive(false);
@@ -311,9 +307,8 @@ public class FireBoss : MonoBehaviour {
 		// Drops the spawned head 1.74 units below the body and sets z to 2, the same depth
 		// RestorePos uses.
 		cabecaAtual.transform.position = cabecaAtual.transform.position + (Vector3)new Vector2((0), (((-1.74f))));
-		int pos = 2;
 		Vector3 position = cabecaAtual.transform.position;
-		position.z = pos;
+		position.z = 2;
 		cabecaAtual.transform.position = position;
 		Destroy(gameObject);
 	}

@@ -85,9 +85,8 @@ public class OptimusPrime : MonoBehaviour
     {
         // Eases toward 9.25 right of the camera each frame; with 9 * deltaTime at 60 fps it closes
         // about 15% of the gap per frame, so it trails slightly behind a moving camera.
-        float x = Mathf.Lerp(this.myTransform.position.x, this.camTrans.position.x + 9.25f, 9 * Time.deltaTime);
         Vector3 position = this.myTransform.position;
-        position.x = x;
+        position.x = Mathf.Lerp(position.x, this.camTrans.position.x + 9.25f, 9 * Time.deltaTime);
         this.myTransform.position = position;
     }
 }

@@ -50,14 +50,14 @@ public class FireBoss : MonoBehaviour {
 			joinBody.yPos = transform.position.y;
 		}
 		Debug.Log(joinBody.yPos);
-		deltaX = (-1);
+		deltaX = -1;
 		perna1 = perna1obj.transform.localPosition;
 		perna2 = perna2obj.transform.localPosition;
 		cintura = cinturaobj.transform.localPosition;
 		parentObj = transform.parent.gameObject;
 		if(!firstAttack) {
 			StartCoroutine_Auto(SmallWalk());
-			yield return new WaitForSeconds((1));
+			yield return new WaitForSeconds(1);
 			firstAttack = true;
 		} else {
 			StartCoroutine_Auto(NextAttack());
@@ -65,7 +65,7 @@ public class FireBoss : MonoBehaviour {
 	}
 	
 	public virtual IEnumerator RestorePos() {
-		yield return new WaitForSeconds((0.05f));
+		yield return new WaitForSeconds(0.05f);
 		// Moves the root to where the animation left the waist, then resets the limbs below. This
 		// keeps the walk cycles from snapping back to the start point.
 		transform.position = cinturaobj.transform.position;
@@ -75,10 +75,10 @@ public class FireBoss : MonoBehaviour {
 		perna1obj.transform.localPosition = perna1;
 		perna2obj.transform.localPosition = perna2;
 		cinturaobj.transform.localPosition = cintura;
-		ray = new Ray(transform.position, (new Vector2(deltaX, (0))));
+		ray = new Ray(transform.position, new Vector2(deltaX, 0));
 		// Stop roaming when a wall lies within 4 + 2*deltaX ahead: 6 units when facing right, 2
 		// when facing left. Forcing voltas to 100 pushes it past any limiteVoltas.
-		if(Physics.Raycast(ray, out hit, Mathf.Infinity, collisionMask) && (!(hit.distance >= (4 + (deltaX * 2)))))  {
+		if(Physics.Raycast(ray, out hit, Mathf.Infinity, collisionMask) && !(hit.distance >= 4 + deltaX * 2)) {
 			voltas = 100;
 		}
 		// RestorePos runs once per finished walk cycle. A new attack is chosen only once the cycle
@@ -92,7 +92,7 @@ public class FireBoss : MonoBehaviour {
 	}
 	
 	public virtual void FindPlayer() {
-		deltaX = (-1);
+		deltaX = -1;
 		if(GameObject.FindWithTag("Player") != null) {
 			if(!(GameObject.FindWithTag("Player").transform.position.x <= transform.position.x))  {
 				deltaX = 1;
@@ -128,13 +128,13 @@ public class FireBoss : MonoBehaviour {
 		// Integer Random.Range(0, 5) gives 0..4. That is a 1/5 chance of SmallWalk and 2/5 each
 		// for Jump and FastWalk.
 		randomValue = Random.Range(0, 5);
-		if((randomValue) == 0) {
+		if(randomValue == 0) {
 			StartCoroutine_Auto(SmallWalk());
 		}
-		if((randomValue) == 1 || (randomValue) == 2) {
+		if(randomValue == 1 || randomValue == 2) {
 			StartCoroutine_Auto(Jump());
 		}
-		if((randomValue) == 3 || (randomValue) == 4) {
+		if(randomValue == 3 || randomValue == 4) {
 			StartCoroutine_Auto(FastWalk());
 		}
 	}
@@ -149,8 +149,8 @@ public class FireBoss : MonoBehaviour {
 		if(RuntimeServices.EqualityOperator(animation.clip, "FireBossFalling")) {
 			yield break;
 		}
-		deltaX = (-1);
-		ray = new Ray(transform.position, (new Vector2(deltaX, (0))));
+		deltaX = -1;
+		ray = new Ray(transform.position, new Vector2(deltaX, 0));
 		if(Physics.Raycast(ray, out hit, Mathf.Infinity, collisionMask))  {
 			// Too close to the left wall for a slow walk, so this falls through to a charge
 			// instead.
@@ -178,7 +178,7 @@ public class FireBoss : MonoBehaviour {
 		if(!armaDestroyed)  {
 			// A negative y scale marks the weapon as flipped by RotateWeapon. In that state the
 			// charge runs with fire off.
-			if((Mathf.Sign(armaObj.transform.localScale.y)) == (-1))  {
+			if(Mathf.Sign(armaObj.transform.localScale.y) == -1) {
 				((FireBossGun)parentObj.GetComponent(typeof(FireBossGun))).throwFire = false;
 				fogoEfeito.SetActive(false);
 			}
@@ -192,7 +192,7 @@ public class FireBoss : MonoBehaviour {
 		limiteVoltas = 100;
 		animation.clip = animation.GetClip("PernaRush");
 		animation.Play();
-		yield return new WaitForSeconds((1));
+		yield return new WaitForSeconds(1);
 		if(RuntimeServices.EqualityOperator(animation.clip, "FireBossFalling")) {
 			yield break;
 		}
@@ -204,10 +204,10 @@ public class FireBoss : MonoBehaviour {
 	public virtual void Update() {
 		if(!dead) {
 			if(moving) {
-				ray = new Ray(transform.position, (new Vector2(deltaX, (0))));
+				ray = new Ray(transform.position, new Vector2(deltaX, 0));
 				// When a wall is within 2 units it reverses direction. Each reversal counts as a
 				// bounce, and passing limiteVoltas ends the charge after 0.7 s.
-				if(Physics.Raycast(ray, out hit, Mathf.Infinity, collisionMask) && (!(hit.distance >= (2))))  {
+				if(Physics.Raycast(ray, out hit, Mathf.Infinity, collisionMask) && !(hit.distance >= 2)) {
 					deltaX = -deltaX;
 					voltas2++;
 					if(voltas2 > limiteVoltas) {
@@ -225,10 +225,10 @@ public class FireBoss : MonoBehaviour {
 				Vector3 parentPosition = transform.parent.position;
 				parentPosition.x += deltaX * 3 * Time.deltaTime;
 				transform.parent.position = parentPosition;
-				ray = new Ray(transform.position, (new Vector2(deltaX, (0))));
+				ray = new Ray(transform.position, new Vector2(deltaX, 0));
 				if(Physics.Raycast(ray, out hit, Mathf.Infinity, plataformaMask))  {
 					Debug.Log(hit.distance);
-					if((!(hit.distance >= (1.5f))))  {
+					if(!(hit.distance >= 1.5f)) {
 						// Setting deltaX to zero stops horizontal drift within 1.5 units of a
 						// platform for the rest of this jump. FindPlayer sets it again on the next
 						// one.
@@ -240,7 +240,7 @@ public class FireBoss : MonoBehaviour {
 	}
 	
 	public virtual IEnumerator StopMoving() {
-		yield return new WaitForSeconds((0.7f));
+		yield return new WaitForSeconds(0.7f);
 		if(RuntimeServices.EqualityOperator(animation.clip, "FireBossFalling")) {
 			yield break;
 		}
@@ -272,7 +272,7 @@ public class FireBoss : MonoBehaviour {
 			// The 1.4 s wait matches the landing. A shockwave spawns 2.6 units below the body
 			// along with a camera shake.
 			NewCameraMovement.shake = true;
-			Instantiate(explosaoLados, (transform.position + (Vector3)new Vector2((0), (((-2.6f))))), transform.rotation);
+			Instantiate(explosaoLados, transform.position + (Vector3)new Vector2(0, -2.6f), transform.rotation);
 			yield return new WaitForSeconds(0.7f);
 			if(RuntimeServices.EqualityOperator(animation.clip, "FireBossFalling")) {
 				break;
@@ -286,12 +286,12 @@ public class FireBoss : MonoBehaviour {
 		if(dead || armaDestroyed)  {
 			yield break;
 		}
-		bracoDireito.renderer.material.SetTextureOffset("_MainTex", new Vector2((0.33333f), (0)));
+		bracoDireito.renderer.material.SetTextureOffset("_MainTex", new Vector2(0.33333f, 0));
 		armaObj.SetActive(false);
 		armaSpin.SetActive(true);
-		yield return new WaitForSeconds((0.3f));
+		yield return new WaitForSeconds(0.3f);
 		if(!armaDestroyed) {
-			bracoDireito.renderer.material.SetTextureOffset("_MainTex", new Vector2((0), (0)));
+			bracoDireito.renderer.material.SetTextureOffset("_MainTex", new Vector2(0, 0));
 			armaObj.SetActive(true);
 			// Negating the y scale flips the weapon. FastWalk reads this sign to decide whether to
 			// fire.
@@ -306,7 +306,7 @@ public class FireBoss : MonoBehaviour {
 		cabecaAtual = (GameObject)Instantiate(cabecaFall, transform.position, transform.rotation);
 		// Drops the spawned head 1.74 units below the body and sets z to 2, the same depth
 		// RestorePos uses.
-		cabecaAtual.transform.position = cabecaAtual.transform.position + (Vector3)new Vector2((0), (((-1.74f))));
+		cabecaAtual.transform.position = cabecaAtual.transform.position + (Vector3)new Vector2(0, -1.74f);
 		Vector3 position = cabecaAtual.transform.position;
 		position.z = 2;
 		cabecaAtual.transform.position = position;

@@ -9,7 +9,7 @@ public class FireBossArma : MonoBehaviour {
 		// four parents up.
 		GameObject.Find("ArmaDestroy(Clone)").transform.parent = transform.parent;
 		((FireBoss)transform.parent.parent.parent.parent.GetComponent(typeof(FireBoss))).armaDestroyed = true;
-		(((transform.parent)).gameObject).renderer.material.SetTextureOffset("_MainTex", new Vector2((0.6666667f), (0)));
+		transform.parent.gameObject.renderer.material.SetTextureOffset("_MainTex", new Vector2(0.6666667f, 0));
 	}
 	
 	public virtual void Main() {

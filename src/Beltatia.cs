@@ -281,10 +281,6 @@ public class Beltatia : MonoBehaviour
 		}
 	}
 
-	public virtual void Main()
-	{
-	}
-
 	public Beltatia()
 	{
 		// Fixed step of about 1/60 s: movement is per frame, not per real second.

@@ -174,8 +174,4 @@ public class CabecaEvaDestroy : MonoBehaviour
                         Destroy(allGameObjects[i]);
         return (gos.Count > 0) ? gos.ToArray() : null;
     }
-
-    public virtual void Main()
-    {
-    }
 }

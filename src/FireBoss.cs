@@ -316,7 +316,4 @@ public class FireBoss : MonoBehaviour {
 	public virtual void ExplosionObj() {
 		Instantiate(explosionObj, GameObject.Find("ExplosionObj").transform.position, Quaternion.Euler(Vector3.zero));
 	}
-	
-	public virtual void Main() {
-	}
 }

@@ -11,7 +11,4 @@ public class FireBossArma : MonoBehaviour {
 		((FireBoss)transform.parent.parent.parent.parent.GetComponent(typeof(FireBoss))).armaDestroyed = true;
 		transform.parent.gameObject.renderer.material.SetTextureOffset("_MainTex", new Vector2(0.6666667f, 0));
 	}
-	
-	public virtual void Main() {
-	}
 }

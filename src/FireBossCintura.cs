@@ -44,8 +44,4 @@ public class FireBossCintura : MonoBehaviour
 		// The shake is timed to land roughly when the falling animation ends.
 		NewCameraMovement.shake = true;
 	}
-
-	public virtual void Main()
-	{
-	}
 }

@@ -56,8 +56,4 @@ public class FireBossDead : MonoBehaviour
 		}
 		return (list.Count == 0) ? null : null;
 	}
-
-	public virtual void Main()
-	{
-	}
 }

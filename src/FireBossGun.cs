@@ -41,8 +41,4 @@ public class FireBossGun : MonoBehaviour
 			yield return new WaitForSeconds(tempo);
 		}
 	}
-
-	public virtual void Main()
-	{
-	}
 }

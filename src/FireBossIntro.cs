@@ -54,8 +54,4 @@ public class FireBossIntro : MonoBehaviour
 	public virtual void Update()
 	{
 	}
-
-	public virtual void Main()
-	{
-	}
 }

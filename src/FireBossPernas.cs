@@ -41,8 +41,4 @@ public class FireBossPernas : MonoBehaviour
 		}
 		((Component)this).collider.enabled = true;
 	}
-
-	public virtual void Main()
-	{
-	}
 }

@@ -160,9 +160,4 @@ public class MechaGodzilla : MonoBehaviour
         }
         return null;
     }
-
-    public virtual void Main()
-    {
-    }
-
 }

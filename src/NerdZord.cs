@@ -325,7 +325,4 @@ public class NerdZord : MonoBehaviour
 		mao.localPosition = new Vector3(valores.x, mao.localPosition.y, mao.localPosition.z);
 		mao.GetComponent<Shake>().enabled = true;
 	}
-	public virtual void Main()
-    {
-	}
 }

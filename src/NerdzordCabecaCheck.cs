@@ -198,8 +198,4 @@ public class NerdzordCabecaCheck : MonoBehaviour
 		// Destroying this object also ends this coroutine.
 		Object.Destroy (gameObject);
 	}
-
-	public virtual void Main ()
-	{
-	}
 }

@@ -27,8 +27,4 @@ public class OptimusPrimeDead : MonoBehaviour
 		((SairFaseMoto) GameObject.Find("SairFase").GetComponent(typeof(SairFaseMoto))).enabled = true;
 		UnityEngine.Object.Destroy(gameObject);
 	}
-	
-	public virtual void Main()
-	{
-	}
 }

@@ -126,8 +126,4 @@ public class OptimusTruck : MonoBehaviour
 		animation.clip = animation.GetClip("TruckLoop");
 		animation.Play();
 	}
-	
-	public virtual void Main()
-	{
-	}
 }

@@ -27,8 +27,4 @@ public class OptimusTruckDead : MonoBehaviour
 	public virtual void Update()
 	{
 	}
-	
-	public virtual void Main()
-	{
-	}
 }

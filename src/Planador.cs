@@ -171,8 +171,4 @@ public class Planador : MonoBehaviour
 		deltaX = 0;
 		deltaY = -verticalSpeed;
 	}
-	
-	public virtual void Main()
-	{
-	}
 }

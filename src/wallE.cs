@@ -304,7 +304,4 @@ public class wallE : MonoBehaviour {
 		// Nothing is ever added to the list, so this returns null.
 		return gameObjects.Count == 0 ? null : gameObjects.ToArray();
 	}
-
-    public virtual void Main(){}
-
 }

@@ -18,7 +18,7 @@ public class FireBossPernas : MonoBehaviour
 	public virtual IEnumerator Start()
 	{
 		((FireBoss)GetComponent(typeof(FireBoss))).moving = false;
-		((Component)this).collider.enabled = false;
+		collider.enabled = false;
 		// The integer overload of Range excludes the upper bound, so the result is only 0 or 1.
 		randomNum = UnityEngine.Random.Range(0, 2);
 		if (randomNum == 0f)
@@ -39,6 +39,6 @@ public class FireBossPernas : MonoBehaviour
 		{
 			yield return new WaitForSeconds(3);
 		}
-		((Component)this).collider.enabled = true;
+		collider.enabled = true;
 	}
 }

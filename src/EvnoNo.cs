@@ -1,6 +1,5 @@
 using System.Collections;
 using UnityEngine;
-using System.Collections.Generic;
 
 /// <summary>
 /// Boss driven by its own velocity (deltaX, deltaY) and raycasts rather than a Rigidbody; attacks

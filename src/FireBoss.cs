@@ -1,8 +1,6 @@
 using UnityEngine;
-using Boo.Lang;
 using Boo.Lang.Runtime;
 using System.Collections;
-using System.Collections.Generic;
 
 [System.Serializable]
 public class FireBoss : MonoBehaviour {

@@ -72,9 +72,9 @@ public class CabecaFall : MonoBehaviour
     {
         if(move)
         {
-            Vector3 eixoMoved = transform.parent.position;
-            eixoMoved.x = transform.parent.position.x + deltaX * Time.deltaTime;
-            transform.parent.position = eixoMoved;
+            Vector3 parentPosition = transform.parent.position;
+            parentPosition.x += deltaX * Time.deltaTime;
+            transform.parent.position = parentPosition;
 
             // Cast from the head along the direction of travel; with deltaX 0 the ray has no
             // direction.
@@ -107,9 +107,9 @@ public class CabecaFall : MonoBehaviour
 
         if(ceilingMove)
         {
-            Vector3 eixoBackground = transform.parent.position;
-            eixoBackground.x = transform.parent.position.x + deltaX * Time.deltaTime;
-            transform.parent.position = eixoBackground;
+            Vector3 parentPosition = transform.parent.position;
+            parentPosition.x += deltaX * Time.deltaTime;
+            transform.parent.position = parentPosition;
 
             ray = new Ray(transform.position, new Vector2(deltaX, 0));
 
@@ -147,9 +147,9 @@ public class CabecaFall : MonoBehaviour
 
         if(goRight)
         {
-            Vector3 eixoAplication = transform.parent.position;
-            eixoAplication.x = transform.parent.position.x + deltaX * Time.deltaTime;
-            transform.parent.position = eixoAplication;
+            Vector3 parentPosition = transform.parent.position;
+            parentPosition.x += deltaX * Time.deltaTime;
+            transform.parent.position = parentPosition;
 
             ray = new Ray(transform.position, new Vector2(deltaX, 0));
             if(Physics.Raycast(ray, out hit, Mathf.Infinity, collisionMask))

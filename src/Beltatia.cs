@@ -129,9 +129,8 @@ public class Beltatia : MonoBehaviour
 		}
 		// Turns around after the dash, because the strike stops against a wall and the volleys go
 		// back across the stage.
-		var flippedX = transform.localScale.x * -1;
 		Vector3 flippedScale = transform.localScale;
-		flippedScale.x = flippedX;
+		flippedScale.x *= -1;
 		transform.localScale = flippedScale;
 		audio.PlayOneShot(chargeSound);
 		for (i = 0; i < 6; i++)
@@ -172,9 +171,8 @@ public class Beltatia : MonoBehaviour
 		}
 		comboing = false;
 		// Snaps to ground height and restores gravity before handing control back.
-		var groundY = -0.5f;
 		Vector3 groundPosition = myTransform.localPosition;
-		groundPosition.y = groundY;
+		groundPosition.y = -0.5f;
 		myTransform.localPosition = groundPosition;
 		gravidade = -60;
 		forceY = false;
@@ -200,9 +198,8 @@ public class Beltatia : MonoBehaviour
 		// Each FindWithTag call is a separate lookup, and the player may be gone between calls.
 		if (null != GameObject.FindWithTag("Player"))
 		{
-			float facing = Mathf.Sign(GameObject.FindWithTag("Player").transform.position.x - myTransform.position.x);
 			Vector3 facingScale = transform.localScale;
-			facingScale.x = facing;
+			facingScale.x = Mathf.Sign(GameObject.FindWithTag("Player").transform.position.x - myTransform.position.x);
 			transform.localScale = facingScale;
 		}
 		deltaX = 0;
@@ -264,9 +261,8 @@ public class Beltatia : MonoBehaviour
 	{
 		// Defaults to moving left, and turns right only when the player is strictly to the right.
 		deltaX = -Mathf.Abs(deltaX);
-		var direction = Mathf.Sign(deltaX);
 		Vector3 directionScale = transform.localScale;
-		directionScale.x = direction;
+		directionScale.x = Mathf.Sign(deltaX);
 		transform.localScale = directionScale;
 		if (null != GameObject.FindWithTag("Player"))
 		{
@@ -274,9 +270,8 @@ public class Beltatia : MonoBehaviour
 			{
 				deltaX = Mathf.Abs(deltaX);
 			}
-			float facing = Mathf.Sign(GameObject.FindWithTag("Player").transform.position.x - myTransform.position.x);
 			Vector3 facingScale = transform.localScale;
-			facingScale.x = facing;
+			facingScale.x = Mathf.Sign(GameObject.FindWithTag("Player").transform.position.x - myTransform.position.x);
 			transform.localScale = facingScale;
 		}
 	}
@@ -295,9 +290,8 @@ public class Beltatia : MonoBehaviour
 		spriteCom.sprite = mySprites[0];
 		// Between 6 and 9 attacks before leaving, because the upper bound is exclusive.
 		numeroDeAtaques = Random.Range(6, 10);
-		var startHeight = 12;
 		Vector3 startLocalPosition = transform.localPosition;
-		startLocalPosition.y = startHeight;
+		startLocalPosition.y = 12;
 		transform.localPosition = startLocalPosition;
 		deltaY = 0;
 		// Starts 12 units up with jumping set, so the first landing shakes the camera and begins
@@ -305,39 +299,33 @@ public class Beltatia : MonoBehaviour
 		jumping = true;
 		if (null != GameObject.FindWithTag("Player"))
 		{
-			float playerX = GameObject.FindWithTag("Player").transform.position.x;
 			Vector3 startPosition = transform.position;
-			startPosition.x = playerX;
+			startPosition.x = GameObject.FindWithTag("Player").transform.position.x;
 			transform.position = startPosition;
 		}
 		if (null != GameObject.FindWithTag("Player"))
 		{
-			float facing = Mathf.Sign(GameObject.FindWithTag("Player").transform.position.x - myTransform.position.x);
 			Vector3 facingScale = transform.localScale;
-			facingScale.x = facing;
+			facingScale.x = Mathf.Sign(GameObject.FindWithTag("Player").transform.position.x - myTransform.position.x);
 			transform.localScale = facingScale;
 		}
 		// Double fight: both bosses are placed on the same side, with a coin flip choosing right
 		// (6.5 and 5) or left (-7.5 and -6). This needs outroVilao to be assigned.
 		if (ataqueDuplo)
 		{
-			float ownX = 6.5f;
 			Vector3 ownPosition = transform.localPosition;
-			ownPosition.x = ownX;
+			ownPosition.x = 6.5f;
 			transform.localPosition = ownPosition;
-			int otherX = 5;
 			Vector3 otherPosition = outroVilao.transform.localPosition;
-			otherPosition.x = otherX;
+			otherPosition.x = 5;
 			outroVilao.transform.localPosition = otherPosition;
 			if (Random.Range(0, 2) == 0)
 			{
-				float swappedOwnX = -7.5f;
 				Vector3 swappedOwnPosition = transform.localPosition;
-				swappedOwnPosition.x = swappedOwnX;
+				swappedOwnPosition.x = -7.5f;
 				transform.localPosition = swappedOwnPosition;
-				int swappedOtherX = -6;
 				Vector3 swappedOtherPosition = outroVilao.transform.localPosition;
-				swappedOtherPosition.x = swappedOtherX;
+				swappedOtherPosition.x = -6;
 				outroVilao.transform.localPosition = swappedOtherPosition;
 			}
 		}
@@ -357,9 +345,8 @@ public class Beltatia : MonoBehaviour
 		if (deltaY != 0 && Physics.Raycast(ray, out hit, 1 + Mathf.Abs(deltaY) * myDeltaTime, collisionMask))
 		{
 			// Rests one unit above the hit point.
-			float landedY = hit.point.y + 1;
 			Vector3 landedPosition = myTransform.position;
-			landedPosition.y = landedY;
+			landedPosition.y = hit.point.y + 1;
 			myTransform.position = landedPosition;
 			deltaY = 0;
 			if (samuraiStriking)
@@ -383,9 +370,8 @@ public class Beltatia : MonoBehaviour
 		if (deltaX != 0 && Physics.Raycast(ray, out hit, 1 + Mathf.Abs(deltaX) * myDeltaTime, collisionMask))
 		{
 			// Stops one unit short of the wall, on the side it came from.
-			float wallX = hit.point.x + Mathf.Sign(deltaX) * -1;
 			Vector3 wallPosition = myTransform.position;
-			wallPosition.x = wallX;
+			wallPosition.x = hit.point.x + Mathf.Sign(deltaX) * -1;
 			myTransform.position = wallPosition;
 			deltaX = 0;
 		}
@@ -394,9 +380,8 @@ public class Beltatia : MonoBehaviour
 		myTransform.position = myTransform.position + finalMovement;
 		if (forceY)
 		{
-			float targetY = Mathf.MoveTowards(myTransform.localPosition.y, destinoY, 12 * myDeltaTime);
 			Vector3 targetPosition = myTransform.localPosition;
-			targetPosition.y = targetY;
+			targetPosition.y = Mathf.MoveTowards(myTransform.localPosition.y, destinoY, 12 * myDeltaTime);
 			myTransform.localPosition = targetPosition;
 		}
 	}

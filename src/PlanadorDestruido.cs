@@ -43,11 +43,6 @@ public class PlanadorDestruido : MonoBehaviour
 		// zero on landing.
 		deltaY += -10 * Time.deltaTime;
 		i = 0;
-		float y;
-		Vector3 p;
-		float a;
-		Vector3 p_0;
-		float y_0;
 		
 		while (i < 2) {
 			// Two rays, 4 units left and right of centre (i*8 gives offsets -4 and +4), cast along
@@ -57,11 +52,9 @@ public class PlanadorDestruido : MonoBehaviour
 			// glider is then snapped to 1.8 above the hit point, just inside that range.
 			if (Physics.Raycast (ray, out hit, float.PositiveInfinity, collisionMask) && !(deltaY >= 0) && !(hit.distance >= 1.9f)) {
 				deltaY = 0;
-				y = hit.point.y + 1.8f;
-				p = transform.position;
-				a = y;
-				p.y = a;
-				transform.position = p;
+				Vector3 landedPosition = transform.position;
+				landedPosition.y = hit.point.y + 1.8f;
+				transform.position = landedPosition;
 				// jaCaiu makes the explosion scene start once, even though both rays can hit in
 				// the same frame and landing repeats every frame.
 				if (!jaCaiu) {
@@ -71,12 +64,9 @@ public class PlanadorDestruido : MonoBehaviour
 			}
 			i++;
 		}
-		y_0 = transform.position.y + (deltaY * Time.deltaTime);
-		p_0 = transform.position;
-		float a_0;
-		a_0 = y_0;
-		p_0.y = a_0;
-		transform.position = p_0;
+		Vector3 position = transform.position;
+		position.y += deltaY * Time.deltaTime;
+		transform.position = position;
 	}
 	/// <summary>
 	/// Scripted scene: the player is frozen and cannot shoot or switch, the wreck moves off, then

@@ -90,15 +90,11 @@ public class IronGiantHand : MonoBehaviour
 					// Pushing the fingers to z = -0.1 draws them in front of the rest of the boss
 					// while it dies.
 					Vector3 dedo1Pos = dedo1.transform.localPosition;
-					float dedo1Z = -0.1f;
-					dedo1Pos.z = dedo1Z;
-					Vector3 dedo1NewPos;
-					dedo1.transform.localPosition = dedo1NewPos = dedo1Pos;
+					dedo1Pos.z = -0.1f;
+					dedo1.transform.localPosition = dedo1Pos;
 					Vector3 dedo2Pos = dedo2.transform.localPosition;
-					float dedo2Z = -0.1f;
-					dedo2Pos.z = dedo2Z;
-					Vector3 dedo2NewPos;
-					dedo2.transform.localPosition = dedo2NewPos = dedo2Pos;
+					dedo2Pos.z = -0.1f;
+					dedo2.transform.localPosition = dedo2Pos;
 
 					particula1.SetActive(true);
 					particula2.SetActive(true);
@@ -146,10 +142,8 @@ public class IronGiantHand : MonoBehaviour
 
 					(GameObject.Find("CameraOrto").GetComponent(typeof(Shake)) as Shake).enabled = false;
 					Vector3 cameraPos = GameObject.Find("CameraOrto").transform.position;
-					float cameraY = originalCameraY;
-					cameraPos.y = cameraY;
-					Vector3 cameraNewPos;
-					GameObject.Find("CameraOrto").transform.position = cameraNewPos = cameraPos;
+					cameraPos.y = originalCameraY;
+					GameObject.Find("CameraOrto").transform.position = cameraPos;
 
 					NewCameraMovement.forceShake = false;
 				}

@@ -88,10 +88,8 @@ public class IronGiantIntro : MonoBehaviour {
 		(GameObject.Find("CameraOrto").GetComponent(typeof(Shake)) as Shake).enabled = false;
 		
 		Vector3 cameraPos = GameObject.Find("CameraOrto").transform.position;
-		float cameraY = originalCameraY;
-		cameraPos.y = cameraY;
-		Vector3 cameraNewPos;
-		GameObject.Find("CameraOrto").transform.position = cameraNewPos = cameraPos;
+		cameraPos.y = originalCameraY;
+		GameObject.Find("CameraOrto").transform.position = cameraPos;
 		
 		NewCameraMovement.forceShake = false;
 
@@ -108,10 +106,8 @@ public class IronGiantIntro : MonoBehaviour {
 		if(move == true)
 		{
 			Vector3 position = transform.position;
-			float newY = Mathf.MoveTowards(transform.position.y, destino, Time.deltaTime * velocidade);
-			position.y = newY;
-			Vector3 newPosition;
-			transform.position = newPosition = position;
+			position.y = Mathf.MoveTowards(transform.position.y, destino, Time.deltaTime * velocidade);
+			transform.position = position;
 		}
 	}
 }

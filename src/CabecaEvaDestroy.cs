@@ -31,15 +31,13 @@ public class CabecaEvaDestroy : MonoBehaviour
             {
                 // The tint zeroes blue and halves green, so a white sprite becomes (1, 0.5, 0), an
                 // orange shade.
-                var blue = 0;
                 var color = ((SpriteRenderer)GetComponent(typeof(SpriteRenderer))).renderer.material.color;
-                color.b = blue;
+                color.b = 0;
                 ((SpriteRenderer)GetComponent(typeof(SpriteRenderer))).renderer.material.color = color;
             }
             {
-                var green = 0.5f;
                 var color = ((SpriteRenderer)GetComponent(typeof(SpriteRenderer))).renderer.material.color;
-                color.g = green;
+                color.g = 0.5f;
                 ((SpriteRenderer)GetComponent(typeof(SpriteRenderer))).renderer.material.color = color;
             }
             ((EnemyHit)GetComponent(typeof(EnemyHit))).life = ((EnemyHit)GetComponent(typeof(EnemyHit))).life + 40;
@@ -49,15 +47,13 @@ public class CabecaEvaDestroy : MonoBehaviour
             while (i < ((Array)(objetosPiscar)).Length)
             {
                 {
-                    var blue = 0;
                     var color = ((SpriteRenderer)objetosPiscar[i].GetComponent(typeof(SpriteRenderer))).renderer.material.color;
-                    color.b = blue;
+                    color.b = 0;
                     ((SpriteRenderer)objetosPiscar[i].GetComponent(typeof(SpriteRenderer))).renderer.material.color = color;
                 }
                 {
-                    var green = 0.5f;
                     var color = ((SpriteRenderer)objetosPiscar[i].GetComponent(typeof(SpriteRenderer))).renderer.material.color;
-                    color.g = green;
+                    color.g = 0.5f;
                     ((SpriteRenderer)objetosPiscar[i].GetComponent(typeof(SpriteRenderer))).renderer.material.color = color;
                 }
                 ++i;
@@ -147,15 +143,13 @@ public class CabecaEvaDestroy : MonoBehaviour
                 if (CharacterStats.umHomem != 0)
                 {
                     {
-                        var blue = 0;
                         var color = ((SpriteRenderer)objetosPiscar[i].GetComponent(typeof(SpriteRenderer))).renderer.material.color;
-                        color.b = blue;
+                        color.b = 0;
                         ((SpriteRenderer)objetosPiscar[i].GetComponent(typeof(SpriteRenderer))).renderer.material.color = color;
                     }
                     {
-                        var green = 0.5f;
                         var color = ((SpriteRenderer)objetosPiscar[i].GetComponent(typeof(SpriteRenderer))).renderer.material.color;
-                        color.g = green;
+                        color.g = 0.5f;
                         ((SpriteRenderer)objetosPiscar[i].GetComponent(typeof(SpriteRenderer))).renderer.material.color = color;
                     }
                 }

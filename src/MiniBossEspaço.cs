@@ -126,11 +126,9 @@ public class MiniBossEspaço : MonoBehaviour {
 		if(i < 6){
 			// The sprite flips vertically to face the way it was last moving in y, and the shot
 			// direction is taken from that sign.
-			float escalaY = Mathf.Sign(deltaY) * 2.5f;
-			
 			Vector3 escala = transform.localScale;
 			
-			escala.y = escalaY;
+			escala.y = Mathf.Sign(deltaY) * 2.5f;
 			
 			transform.localScale = escala;
 			
@@ -179,10 +177,9 @@ public class MiniBossEspaço : MonoBehaviour {
 			}
 			
 			
-			float escalaNormalY = 2.5f;
 			Vector3 escalaNormal = transform.localScale;
 			
-			escalaNormal.y = escalaNormalY;
+			escalaNormal.y = 2.5f;
 			
 			transform.localScale = escalaNormal;
 			

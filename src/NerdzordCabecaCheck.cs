@@ -33,35 +33,29 @@ public class NerdzordCabecaCheck : MonoBehaviour
 		// red channel set to zero as a visual cue.
 		if (CharacterStats.umHomem != 0) {
 			cabecaHit.life = cabecaHit.life + 80;
-			int cabecaRed;
 			UnityEngine.Color cabecaColor;
 			cabecaColor = cabeca.GetComponent (typeof(SpriteRenderer)).renderer.material.color;
-			cabecaColor.r = cabecaRed = 0;
+			cabecaColor.r = 0;
 			cabeca.GetComponent (typeof(SpriteRenderer)).renderer.material.color = cabecaColor;
-			int corpoRed;
 			UnityEngine.Color corpoColor;
 			corpoColor = corpo.GetComponent (typeof(SpriteRenderer)).renderer.material.color;
-			corpoColor.r = corpoRed = 0;
+			corpoColor.r = 0;
 			corpo.GetComponent (typeof(SpriteRenderer)).renderer.material.color = corpoColor;
-			int braco1Red;
 			UnityEngine.Color braco1Color;
 			braco1Color = braco1.GetComponent (typeof(SpriteRenderer)).renderer.material.color;
-			braco1Color.r = braco1Red = 0;
+			braco1Color.r = 0;
 			braco1.GetComponent (typeof(SpriteRenderer)).renderer.material.color = braco1Color;
-			int braco2Red;
 			UnityEngine.Color braco2Color;
 			braco2Color = braco2.GetComponent (typeof(SpriteRenderer)).renderer.material.color;
-			braco2Color.r = braco2Red = 0;
+			braco2Color.r = 0;
 			braco2.GetComponent (typeof(SpriteRenderer)).renderer.material.color = braco2Color;
-			int mao1Red;
 			UnityEngine.Color mao1Color;
 			mao1Color = mao1Sprite.GetComponent (typeof(SpriteRenderer)).renderer.material.color;
-			mao1Color.r = mao1Red = 0;
+			mao1Color.r = 0;
 			mao1Sprite.GetComponent (typeof(SpriteRenderer)).renderer.material.color = mao1Color;
-			int mao2Red;
 			UnityEngine.Color mao2Color;
 			mao2Color = mao2Sprite.GetComponent (typeof(SpriteRenderer)).renderer.material.color;
-			mao2Color.r = mao2Red = 0;
+			mao2Color.r = 0;
 			mao2Sprite.GetComponent (typeof(SpriteRenderer)).renderer.material.color = mao2Color;
 		}
 		// Re-evaluates the boss speed every 0.2 s. The thresholds are cumulative and the last one
@@ -137,35 +131,29 @@ public class NerdzordCabecaCheck : MonoBehaviour
 		(mao2Sprite.GetComponent (typeof(SpriteRenderer)) as SpriteRenderer).material = defaultMaterial;
 		// The harder-mode red removal is applied again because the material was just replaced.
 		if (CharacterStats.umHomem != 0) {
-			int cabecaRed;
 			UnityEngine.Color cabecaColor;
 			cabecaColor = cabeca.GetComponent (typeof(SpriteRenderer)).renderer.material.color;
-			cabecaColor.r = cabecaRed = 0;
+			cabecaColor.r = 0;
 			cabeca.GetComponent (typeof(SpriteRenderer)).renderer.material.color = cabecaColor;
-			int corpoRed;
 			UnityEngine.Color corpoColor;
 			corpoColor = corpo.GetComponent (typeof(SpriteRenderer)).renderer.material.color;
-			corpoColor.r = corpoRed = 0;
+			corpoColor.r = 0;
 			corpo.GetComponent (typeof(SpriteRenderer)).renderer.material.color = corpoColor;
-			int braco1Red;
 			UnityEngine.Color braco1Color;
 			braco1Color = braco1.GetComponent (typeof(SpriteRenderer)).renderer.material.color;
-			braco1Color.r = braco1Red = 0;
+			braco1Color.r = 0;
 			braco1.GetComponent (typeof(SpriteRenderer)).renderer.material.color = braco1Color;
-			int braco2Red;
 			UnityEngine.Color braco2Color;
 			braco2Color = braco2.GetComponent (typeof(SpriteRenderer)).renderer.material.color;
-			braco2Color.r = braco2Red = 0;
+			braco2Color.r = 0;
 			braco2.GetComponent (typeof(SpriteRenderer)).renderer.material.color = braco2Color;
-			int mao1Red;
 			UnityEngine.Color mao1Color;
 			mao1Color = mao1Sprite.GetComponent (typeof(SpriteRenderer)).renderer.material.color;
-			mao1Color.r = mao1Red = 0;
+			mao1Color.r = 0;
 			mao1Sprite.GetComponent (typeof(SpriteRenderer)).renderer.material.color = mao1Color;
-			int mao2Red;
 			UnityEngine.Color mao2Color;
 			mao2Color = mao2Sprite.GetComponent (typeof(SpriteRenderer)).renderer.material.color;
-			mao2Color.r = mao2Red = 0;
+			mao2Color.r = 0;
 			mao2Sprite.GetComponent (typeof(SpriteRenderer)).renderer.material.color = mao2Color;
 		}
 		// WaitForSeconds uses scaled time, so this slow motion lasts about 1 / 0.3 ≈ 3.3 real

@@ -44,7 +44,7 @@ public class CabecaEvaDestroy : MonoBehaviour
             // The shared field i is reused as the loop counter. An empty objetosPiscar skips the
             // loop.
             i = 0;
-            while (i < ((Array)(objetosPiscar)).Length)
+            while (i < objetosPiscar.Length)
             {
                 {
                     var color = ((SpriteRenderer)objetosPiscar[i].GetComponent(typeof(SpriteRenderer))).renderer.material.color;
@@ -136,7 +136,7 @@ public class CabecaEvaDestroy : MonoBehaviour
         {
             ((CabecaEvaDestroy)transform.parent.gameObject.GetComponent(typeof(CabecaEvaDestroy))).enabled = true;
             explosao.SetActive(true);
-            for (i = 0; i < ((Array)(objetosPiscar)).Length; ++i)
+            for (i = 0; i < objetosPiscar.Length; ++i)
             {
                 ((FlashRenderer)objetosPiscar[i].GetComponent(typeof(FlashRenderer))).enabled = true;
                 ((SpriteRenderer)objetosPiscar[i].GetComponent(typeof(SpriteRenderer))).material = defaultMaterial;
@@ -161,7 +161,7 @@ public class CabecaEvaDestroy : MonoBehaviour
     {
         var allGameObjects = ((GameObject[])(GameObject.FindObjectsOfType(typeof(GameObject))));
         var gos = new List<GameObject>();
-        for (int i = 0; i < ((Array)(allGameObjects)).Length; i++)
+        for (int i = 0; i < allGameObjects.Length; i++)
             if (allGameObjects[i].layer == layer)
                 if (!(allGameObjects[i].name == "Corpo"))
                     if (!(allGameObjects[i].name == "Cabeca"))

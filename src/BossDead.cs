@@ -58,13 +58,13 @@ public class BossDead : MonoBehaviour
 	public GameObject[] DestroyGameObjectsWithLayer (int layer)
 	{
 		GameObject[] objs = (GameObject[])(FindObjectsOfType (typeof(GameObject)));
-		List<GameObject> dnd = new List<GameObject> ();
+		List<GameObject> gameObjectsWithLayer = new List<GameObject> ();
 		for (int i = 0; i < objs.Length; i++)
 			if (objs [i].layer == layer) {
 				Instantiate (explosao, objs [i].transform.position, Quaternion.Euler (Vector3.zero));
 				Destroy (objs [i]);
 			}
-		if (dnd.Count == 0)
+		if (gameObjectsWithLayer.Count == 0)
 			return null;
 		return null;
 	}

@@ -44,15 +44,15 @@ public class FireBossDead : MonoBehaviour
 	/// </summary>
 	public virtual GameObject[] DestroyGameObjectsWithLayer(int layer)
 	{
-		GameObject[] array = (GameObject[])UnityEngine.Object.FindObjectsOfType(typeof(GameObject));
-		List<GameObject> list = new List<GameObject>();
-		for (int i = 0; i < array.Length; i++)
+		GameObject[] gameObjects = (GameObject[])UnityEngine.Object.FindObjectsOfType(typeof(GameObject));
+		List<GameObject> gameObjectsWithLayer = new List<GameObject>();
+		for (int i = 0; i < gameObjects.Length; i++)
 		{
-			if (array[i].layer == layer)
+			if (gameObjects[i].layer == layer)
 			{
-				UnityEngine.Object.Destroy(array[i]);
+				UnityEngine.Object.Destroy(gameObjects[i]);
 			}
 		}
-		return (list.Count == 0) ? null : null;
+		return (gameObjectsWithLayer.Count == 0) ? null : null;
 	}
 }

@@ -13,5 +13,4 @@ public class BullDead : MonoBehaviour
         yield return new WaitForSeconds(4);
         Destroy(gameObject);
     }
-    public virtual void  Main() {}
 }

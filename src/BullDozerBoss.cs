@@ -183,5 +183,4 @@ public class BullDozerBoss : MonoBehaviour
     {
         Instantiate(bomba, thisCannon.transform.position, Quaternion.Euler(Vector3.zero));
     }
-    public virtual void  Main() {}
 }

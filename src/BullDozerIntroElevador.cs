@@ -16,5 +16,4 @@ public class BullDozerIntroElevador : MonoBehaviour
         // Destroys the intro object so the reveal happens once.
         Destroy(gameObject);
     }
-    public virtual void  Main() {}
 }

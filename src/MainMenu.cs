@@ -115,7 +115,4 @@ if(ativarFlash){
 ((FlashRenderer)GameObject.Find(vetorMenu.ToString()).GetComponent(typeof(FlashRenderer))).enabled=true;
 }
 }
-public virtual void Main()
-{
-}
 }

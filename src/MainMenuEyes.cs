@@ -45,7 +45,4 @@ GameObject.Find("eyeCD").renderer.enabled=true;
 yield return new WaitForSeconds(0.2f);
 }
 }
-public virtual void Main()
-{
-}
 }

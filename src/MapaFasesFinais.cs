@@ -117,7 +117,4 @@ i++;}
 yield return new WaitForSeconds(2);
 Application.LoadLevel("Torre3");
 }
-public virtual void Main()
-{
-}
 }

@@ -45,7 +45,4 @@ yield return new WaitForSeconds(1.8f);
 Application.LoadLevel(levelName);
 
 }
-public virtual void Main()
-{
-}
 }

@@ -23,8 +23,4 @@ public class NewGame : MonoBehaviour
 		}
 		Application.LoadLevel ("ChooseCharacter");
 	}
-
-	public virtual void Main ()
-	{
-	}
 }

@@ -129,8 +129,4 @@ public class PauseGame : MonoBehaviour
 			}
 		}
 	}
-	
-	public virtual void Main()
-	{
-	}
 }

@@ -52,8 +52,4 @@ public class PersonagemSelecionado : MonoBehaviour
 		yield return new WaitForSeconds((float) 2);
 		Application.LoadLevel("IntroLevelFinal2");
 	}
-	
-	public virtual void Main()
-	{
-	}
 }

@@ -73,7 +73,4 @@ public class SistemaCutsceneModoExtra : MonoBehaviour
 		yield return new WaitForSeconds (1);//Espera 1 segundo
 		Application.LoadLevel("MainMenu");//Volta para a as sala da MainMenu
 	}
-	
-	public virtual void  Main (){
-	}
 }

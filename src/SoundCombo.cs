@@ -55,7 +55,4 @@ public class SoundCombo : MonoBehaviour
 			StartCoroutine(SoundEffect());//Faz a co-rotina se repetir
 		}
 	}
-	
-	public virtual void  Main (){
-	}
 }

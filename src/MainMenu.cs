@@ -78,7 +78,7 @@ vetorMenu.y=tamanhoMenu.y;
 apertou=false;
 return;
 }
-i=0;while(i< (((Array)setas).Length) ){
+i=0;while(i<setas.Length){
 setas[i].renderer.enabled=false;
 if(ativarFlash){
 ((FlashRenderer)setas[i].GetComponent(typeof(FlashRenderer))).enabled=false;

@@ -12,7 +12,7 @@ public int i;
 public virtual IEnumerator Start()
 {
 while(true){
-i=0; for (;i<(int)transform.GetChildCount(); i++)
+i=0; for (;i<transform.GetChildCount(); i++)
 {
      transform.GetChild(i).renderer.enabled=false;
 }

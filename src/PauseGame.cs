@@ -42,7 +42,7 @@ public class PauseGame : MonoBehaviour
 	public virtual void SairJogo()
 	{
 		AimControl.canShoot = true;
-		Time.timeScale = (float) 1;
+		Time.timeScale = 1;
 		((Move) transform.GetChild(0).gameObject.GetComponent(typeof(Move))).enabled = true;
 		MainMenu.stopMoving = false;
 		PauseGame.pausou = false;
@@ -73,10 +73,10 @@ public class PauseGame : MonoBehaviour
 		// The pause menu sits three levels above this button, and the MainMenu component sits four
 		// levels above it.
 		PauseGame.pausou = false;
-		((GameObject) transform.parent.transform.parent.transform.parent.gameObject).SetActive(false);
-		((MainMenu) transform.parent.transform.parent.transform.parent.transform.parent.gameObject.GetComponent(typeof(MainMenu))).enabled = false;
-		((MainMenu) transform.parent.transform.parent.transform.parent.transform.parent.gameObject.GetComponent(typeof(MainMenu))).apertou = false;
-		Time.timeScale = (float) 1;
+		transform.parent.parent.parent.gameObject.SetActive(false);
+		((MainMenu) transform.parent.parent.parent.parent.gameObject.GetComponent(typeof(MainMenu))).enabled = false;
+		((MainMenu) transform.parent.parent.parent.parent.gameObject.GetComponent(typeof(MainMenu))).apertou = false;
+		Time.timeScale = 1;
 	}
 	
 	public virtual void Update()
@@ -93,11 +93,11 @@ public class PauseGame : MonoBehaviour
 					{
 						return;
 					}
-					((GameObject) transform.GetChild(0).gameObject).SetActive(true);
+					transform.GetChild(0).gameObject.SetActive(true);
 					AimControl.canShoot = false;
 					if (!pauseMapa && GameObject.Find("ArmaBeto") != null)
 					{
-						GameObject.Find("ArmaBeto").audio.volume = (float) 0;
+						GameObject.Find("ArmaBeto").audio.volume = 0;
 					}
 					((MainMenu) this.GetComponent(typeof(MainMenu))).enabled = true;
 					// A near-zero scale rather than 0, so that scaled waits still advance, though
@@ -123,7 +123,7 @@ public class PauseGame : MonoBehaviour
 					}
 					// Saves the volume so that Sair can restore it after un-pausing.
 					PauseGame.musicaOriginalVol = PauseGame.musica.audio.volume;
-					PauseGame.musica.audio.volume = (float) 0;
+					PauseGame.musica.audio.volume = 0;
 					PauseGame.pausou = true;
 				}
 			}

@@ -48,8 +48,8 @@ public class PersonagemSelecionado : MonoBehaviour
 		yield return new WaitForSeconds(0.1f);
 		GameObject.Find("Preto").renderer.enabled = true;
 		yield return new WaitForSeconds(0.3f);
-		((GameObject) transform.GetChild(0).gameObject).SetActive(true);
-		yield return new WaitForSeconds((float) 2);
+		transform.GetChild(0).gameObject.SetActive(true);
+		yield return new WaitForSeconds(2);
 		Application.LoadLevel("IntroLevelFinal2");
 	}
 }

@@ -12,6 +12,6 @@ public class RandomPitch : MonoBehaviour
 	/// </summary>
 	public virtual void Start()
 	{
-		((Component)this).audio.pitch = 0.7f + Random.value / 2f;
+		audio.pitch = 0.7f + Random.value / 2f;
 	}
 }

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System;
-using Boo.Lang.Runtime;
 
 [Serializable]
 public class LoadGame : MonoBehaviour

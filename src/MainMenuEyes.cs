@@ -1,7 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using System.Collections.Generic;
-using System;
 
 [System.Serializable]
 public class MainMenuEyes : MonoBehaviour

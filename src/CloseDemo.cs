@@ -12,8 +12,7 @@ public	IEnumerator Start () {
 }
 
 public	void Update () {
-	bool ativo = true;
 	// Keys do nothing until button turns true six seconds after start.
-	if(Input.GetKeyDown(Controles.pular) || Input.GetKeyDown(Controles.atirar) || Input.GetKeyDown(Controles.itemExtra))	if(button == ativo) Application.Quit();
+	if(Input.GetKeyDown(Controles.pular) || Input.GetKeyDown(Controles.atirar) || Input.GetKeyDown(Controles.itemExtra))	if(button) Application.Quit();
 }
 }

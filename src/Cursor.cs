@@ -47,19 +47,19 @@ public class Cursor : MonoBehaviour {
 		}
 	}
 	
-	public void OnCollisionEnter(Collision obj)
+	public void OnCollisionEnter(Collision collision)
 	{
 		Debug.Log("oi");
-		nomeDaFase.GetComponent<TextMesh>().text = obj.gameObject.name;
+		nomeDaFase.GetComponent<TextMesh>().text = collision.gameObject.name;
 		
 		// Each level object needs a matching "<name> HUD" object whose first child is the
 		// highlight.
-		GameObject.Find(obj.gameObject.name + " HUD").transform.GetChild(0).gameObject.SetActive(true);
+		GameObject.Find(collision.gameObject.name + " HUD").transform.GetChild(0).gameObject.SetActive(true);
 	}
 	
-	public void OnCollisionExit(Collision obj)
+	public void OnCollisionExit(Collision collision)
 	{
-		GameObject.Find(obj.gameObject.name + " HUD").transform.GetChild(0).gameObject.SetActive(false);
+		GameObject.Find(collision.gameObject.name + " HUD").transform.GetChild(0).gameObject.SetActive(false);
 		nomeDaFase.GetComponent<TextMesh>().text = "SELECIONE A FASE";
 	}
 }

@@ -1,4 +1,3 @@
-#pragma warning disable 0108
 using System;
 using System.Collections;
 using UnityEngine;
@@ -31,7 +30,7 @@ public class PersonagemSelecionado : MonoBehaviour
 			CharacterStats.firstNumber = 2;
 			CharacterStats.foundBeto = true;
 		}
-		UnityEngine.Object.Destroy(GameObject.Find("Musica"));
+		Destroy(GameObject.Find("Musica"));
 		audio.Play();
 		// Toggles the "Preto" renderer on and off three times at 0.1 second steps, ending with it
 		// shown.

@@ -13,8 +13,8 @@ public class detectarSeNovoModoExiste : MonoBehaviour {
 		if(CharacterStats.liberouModoExtra==0)
 			Destroy(transform.GetChild(0).gameObject);
 		else{
-			((TextMesh)UnityEngine.GameObject.Find("umHomem").GetComponent(typeof(TextMesh))).text = textoOpcao;
-			((TextMesh)UnityEngine.GameObject.Find("umHomem").GetComponent(typeof(TextMesh))).color = Color.red;
+			((TextMesh)GameObject.Find("umHomem").GetComponent(typeof(TextMesh))).text = textoOpcao;
+			((TextMesh)GameObject.Find("umHomem").GetComponent(typeof(TextMesh))).color = Color.red;
 		}
 		
 		

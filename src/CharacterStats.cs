@@ -2,7 +2,7 @@ using UnityEngine;
 using System;
 
 [System.Serializable]
-public partial class CharacterStats : MonoBehaviour
+public class CharacterStats : MonoBehaviour
 {
 
 	public bool loadGame ;

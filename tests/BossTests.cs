@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 17: boss fights, from their trigger until BossDead marks the boss and opens the exit.</summary>
+/// <summary>Boss fights, from their trigger until BossDead marks the boss and opens the exit.</summary>
 public class BossTests
 {
     /// <summary>

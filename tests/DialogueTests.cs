@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 15: dialogue triggers freeze the hero while a text box types its pages.</summary>
+/// <summary>Dialogue triggers freeze the hero while a text box types its pages.</summary>
 public class DialogueTests
 {
     /// <summary>A text box as the dialogue prefabs hold it: the TextMesh is its second child; MoveUntil and Move slide it in and out.</summary>

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 16: enemies come into play when seen, patrol, attack, and die when shot.</summary>
+/// <summary>Enemies come into play when seen, patrol, attack, and die when shot.</summary>
 public class EnemyTests
 {
     /// <summary>
@@ -107,7 +107,7 @@ public class EnemyTests
 
     static Latinha Can(GameObject lata) { return lata.transform.GetChild(0).GetComponent<Latinha>(); }
 
-    /// <summary>Issue 8: switched on near the hero, a vending machine throws three cans at him, crouches, and throws again.</summary>
+    /// <summary>Switched on near the hero, a vending machine throws three cans at him, crouches, and throws again.</summary>
     [Fact]
     public void VendingMachineThrowsCansAndAfterItsCrouchThrowsAgain()
     {

@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The level the hero's jobs run in (the example's level start, Didi found or not), with the
+/// The level the hero tests run in (the example's level start, Didi found or not), with the
 /// LoadNextLevel screen a lost life passes through. Each test adds its own objects.
 /// </summary>
 static class HeroStage
@@ -45,7 +45,7 @@ static class HeroStage
     }
 }
 
-/// <summary>Job 8: the fire key shoots the way the hero faces, and shots take their power off enemies.</summary>
+/// <summary>The fire key shoots the way the hero faces, and shots take their power off enemies.</summary>
 public class HeroWeaponTests
 {
     static Bala Shoot()
@@ -83,7 +83,7 @@ public class HeroWeaponTests
     }
 }
 
-/// <summary>Job 9: the switch key passes control between the heroes found; a fallen hero hands over.</summary>
+/// <summary>The switch key passes control between the heroes found; a fallen hero hands over.</summary>
 public class HeroSwitchTests
 {
     [Fact]
@@ -137,7 +137,7 @@ public class HeroSwitchTests
     }
 }
 
-/// <summary>Job 10: damage, blinking invulnerability, lives and the checkpoint a hero comes back at.</summary>
+/// <summary>Damage, blinking invulnerability, lives and the checkpoint a hero comes back at.</summary>
 public class HeroDamageTests
 {
     [Fact]
@@ -249,7 +249,7 @@ public class HeroDamageTests
     }
 }
 
-/// <summary>Job 11: coins add to the money, health refills stop at full health.</summary>
+/// <summary>Coins add to the money, health refills stop at full health.</summary>
 public class HeroPickupTests
 {
     static GameObject Refill(float x)
@@ -324,7 +324,7 @@ public class HeroPickupTests
     }
 }
 
-/// <summary>Job 13: the HUD shows the money and the health bar follows the hero's health.</summary>
+/// <summary>The HUD shows the money and the health bar follows the hero's health.</summary>
 public class HeroHudTests
 {
     [Fact]
@@ -356,7 +356,7 @@ public class HeroHudTests
     }
 }
 
-/// <summary>Job 12: upgrades the hero touches, and the collected-items screen that shows them.</summary>
+/// <summary>Upgrades the hero touches, and the collected-items screen that shows them.</summary>
 public class UpgradeTests
 {
     static Upgrades upgrade;

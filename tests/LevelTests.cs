@@ -26,7 +26,7 @@ static class Levels
     }
 }
 
-/// <summary>Job 22: the time trial clock, its display, the finish line's best time and its rank.</summary>
+/// <summary>The time trial clock, its display, the finish line's best time and its rank.</summary>
 public class TimeTrialTests
 {
     [Fact]
@@ -108,7 +108,7 @@ public class TimeTrialTests
     }
 }
 
-/// <summary>Job 23: the level exit and the section transitions.</summary>
+/// <summary>The level exit and the section transitions.</summary>
 public class LevelExitTests
 {
     [Fact]
@@ -175,7 +175,7 @@ public class LevelExitTests
     }
 }
 
-/// <summary>Job 24: the level camera follows the hero within its walls, and shakes.</summary>
+/// <summary>The level camera follows the hero within its walls, and shakes.</summary>
 public class CameraTests
 {
     [Fact]
@@ -254,7 +254,7 @@ public class CameraTests
     }
 }
 
-/// <summary>Job 27: sound effects on the level's music source.</summary>
+/// <summary>Sound effects on the level's music source.</summary>
 public class SoundTests
 {
     static AudioSource music;
@@ -312,7 +312,7 @@ public class SoundTests
     }
 }
 
-/// <summary>Job 28: the tile builder lays a platform of tiles over its box.</summary>
+/// <summary>The tile builder lays a platform of tiles over its box.</summary>
 public class TileBuilderTests
 {
     [Fact]

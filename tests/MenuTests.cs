@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 1, 2, 3, 4 and 6: the title's grid menu, controls, difficulty, new game and hero choice, the level map.</summary>
+/// <summary>The title's grid menu, controls, difficulty, new game and hero choice, the level map.</summary>
 public class MenuTests
 {
     static GameObject Find(string name) { return GameObject.Find(name); }

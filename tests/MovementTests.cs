@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 7: the hero runs, jumps, ducks, slides, flies Afonso's jetpack, climbs ladders and holds and kicks off walls.</summary>
+/// <summary>The hero runs, jumps, ducks, slides, flies Afonso's jetpack, climbs ladders and holds and kicks off walls.</summary>
 public class HeroMovementTests
 {
     static float X(GameObject g) { return g.transform.position.x; }
@@ -191,7 +191,7 @@ public class HeroMovementTests
     }
 }
 
-/// <summary>Job 19: under flipped gravity Didi's air jump is as weak as under normal gravity.</summary>
+/// <summary>Under flipped gravity Didi's air jump is as weak as under normal gravity.</summary>
 public class GravityFlipJumpTests
 {
     static float Jump(PlayerController pc)

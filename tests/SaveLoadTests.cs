@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 5: the save screen writes progress, and "continue" reads it back and opens the map.</summary>
+/// <summary>The save screen writes progress, and "continue" reads it back and opens the map.</summary>
 public class SaveLoadTests
 {
     [Fact]

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 14, 25 and 26: the pause menu, the completion screen, the credits and the end of the demo.</summary>
+/// <summary>The pause menu, the completion screen, the credits and the end of the demo.</summary>
 public class ScreenTests
 {
     [Fact]

@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 18: springs, moving platforms and bomb platforms.</summary>
+/// <summary>Springs, moving platforms and bomb platforms.</summary>
 public class HazardTests
 {
     [Fact]
@@ -71,7 +71,7 @@ public class HazardTests
     }
 }
 
-/// <summary>Job 19: gravity flips.</summary>
+/// <summary>Gravity flips.</summary>
 public class GravityTests
 {
     [Fact]
@@ -95,7 +95,7 @@ public class GravityTests
     }
 }
 
-/// <summary>Job 20: the moto stage.</summary>
+/// <summary>The moto stage.</summary>
 public class MotoTests
 {
     /// <summary>The bike on a floor with spikes and then a gap over a hole; its camera target and death as the stage holds them.</summary>
@@ -178,7 +178,7 @@ public class MotoTests
     }
 }
 
-/// <summary>Job 21: mech riding.</summary>
+/// <summary>Mech riding.</summary>
 public class MechTests
 {
     /// <summary>The empty mech in the scene, dropping to the floor, and the mech it spawns; each is the other's prefab.</summary>

@@ -63,11 +63,7 @@ namespace UnityEngine
 
         public static void HoldButton(string button) { Input.heldButtons.Add(button); }
 
-        public static void ReleaseAll() { Input.held.Clear(); Input.heldButtons.Clear(); Input.axes.Clear(); }
-
-        public static void SetAxis(string axis, float value) { Input.axes[axis] = value; }
-
-        public static void Joysticks(params string[] names) { Input.joystickNames = names; }
+        public static void ReleaseAll() { Input.held.Clear(); Input.heldButtons.Clear(); }
     }
 
     internal static class Engine
@@ -335,8 +331,6 @@ namespace UnityEngine
         internal static void LogException(Exception exception) { Console.Error.WriteLine(exception); }
 
         public static void DrawRay(Vector3 start, Vector3 dir) { }
-
-        public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
     }
 
     public static class Screen

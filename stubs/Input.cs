@@ -1,4 +1,4 @@
-// Stand-in for Unity 4's Input as a device: the host holds and releases keys, buttons and axes,
+// Stand-in for Unity 4's Input as a device: the host holds and releases keys and buttons,
 // and the game reads them; Down and Up are true in the one frame after a change.
 using System;
 using System.Collections.Generic;
@@ -58,7 +58,6 @@ namespace UnityEngine
     {
         internal static readonly HashSet<KeyCode> held = new HashSet<KeyCode>();
         internal static readonly HashSet<string> heldButtons = new HashSet<string>();
-        internal static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
         static HashSet<KeyCode> now = new HashSet<KeyCode>(), before = new HashSet<KeyCode>();
         static HashSet<string> buttonsNow = new HashSet<string>(), buttonsBefore = new HashSet<string>();
 
@@ -91,7 +90,6 @@ namespace UnityEngine
         public static bool GetKeyUp(KeyCode key) { return !now.Contains(key) && before.Contains(key); }
         public static bool GetKey(string name) { return GetKey(Key(name)); }
         public static bool GetKeyDown(string name) { return GetKeyDown(Key(name)); }
-        public static bool GetKeyUp(string name) { return GetKeyUp(Key(name)); }
 
         // Unity's key names: "space", "return", "page up", "left ctrl", "up", "joystick button 0", "[0]".
         static KeyCode Key(string name)
@@ -119,8 +117,6 @@ namespace UnityEngine
 
         public static float GetAxisRaw(string name)
         {
-            float v;
-            if (axes.TryGetValue(name, out v)) return v;
             if (name == "Horizontal") return (GetKey(KeyCode.RightArrow) ? 1 : 0) - (GetKey(KeyCode.LeftArrow) ? 1 : 0);
             if (name == "Vertical") return (GetKey(KeyCode.UpArrow) ? 1 : 0) - (GetKey(KeyCode.DownArrow) ? 1 : 0);
             return 0;
@@ -128,7 +124,7 @@ namespace UnityEngine
 
         public static float GetAxis(string name) { return GetAxisRaw(name); }
 
-        internal static string[] joystickNames = new string[0];
+        static readonly string[] joystickNames = new string[0];
 
         public static string[] GetJoystickNames() { return joystickNames; }
     }

@@ -9,7 +9,7 @@ namespace UnityEngine
 {
     internal static class Cloner
     {
-        internal static Object Clone(Object original, Vector3 position, Quaternion rotation, bool placed)
+        internal static Object Clone(Object original, Vector3 position, Quaternion rotation)
         {
             GameObject source = original as GameObject ?? ((Component)original).gameObject;
             var map = new Dictionary<Object, Object>();
@@ -21,11 +21,8 @@ namespace UnityEngine
             root.name = source.name + "(Clone)";
             foreach (Object copy in map.Values)
                 if (copy is MonoBehaviour) Remap((MonoBehaviour)copy, map);
-            if (placed)
-            {
-                root.transform.position = position;
-                root.transform.rotation = rotation;
-            }
+            root.transform.position = position;
+            root.transform.rotation = rotation;
             if (!wasLoading) Engine.Walk(root, g => { if (g.activeInHierarchy) Engine.Activate(g); });
             return map[original];
         }

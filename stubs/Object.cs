@@ -34,12 +34,7 @@ namespace UnityEngine
 
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
         {
-            return Cloner.Clone(original, position, rotation, true);
-        }
-
-        public static Object Instantiate(Object original)
-        {
-            return Cloner.Clone(original, Vector3.zero, Quaternion.identity, false);
+            return Cloner.Clone(original, position, rotation);
         }
 
         public static void Destroy(Object obj) { Destroy(obj, 0f); }
@@ -48,8 +43,6 @@ namespace UnityEngine
         {
             if (!IsNull(obj)) Engine.destroyQueue.Add(new KeyValuePair<Object, double>(obj, Engine.time + t));
         }
-
-        public static void DestroyObject(Object obj) { Destroy(obj, 0f); }
 
         public static void DestroyObject(Object obj, float t) { Destroy(obj, t); }
 
@@ -76,8 +69,6 @@ namespace UnityEngine
         internal bool activeSelfFlag = true;
         public string tag = "Untagged";
         public int layer;
-
-        public GameObject() : this("New Game Object") { }
 
         public GameObject(string name)
         {
@@ -176,7 +167,6 @@ namespace UnityEngine
         public AudioSource audio { get { return go.audio; } }
         public Animation animation { get { return go.animation; } }
         public ParticleSystem particleSystem { get { return go.particleSystem; } }
-        public Camera camera { get { return go.camera; } }
 
         public Component GetComponent(Type type) { return go.GetComponent(type); }
         public T GetComponent<T>() where T : Component { return go.GetComponent<T>(); }

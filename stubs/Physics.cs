@@ -48,8 +48,6 @@ namespace UnityEngine
         internal override Vector3 LocalSize { get { return size; } }
     }
 
-    public enum ForceMode { Force = 0, Acceleration = 5, Impulse = 1, VelocityChange = 2 }
-
     public class Rigidbody : Component
     {
         public Vector3 velocity;
@@ -58,18 +56,7 @@ namespace UnityEngine
         public bool isKinematic;
         public float mass = 1;
 
-        public void AddForce(Vector3 force) { AddForce(force, ForceMode.Force); }
-
-        public void AddForce(Vector3 force, ForceMode mode)
-        {
-            switch (mode)
-            {
-                case ForceMode.Force: velocity += force / mass * Time.fixedDeltaTime; break;
-                case ForceMode.Acceleration: velocity += force * Time.fixedDeltaTime; break;
-                case ForceMode.Impulse: velocity += force / mass; break;
-                default: velocity += force; break;
-            }
-        }
+        public void AddForce(Vector3 force) { velocity += force / mass * Time.fixedDeltaTime; }
 
         public void AddTorque(float x, float y, float z) { angularVelocity += new Vector3(x, y, z) / mass * Time.fixedDeltaTime; }
     }
@@ -89,7 +76,6 @@ namespace UnityEngine
         public Collider collider;
 
         public Transform transform { get { return collider == null ? null : collider.transform; } }
-        public Rigidbody rigidbody { get { return collider == null ? null : collider.attachedRigidbody; } }
     }
 
     public struct ContactPoint
@@ -104,7 +90,6 @@ namespace UnityEngine
 
         public GameObject gameObject { get { return collider.gameObject; } }
         public Transform transform { get { return collider.transform; } }
-        public Rigidbody rigidbody { get { return collider.attachedRigidbody; } }
     }
 
     public static class Physics
@@ -141,11 +126,6 @@ namespace UnityEngine
                 hitInfo = new RaycastHit { point = ray.origin + ray.direction * t, normal = normal, distance = t, collider = c };
             }
             return any;
-        }
-
-        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float distance, int layerMask)
-        {
-            return Raycast(new Ray(origin, direction), out hitInfo, distance, layerMask);
         }
 
         static List<Collider> Colliders()

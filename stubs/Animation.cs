@@ -114,7 +114,5 @@ namespace UnityEngine
         readonly Dictionary<string, float> floats = new Dictionary<string, float>();
 
         public void SetFloat(string name, float value) { floats[name] = value; }
-
-        public float GetFloat(string name) { float v; floats.TryGetValue(name, out v); return v; }
     }
 }

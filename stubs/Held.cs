@@ -88,8 +88,6 @@ namespace UnityEngine
 
         public void PlayOneShot(AudioClip clip) { played.Add(clip); }
 
-        public void PlayOneShot(AudioClip clip, float volumeScale) { played.Add(clip); }
-
         internal override Component CloneTo(GameObject target)
         {
             var a = (AudioSource)base.CloneTo(target);

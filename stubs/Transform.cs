@@ -85,8 +85,6 @@ namespace UnityEngine
             if (d.sqrMagnitude > 0) rotation = Quaternion.LookRotation(d);
         }
 
-        public void LookAt(Transform target) { LookAt(target.position); }
-
         public void RotateAround(Vector3 point, Vector3 axis, float angle)
         {
             Quaternion q = Quaternion.AngleAxis(angle, axis);

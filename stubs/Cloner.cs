@@ -20,7 +20,7 @@ namespace UnityEngine
             finally { Engine.loading = wasLoading; }
             root.name = source.name + "(Clone)";
             foreach (Object copy in map.Values)
-                if (copy is MonoBehaviour) Remap((MonoBehaviour)copy, map);
+                if (copy is MonoBehaviour behaviour) Remap(behaviour, map);
             root.transform.position = position;
             root.transform.rotation = rotation;
             if (!wasLoading) Engine.Walk(root, g => { if (g.activeInHierarchy) Engine.Activate(g); });
@@ -75,7 +75,7 @@ namespace UnityEngine
         static Object Map(Object o, Dictionary<Object, Object> map)
         {
             Object m;
-            return (object)o != null && map.TryGetValue(o, out m) ? m : o;
+            return map.TryGetValue(o, out m) ? m : o;
         }
     }
 }

@@ -38,17 +38,17 @@ namespace UnityEngine
 
         public bool isPlaying { get { return playing != null; } }
 
-        public AnimationState this[string name] { get { Known(); AnimationState s; states.TryGetValue(name, out s); return s; } }
+        public AnimationState this[string name] { get { AddDefaultClip(); AnimationState s; states.TryGetValue(name, out s); return s; } }
 
         public void AddClip(AnimationClip clip, string newName) { states[newName] = new AnimationState { clip = clip }; }
 
         public AnimationClip GetClip(string name) { AnimationState s = this[name]; return s == null ? null : s.clip; }
 
-        void Known() { if (clip != null && !states.ContainsKey(clip.name)) states[clip.name] = new AnimationState { clip = clip }; }
+        void AddDefaultClip() { if (clip != null && !states.ContainsKey(clip.name)) states[clip.name] = new AnimationState { clip = clip }; }
 
         public bool Play()
         {
-            Known();
+            AddDefaultClip();
             foreach (AnimationState s in states.Values) if (clip != null && s.clip == clip) return Play(s);
             return false;
         }

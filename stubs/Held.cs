@@ -37,13 +37,13 @@ namespace UnityEngine
     {
         public bool enabled = true;
         public Material sharedMaterial = new Material();
-        Material own;
+        Material ownMaterial;
         internal bool visible;
 
         public Material material
         {
-            get { if (own == null) own = sharedMaterial = sharedMaterial == null ? new Material() : new Material(sharedMaterial); return own; }
-            set { own = sharedMaterial = value; }
+            get { if (ownMaterial == null) ownMaterial = sharedMaterial = sharedMaterial == null ? new Material() : new Material(sharedMaterial); return ownMaterial; }
+            set { ownMaterial = sharedMaterial = value; }
         }
 
         public bool isVisible { get { return visible; } }
@@ -51,7 +51,7 @@ namespace UnityEngine
         internal override Component CloneTo(GameObject target)
         {
             var r = (Renderer)base.CloneTo(target);
-            r.own = null;
+            r.ownMaterial = null;
             r.visible = false;
             return r;
         }

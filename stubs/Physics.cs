@@ -220,11 +220,11 @@ namespace UnityEngine
         static void Contact(KeyValuePair<Collider, Collider> pair, string message, Dictionary<Collider, Vector3[]> boxes)
         {
             Vector3 n = boxes == null ? Vector3.zero : Normal(boxes[pair.Value], boxes[pair.Key]);
-            Collision(pair.Key, pair.Value, n, message);
-            Collision(pair.Value, pair.Key, -n, message);
+            SendCollision(pair.Key, pair.Value, n, message);
+            SendCollision(pair.Value, pair.Key, -n, message);
         }
 
-        static void Collision(Collider self, Collider other, Vector3 normal, string message)
+        static void SendCollision(Collider self, Collider other, Vector3 normal, string message)
         {
             if (self.destroyed || self.gameObject.destroyed || other.destroyed) return;
             var contact = new ContactPoint { point = self.transform.position, normal = normal };

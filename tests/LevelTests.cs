@@ -335,7 +335,7 @@ public class TileBuilderTests
 
         GameObject platform = GameObject.Find("Plataforma");
         Assert.Null(platform.GetComponent<geradorTiles>());
-        Assert.Equal(10, platform.layer);
+        Assert.Equal(Scenes.Terrain, platform.layer);
         Assert.Equal(12, platform.transform.childCount);
         // Width 4 at x 3 snaps to 3.5, height 3 stays at y 5: columns x 2..5, rows y 6..4.
         string[] kinds = { "t7", "t8", "t8", "t9", "t4", "t5", "t5", "t6", "t1", "t2", "t2", "t3" };

@@ -79,7 +79,7 @@ public class BossTests
     }
 
     [Fact]
-    public void TheTriggeredBossShotDeadMarksItsBitAndOpensTheExit()
+    public void TheTriggeredBossShotDeadSetsItsBossPasswordBitAndOpensTheExit()
     {
         Arena(MegaZordLevel);
         Stage.Press(60, KeyCode.RightArrow);

@@ -1,7 +1,6 @@
 // Stand-in for Unity 4's Transform: local position, rotation and scale under a parent chain,
 // with the world values the game's scripts read and set.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine

@@ -12,8 +12,4 @@ public class BackGroundFase1 : MonoBehaviour
 	public virtual void Update()
 	{
 	}
-
-	public virtual void Main()
-	{
-	}
 }

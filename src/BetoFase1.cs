@@ -38,8 +38,4 @@ public class BetoFase1 : MonoBehaviour
         ChangeCharacter.deadCharacterArray = new System.Collections.Generic.List<GameObject>();
         RealCheckPoint.checkNumber = 0;
     }
-
-    public virtual void Main()
-    {
-    }
 }

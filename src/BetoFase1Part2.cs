@@ -137,8 +137,4 @@ public class BetoFase1Part2 : MonoBehaviour
         betoPlayer.audio.volume = 1;
         Destroy(gameObject);
     }
-
-    public virtual void Main()
-    {
-    }
 }

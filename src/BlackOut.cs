@@ -64,8 +64,4 @@ public class BlackOut : MonoBehaviour
         renderer.enabled = false;
         StartCoroutine_Auto(DelayTime());
     }
-
-    public virtual void Main()
-    {
-    }
 }

@@ -57,8 +57,4 @@ public class BlocoGelo : MonoBehaviour
         transform.GetChild(0).gameObject.collider.enabled = true;
         collider.enabled = true;
     }
-
-    public virtual void Main()
-    {
-    }
 }

@@ -54,8 +54,4 @@ public class BlocoRosto : MonoBehaviour
         transform.GetChild(0).gameObject.collider.enabled = true;
         collider.enabled = true;
     }
-
-    public virtual void Main()
-    {
-    }
 }

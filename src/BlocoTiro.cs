@@ -20,8 +20,4 @@ public class BlocoTiro : MonoBehaviour
             Destroy(gameObject);
         }
     }
-
-    public virtual void Main()
-    {
-    }
 }

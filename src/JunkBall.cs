@@ -1,6 +1,5 @@
 using System.Collections;
 using UnityEngine;
-using System.Collections.Generic;
 
 public class JunkBall : MonoBehaviour {
 	public bool caller;

@@ -28,7 +28,7 @@ public class plataformaEspinhos : MonoBehaviour {
 		myY = transform.position.y;
 		movimentoOriginal = movimento;
 		// Keeps the platform still until Begin has waited out its delay.
-		movimento = (int) 0;
+		movimento = 0;
 	}
 
 	/// <summary>
@@ -42,51 +42,50 @@ public class plataformaEspinhos : MonoBehaviour {
 
 	public IEnumerator Begin (){
 		yield return null;
-		movimento = (int) 0;
-		var newY = myY;
-		Vector3 camPosition = transform.position;
-		camPosition.y = newY;
-		transform.position = camPosition;
-		yield return new WaitForSeconds( (float) 1.8f);
+		movimento = 0;
+		Vector3 position = transform.position;
+		position.y = myY;
+		transform.position = position;
+		yield return new WaitForSeconds( 1.8f);
 		// The camera height is read after 1.8 s, presumably once it has settled, and each shake is
 		// undone by restoring this value.
 		originalCamY = GameObject.Find("CameraOrto").transform.position.y;
 		yield return new WaitForSeconds( delay);
-		yield return new WaitForSeconds( (float) 1);
+		yield return new WaitForSeconds( 1);
 		movimento = movimentoOriginal;
 		while (enabled) {
-			if (!(dontShakeCamera)){
+			if (!dontShakeCamera){
 				(GameObject.Find("CameraOrto").GetComponent(typeof (Shake)) as Shake).enabled = true;
 			}
 			// Once the platform moving down passes limiteMin, it stops, the shake is undone, it
 			// waits 1 s and then moves up at the original speed.
-			if (!(movimento >= (int) 0)) {
+			if (!(movimento >= 0)) {
 				if (!(transform.localPosition.y >= limiteMin)) {
-					movimento = (int) 0;
+					movimento = 0;
 					(GameObject.Find("CameraOrto").GetComponent(typeof (Shake)) as Shake).enabled = false;
-					if (!(dontShakeCamera)){
+					if (!dontShakeCamera){
 						var camY = originalCamY;
 						Vector3 camPos = GameObject.Find("CameraOrto").transform.position;
 						camPos.y = camY;
 						GameObject.Find("CameraOrto").transform.position = camPos;
 					}
-					yield return new WaitForSeconds( (float) 1);
+					yield return new WaitForSeconds( 1);
 					movimento = Mathf.Abs(movimentoOriginal);
 				}
 			}
 			// The mirror case: once past limiteMax it stops and then moves down. The limits are
 			// checked only every 0.3 s, so the platform can overshoot them.
-			if (!(movimento <= (int) 0)) {
+			if (!(movimento <= 0)) {
 				if (!(transform.localPosition.y <= limiteMax)) {
-					movimento = (int) 0;
+					movimento = 0;
 					(GameObject.Find("CameraOrto").GetComponent(typeof (Shake)) as Shake).enabled = false;
-					if (!(dontShakeCamera)){
+					if (!dontShakeCamera){
 						var camY = originalCamY;
 						Vector3 camPos = GameObject.Find("CameraOrto").transform.position;
 						camPos.y = camY;
 						GameObject.Find("CameraOrto").transform.position = camPos;
 					}
-					yield return new WaitForSeconds( (float) 1);
+					yield return new WaitForSeconds( 1);
 					movimento = - Mathf.Abs(movimentoOriginal);
 				}
 			}
@@ -100,7 +99,7 @@ public class plataformaEspinhos : MonoBehaviour {
 	/// </summary>
 	public void OnDisable (){
 		(GameObject.Find("CameraOrto").GetComponent(typeof (Shake)) as Shake).enabled = false;
-		if (!(dontShakeCamera)){
+		if (!dontShakeCamera){
 			var camY = originalCamY;
 			Vector3 camPos = GameObject.Find("CameraOrto").transform.position;
 			camPos.y = camY;

@@ -38,32 +38,32 @@ public class sairFase : MonoBehaviour {
 					robo = false;
 				}
 				if (GameObject.Find("ArmaBeto") != null) {
-					GameObject.Find("ArmaBeto").audio.volume = (float) 0;
+					GameObject.Find("ArmaBeto").audio.volume = 0;
 				}
 				if (player.layer == 9) {
 					// Only the vertical speed of the active controller type is checked:
 					// PlayerController normally, RoboMontariaController when riding the robot.
 					if (robo || (player.GetComponent(typeof (PlayerController)) as PlayerController).deltaY == 0) {
-						if (!(robo) || (player.GetComponent(typeof (RoboMontariaController)) as RoboMontariaController).deltaY == 0) {
-							if (!((player.GetComponent(typeof (killPlayer)) as killPlayer).health <= (float)0)){
+						if (!robo || (player.GetComponent(typeof (RoboMontariaController)) as RoboMontariaController).deltaY == 0) {
+							if (!((player.GetComponent(typeof (killPlayer)) as killPlayer).health <= 0)){
 								PlayerController.stop = true;
 								(player.GetComponent(typeof (PlayerController)) as PlayerController).enabled = false;
-								(player.GetComponent(typeof (PlayerController)) as PlayerController).deltaX = (int) 0;
-								if (!(robo)){
+								(player.GetComponent(typeof (PlayerController)) as PlayerController).deltaX = 0;
+								if (!robo){
 									(player.GetComponent(typeof (ChangeCharacter)) as ChangeCharacter).cantChange = true;
 									(player.GetComponent(typeof (ChangeCharacter)) as ChangeCharacter).enabled = false;
 								}
 								AimControl.canShoot = false;
 								(player.GetComponent(typeof (AimControl)) as AimControl).enabled = false;
 								SpriteAnimation.check = true;
-								if (!(robo)){
+								if (!robo){
 									for (i = 0; i < player.transform.childCount; i++) {
 										if (player.transform.GetChild(i).gameObject.name == "Sprite"){
 											(player.transform.GetChild(i).GetComponent(typeof (SpriteAnimation)) as SpriteAnimation).enabled = false;
 											player.transform.GetChild(i).renderer.material = (player.transform.GetChild(i).GetComponent(typeof (SpriteAnimation)) as SpriteAnimation).idleTex;
 											// Shows the idle frame by setting the texture offset
 											// to the row at v = 0.75.
-											var idleOffset = new Vector2((int) 0, 0.75f);
+											var idleOffset = new Vector2(0, 0.75f);
 											player.transform.GetChild(i).renderer.material.SetTextureOffset("_MainTex", idleOffset);
 											break;
 										}
@@ -72,11 +72,11 @@ public class sairFase : MonoBehaviour {
 								parou = true;
 								// With teleporteMenteDidi the exit skips the 1.5 s wait, the
 								// looping audio and the 5 s pause.
-								if (!(teleporteMenteDidi)){
+								if (!teleporteMenteDidi){
 									yield return new WaitForSeconds( 1.5f);
 									audio.Play();
-									if (!(naoTocarSom)){
-										yield return new WaitForSeconds( (float) 5);
+									if (!naoTocarSom){
+										yield return new WaitForSeconds( 5);
 									}
 								}
 								break;
@@ -88,7 +88,7 @@ public class sairFase : MonoBehaviour {
 		}
 		// The character sprite (or the robot riders) is removed and this object is moved to the
 		// player's position to play the exit animation in its place.
-		if (!(robo)){
+		if (!robo){
 			for (i = 0; i < player.transform.childCount; i++) {
 				if (player.transform.GetChild(i).gameObject.name == "Sprite") {
 					Destroy(player.transform.GetChild(i).gameObject);
@@ -109,20 +109,20 @@ public class sairFase : MonoBehaviour {
 		audio.PlayOneShot(exitSound);
 		audio.PlayOneShot(exitSound2);
 		spriteDestroyed = true;
-		yield return new WaitForSeconds( (float) 1);
+		yield return new WaitForSeconds( 1);
 		(GetComponent(typeof (Move)) as Move).enabled = false;
 		(GetComponent(typeof (BordaTravada)) as BordaTravada).enabled = true;
 		// The level choice goes in priority order: teleport first, then the IntroLevelFinal2 scene
 		// name, then faseFinal, then emergencia2, otherwise SaveGame.
-		yield return new WaitForSeconds( (float) 5);
+		yield return new WaitForSeconds( 5);
 		if (teleporteMenteDidi) {
 			// Static state survives loading a scene, so checkpoint, mount, character lists and aim
 			// sign are reset before entering MenteDoDidi.
-			RealCheckPoint.checkNumber = (int) 0;
+			RealCheckPoint.checkNumber = 0;
 			RoboMontariaVazio.montou = false;
 			ChangeCharacter.characterArray = new System.Collections.Generic.List<GameObject>();
 			ChangeCharacter.deadCharacterArray = new System.Collections.Generic.List<GameObject>();
-			AimControl.sinal = (int) 0;
+			AimControl.sinal = 0;
 			Application.LoadLevel("MenteDoDidi");
 		} else if (Application.loadedLevelName == "IntroLevelFinal2") {
 			Application.LoadLevel("Creuza1");

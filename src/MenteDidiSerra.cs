@@ -52,7 +52,7 @@ public class MenteDidiSerra : MonoBehaviour {
 	// Update is called once per frame
 	public virtual void Update () {
 		Vector3 pos = myTransform.position;
-		pos.x = myTransform.position.x + velocidade * deltaX * PlayerController.myDeltaTime;
+		pos.x += velocidade * deltaX * PlayerController.myDeltaTime;
 		myTransform.position = pos;
 	}
 }

@@ -122,7 +122,4 @@ public class MoveUntil : MonoBehaviour
       }
     }
   }
-  
-  public void Main ()
-  {}
 }

@@ -27,12 +27,12 @@ public class plataformaFase1 : MonoBehaviour {
 	public IEnumerator OnTriggerEnter (Collider hit){
 		// move makes the trigger fire only once, even if the player enters it again during the 3 s
 		// wait.
-		if (hit.gameObject.tag == "Player" && !(move)) {
+		if (hit.gameObject.tag == "Player" && !move) {
 			for (i = 0; i < particulas.Length; i++) {
 				particulas[i].SetActive(true);
 			}
 			move = true;
-			yield return new WaitForSeconds( (float) 3);
+			yield return new WaitForSeconds( 3);
 			transform.parent.gameObject.tag = "Untagged";
 			Destroy(gameObject);
 		}

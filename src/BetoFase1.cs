@@ -9,10 +9,6 @@ public class BetoFase1 : MonoBehaviour
     public Material fireTex;
     public Material normalTex;
 
-    public BetoFase1()
-    {
-    }
-
     public virtual void Fire()
     {
         sprite.renderer.material = fireTex;

@@ -18,10 +18,6 @@ public class BetoFase1Part2 : MonoBehaviour
     public Material fireTex;
     public Material normalTex;
 
-    public BetoFase1Part2()
-    {
-    }
-
     /// <summary>
     /// Moves the player to this object's spot with z forced to 0. The cutscene stays; RestorePlayers
     /// removes it at its end.
@@ -42,7 +38,7 @@ public class BetoFase1Part2 : MonoBehaviour
     {
         AimControl.canShoot = false;
         PlayerController.stop = true;
-        ((ChangeCharacter)(object)player.GetComponent(typeof(ChangeCharacter))).cantChange = true;
+        ((ChangeCharacter)player.GetComponent(typeof(ChangeCharacter))).cantChange = true;
         yield return new WaitForSeconds(0.5f);
         animation.Play();
     }
@@ -124,7 +120,7 @@ public class BetoFase1Part2 : MonoBehaviour
         player.SetActive(false);
         AimControl.canShoot = true;
         PlayerController.stop = false;
-        ((ChangeCharacter)(object)player.GetComponent(typeof(ChangeCharacter))).cantChange = false;
+        ((ChangeCharacter)player.GetComponent(typeof(ChangeCharacter))).cantChange = false;
         betoPlayer.SetActive(true);
         // Muted for 0.4 s, then the volume goes back to 1.
         betoPlayer.audio.volume = 0;

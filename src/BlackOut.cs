@@ -10,10 +10,6 @@ public class BlackOut : MonoBehaviour
     [NonSerialized]
     public static float tempo;
 
-    public BlackOut()
-    {
-    }
-
     /// <summary>
     /// Static values so other scripts can read or change the timing. They apply from the next phase
     /// that reads them.

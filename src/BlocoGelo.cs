@@ -9,10 +9,6 @@ public class BlocoGelo : MonoBehaviour
     [HideInInspector]
     public int i;
 
-    public BlocoGelo()
-    {
-    }
-
     public virtual void OnTriggerEnter(Collider hit)
     {
         if (hit.gameObject.tag == "Player")

@@ -9,10 +9,6 @@ public class BlocoRosto : MonoBehaviour
     [HideInInspector]
     public int i;
 
-    public BlocoRosto()
-    {
-    }
-
     public virtual void OnTriggerEnter(Collider hit)
     {
         if (hit.gameObject.tag == "Player")

@@ -6,10 +6,6 @@ public class BlocoTiro : MonoBehaviour
 {
     public GameObject explosao;
 
-    public BlocoTiro()
-    {
-    }
-
     public virtual void OnCollisionEnter(Collision hit)
     {
         // Breaks only from layer 8 hits while CharacterStats.tiro is 1. It is destroyed for good

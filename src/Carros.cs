@@ -15,9 +15,8 @@ public class Carros : MonoBehaviour
 	{
 		if( this.renderer.isVisible )
 		{
-			float newX = this.transform.position.x + ( this.velocity * Time.deltaTime ) ;
 			Vector3 position = this.transform.position ;
-			position.x = newX ;
+			position.x += this.velocity * Time.deltaTime ;
 			this.transform.position = position ;
 		}
 		return ;

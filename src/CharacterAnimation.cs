@@ -36,9 +36,8 @@ public class CharacterAnimation : MonoBehaviour
 		// closing in. Heroes other than Afonso are then destroyed.
 		if( !( this.transform.position.x >= this.animationDestiny ) )
 		{
-			float newX = Mathf.Lerp( this.transform.position.x, this.animationDestiny + 4, this.speed * Time.deltaTime ) ;
 			Vector3 position = this.transform.position ;
-			position.x = newX ;
+			position.x = Mathf.Lerp( position.x, this.animationDestiny + 4, this.speed * Time.deltaTime ) ;
 			this.transform.position = position ;
 		}
 		else if( this.gameObject.name != "Afonso" )

@@ -47,15 +47,13 @@ public class ElevadorFaseFinal : MonoBehaviour {
 
 			// Y and X move separately at 3 units per second each, so a diagonal move is faster
 			// than 3 per second.
-			float newY = Mathf.MoveTowards(cameraTransform.position.y,cameraDestiny,3 * Time.deltaTime);
-			Vector3 positionY = cameraTransform.position;
-			positionY.y = newY;
-			cameraTransform.position = positionY;
+			Vector3 cameraPosition = cameraTransform.position;
+			cameraPosition.y = Mathf.MoveTowards(cameraPosition.y,cameraDestiny,3 * Time.deltaTime);
+			cameraTransform.position = cameraPosition;
 
-			float newX = Mathf.MoveTowards(cameraTransform.position.x,cameraDestinyX,3 * Time.deltaTime);
-			Vector3 positionX = cameraTransform.position;
-			positionX.x = newX;
-			cameraTransform.position = positionX;
+			cameraPosition = cameraTransform.position;
+			cameraPosition.x = Mathf.MoveTowards(cameraPosition.x,cameraDestinyX,3 * Time.deltaTime);
+			cameraTransform.position = cameraPosition;
 
 		}	
 

@@ -33,9 +33,8 @@ public class ExclamationMark : MonoBehaviour {
 	}
 
 	void Update () {
-		float newY = transform.position.y + deltaY * Time.deltaTime;
 		Vector3 position = transform.position;
-		position.y = newY;
+		position.y += deltaY * Time.deltaTime;
 		transform.position = position;
 	}
 }

@@ -108,10 +108,9 @@ public class plataformaEspinhos : MonoBehaviour {
 	}
 
 	public void Update (){
-		var newY = transform.position.y + movimento * Time.deltaTime;
-		Vector3 thisPosition = transform.position;
-		thisPosition.y = newY;
-		transform.position = thisPosition;
+		Vector3 position = transform.position;
+		position.y += movimento * Time.deltaTime;
+		transform.position = position;
 	}
 
 }

@@ -40,10 +40,9 @@ public class plataformaFase1 : MonoBehaviour {
 
 	public void Update (){
 		if (move){
-			var newY = Mathf.MoveTowards(transform.parent.position.y, destinedY, speed * Time.deltaTime);
-			Vector3 parentPos = transform.parent.position;
-			parentPos.y = newY;
-			transform.parent.position = parentPos;
+			Vector3 parentPosition = transform.parent.position;
+			parentPosition.y = Mathf.MoveTowards(parentPosition.y, destinedY, speed * Time.deltaTime);
+			transform.parent.position = parentPosition;
 		}
 	}
 

@@ -61,10 +61,9 @@ public class CreuzaTalk : MonoBehaviour {
 		{
 			yield return new WaitForSeconds(0.2f);
 			
-			float alpha = fadeOut.color.a + 0.25f;
-			Color newColor = fadeOut.color;
-   			newColor.a = alpha;
-   			fadeOut.color = newColor;
+			Color color = fadeOut.color;
+			color.a += 0.25f;
+			fadeOut.color = color;
 		}
 
 		yield return new WaitForSeconds(0.2f);
@@ -77,10 +76,9 @@ public class CreuzaTalk : MonoBehaviour {
 		{
 			yield return new WaitForSeconds(0.2f);
 			
-			float alpha = fadeOut.color.a - 0.25f;
-			Color newColor = fadeOut.color;
-   			newColor.a = alpha;
-   			fadeOut.color = newColor;
+			Color color = fadeOut.color;
+			color.a -= 0.25f;
+			fadeOut.color = color;
 		}
 
 	}

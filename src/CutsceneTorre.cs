@@ -20,10 +20,9 @@ public class CutsceneTorre : MonoBehaviour {
 		{
 			yield return new WaitForSeconds(0.2f);
 			
-			float alpha = fadeOut.color.a - 0.25f;
-			Color newColor = fadeOut.color;
-   			newColor.a = alpha;
-   			fadeOut.color = newColor;
+			Color color = fadeOut.color;
+			color.a -= 0.25f;
+			fadeOut.color = color;
 		}
 
 		yield return new WaitForSeconds(1);
@@ -41,10 +40,9 @@ public class CutsceneTorre : MonoBehaviour {
 			yield return new WaitForSeconds(0.2f);
 			
 			// The red sky starts transparent and reaches full alpha in four 0.25 steps.
-			float alpha = ceuVermelho.color.a + 0.25f;
-			Color newColor = ceuVermelho.color;
-   			newColor.a = alpha;
-   			ceuVermelho.color = newColor;
+			Color color = ceuVermelho.color;
+			color.a += 0.25f;
+			ceuVermelho.color = color;
 		}
 
 		torre.SetActive(true);
@@ -95,10 +93,9 @@ public class CutsceneTorre : MonoBehaviour {
 		{
 			yield return new WaitForSeconds(0.2f);
 			
-			float alpha = fadeOut.color.a + 0.25f;
-			Color newColor = fadeOut.color;
-   			newColor.a = alpha;
-   			fadeOut.color = newColor;
+			Color color = fadeOut.color;
+			color.a += 0.25f;
+			fadeOut.color = color;
 		}
 
 		yield return new WaitForSeconds(1);

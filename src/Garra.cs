@@ -120,10 +120,10 @@ public class Garra : MonoBehaviour {
 		Vector3 pos = transform.position;
 		// Horizontal and vertical motion are applied separately each frame from the speeds the
 		// coroutines set.
-		pos.x = transform.position.x + deltaX * Time.deltaTime;
+		pos.x += deltaX * Time.deltaTime;
 		transform.position = pos;
 		pos = transform.position;
-		pos.y = transform.position.y + deltaY * Time.deltaTime;
+		pos.y += deltaY * Time.deltaTime;
 		transform.position = pos;
 	}
 }

@@ -44,20 +44,18 @@ public class JaegerFoot : MonoBehaviour {
 			ray = new Ray(raioEsquerda.position, new Vector2(1, 0));	
 
 			if(deltaY <= 0 && Physics.Raycast(ray, out hit, tamanhoRaio, collisionMask) ){
-				if( (hit.transform.gameObject as GameObject).name == "Plataforma"){
+				if( hit.transform.gameObject.name == "Plataforma"){
 					moving = false;
 					StartCoroutine(Parado());
 					deltaY = 0;
 				}
 			}
-			float floatA = transform.position.y + deltaY * Time.deltaTime;
-			Vector3 vec3A = transform.position;
-			vec3A.y = floatA;
-			transform.position = vec3A;
-			float floatB = transform.position.x + deltaX * Time.deltaTime;
-			Vector3 vec3B = transform.position;
-			vec3B.x = floatB;
-			transform.position = vec3B;
+			Vector3 position = transform.position;
+			position.y += deltaY * Time.deltaTime;
+			transform.position = position;
+			position = transform.position;
+			position.x += deltaX * Time.deltaTime;
+			transform.position = position;
 
 		}
 	}

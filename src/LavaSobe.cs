@@ -16,7 +16,7 @@ public class LavaSobe : MonoBehaviour
 	public void Update () 
 	{
 		Vector3 posicao = transform.position;
-		posicao.y = transform.position.y + velocidade * Time.deltaTime;
+		posicao.y += velocidade * Time.deltaTime;
 		transform.position = posicao;//faz a lava subir
 		if(transform.localPosition.y > maxLocalY)//se a lava atingiu o meio da fase
 			velocidade = 0;//pares da lava

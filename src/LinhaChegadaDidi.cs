@@ -28,9 +28,8 @@ public class LinhaChegadaDidi : MonoBehaviour
 		if(hit.gameObject.name == "MenteDidi")
 		{
 			perdeu = true;
-			var aux = menteDidi.transform.localScale.x * -1;
 			Vector3 escala = menteDidi.transform.localScale;
-			escala.x = aux;
+			escala.x *= -1;
 			menteDidi.transform.localScale = escala;
 		}
 		//detecta o player
@@ -41,7 +40,7 @@ public class LinhaChegadaDidi : MonoBehaviour
 			mostradorRelogio.GetComponent<FlashRenderer>().enabled = true;//ativa o flash do relogio (akakkaka)
 			Debug.Log(mostradorRank.transform.position);
 			Vector3 posicao = mostradorRelogio.transform.position;
-			posicao.y = mostradorRelogio.transform.position.y + 0.15f;
+			posicao.y += 0.15f;
 			mostradorRelogio.transform.position = posicao;
 			//ativa o mostrador de rank
 			mostradorRank.SetActive(true);

@@ -22,9 +22,8 @@ public class LinhaChegadaGenerica : MonoBehaviour
 	/// </summary>
 	public virtual void Start()
 	{
-		bool x = true;
 		if(Application.loadedLevelName == "OptimusLevel2")
-			if(Relogio.timeTrialOn != x)
+			if(!Relogio.timeTrialOn)
 				Destroy(transform.parent.gameObject);
 		else
 			Destroy(GameObject.Find("PlataformaFinal1"));

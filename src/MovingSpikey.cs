@@ -35,20 +35,16 @@ public class MovingSpikey : MonoBehaviour
 		if (Physics.Raycast(ray, out hit, Mathf.Infinity, specialMask) && hit.distance > 1){
 			// Speed is a quarter of finalMovement, for example deltaX 5 gives 1.25 units per
 			// second.
-			float rangeX = myTransform.position.x +(finalMovement.x * 0.25f * Time.deltaTime);
-
-			Vector3 movementX = myTransform.position;
-			movementX.x = rangeX;
-			myTransform.position = movementX;
+			Vector3 position = myTransform.position;
+			position.x += finalMovement.x * 0.25f * Time.deltaTime;
+			myTransform.position = position;
 		}
 
 		ray = new Ray (transform.position, new Vector2 (0,deltaY));
 		if (Physics.Raycast(ray, out hit, Mathf.Infinity, specialMask)  && hit.distance > 1){
-			float rangeY = myTransform.position.y + (finalMovement.y * 0.25f * Time.deltaTime);
-
-			Vector3 movementY = myTransform.position;
-			movementY.y = rangeY;
-			myTransform.position = movementY;
+			Vector3 position = myTransform.position;
+			position.y += finalMovement.y * 0.25f * Time.deltaTime;
+			myTransform.position = position;
 		}
 	}
 

@@ -51,10 +51,9 @@ public class NewCameraMovement : MonoBehaviour
 	public void Update () {
 		if (returnToPos){
 			// After a shake the camera eases back to its pre-shake height at 9 units per second.
-			float yReturn = Mathf.MoveTowards(transform.position.y,YBeforeShake,9*Time.deltaTime);
-			Vector3 temp11 = transform.position;
-			temp11.y = yReturn;
-			transform.position = temp11;
+			Vector3 position = transform.position;
+			position.y = Mathf.MoveTowards(position.y,YBeforeShake,9*Time.deltaTime);
+			transform.position = position;
 		}
 		if (shake){
 			StartCoroutine(ShakeFun());
@@ -73,10 +72,9 @@ public class NewCameraMovement : MonoBehaviour
 				// it.
 				if (Physics.Raycast (ray, out hit, Mathf.Infinity, collisionMask) && hit.distance <= 8){
 					if (deltaX != 0) {
-						float x = hit.point.x + Mathf.Sign (deltaX) * 8;
-						Vector3 yTemp = transform.position;
-						yTemp.x = x;
-						transform.position = yTemp;
+						Vector3 position = transform.position;
+						position.x = hit.point.x + Mathf.Sign (deltaX) * 8;
+						transform.position = position;
 					}
 					deltaX = 0;
 				}
@@ -84,10 +82,9 @@ public class NewCameraMovement : MonoBehaviour
 				if (deltaX != 0) {
 					// Horizontal follow moves at a fixed 9 units per second, unlike the vertical
 					// lerp.
-					float rangeX = Mathf.MoveTowards (myTransform.position.x, player.position.x, Time.deltaTime*9);
-					Vector3 tempPositionX = myTransform.position;
-					tempPositionX.x = rangeX;
-					myTransform.position = tempPositionX;
+					Vector3 position = myTransform.position;
+					position.x = Mathf.MoveTowards (position.x, player.position.x, Time.deltaTime*9);
+					myTransform.position = position;
 				}
 			}
 
@@ -105,10 +102,9 @@ public class NewCameraMovement : MonoBehaviour
 				}
 
 				if (deltaY != 0) {
-					float rangeY = Mathf.Lerp (myTransform.position.y, destinedY - deltaY, Time.deltaTime*2);
-					Vector3 tempPositionY = myTransform.position;
-					tempPositionY.y = rangeY;
-					myTransform.position = tempPositionY;
+					Vector3 position = myTransform.position;
+					position.y = Mathf.Lerp (position.y, destinedY - deltaY, Time.deltaTime*2);
+					myTransform.position = position;
 				}
 			}
 		}
@@ -146,10 +142,9 @@ public class NewCameraMovement : MonoBehaviour
 				yield return new WaitForSeconds (0.4f);
 				returnToPos = false;
 			}
-			Vector3 yTemp3 = transform.position;
-			float yAfter = YBeforeShake;
-			yTemp3.y = yAfter;
-			transform.position = yTemp3;
+			Vector3 position = transform.position;
+			position.y = YBeforeShake;
+			transform.position = position;
 		}
 	}
 }

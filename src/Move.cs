@@ -25,7 +25,4 @@ public class Move : MonoBehaviour
       }
     }
   }
-  
-  public void Main ()
-  {}
 }

@@ -69,8 +69,4 @@ public class Neve : MonoBehaviour
 			PlayerController.especialMovEsquerda = false;
 		}
 	}
-
-	public virtual void Main ()
-	{
-	}
 }

@@ -9,14 +9,14 @@ public class PortaRankS : MonoBehaviour
 	{
 		// The door stays only if at least one stored level time is above its limit; otherwise it
 		// is removed.
-		if (!(CharacterStats.menteDidiTempo > 110 || 
-		    CharacterStats.portalTempo > 155 || 
-		    CharacterStats.wallETempo > 115 || 
-		    CharacterStats.metalGearTempo > 150 || 
-		    CharacterStats.godzillaTempo > 130 || 
-		    CharacterStats.benderTempo > 180 || 
-		    CharacterStats.megazordTempo > 220 ||
-		    CharacterStats.optimusPrimeTempo > 110)) {
+		if (!(CharacterStats.menteDidiTempo > MostradorMelhorTempo.menteDidiRankS || 
+		    CharacterStats.portalTempo > MostradorMelhorTempo.portalRankS || 
+		    CharacterStats.wallETempo > MostradorMelhorTempo.wallERankS || 
+		    CharacterStats.metalGearTempo > MostradorMelhorTempo.metalGearRankS || 
+		    CharacterStats.godzillaTempo > MostradorMelhorTempo.godzillaRankS || 
+		    CharacterStats.benderTempo > MostradorMelhorTempo.benderRankS || 
+		    CharacterStats.megazordTempo > MostradorMelhorTempo.megazordRankS ||
+		    CharacterStats.optimusPrimeTempo > MostradorMelhorTempo.optimusPrimeRankS)) {
 			Destroy (gameObject);
 		}
 	}

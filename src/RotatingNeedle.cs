@@ -69,15 +69,13 @@ public class RotatingNeedle : MonoBehaviour
 		stunned = false;
 		
 		//ajustando o tamanho do colisor
-		float yCol = 0.2f;
 		Vector3 sizeCol = col.size;
-		sizeCol.y = yCol;
+		sizeCol.y = 0.2f;
 		col.size = sizeCol;
 		
 		//ajustando a posição do colisor
-		float yPossCol = -0.4f;
 		Vector3 centroCol = col.center;
-		centroCol.y = yPossCol;
+		centroCol.y = -0.4f;
 		col.center = centroCol;
 		
 		//ajeitando o matrail da agulha
@@ -112,16 +110,14 @@ public class RotatingNeedle : MonoBehaviour
 			}
 			
 			//ajustando tamanho do colisor
-			float y = col.size.y + 0.07f * valorCol;
 			Vector3 sizeCol = col.size;
-			sizeCol.y = y;
+			sizeCol.y += 0.07f * valorCol;
 			col.size = sizeCol;
 			
 			//ajustando a localização do colisor
-			float pos = col.center.y + 0.035f * valorCol;
-			Vector3 poss = col.center;
-			poss.y = pos;
-			col.center = poss;
+			Vector3 centroCol = col.center;
+			centroCol.y += 0.035f * valorCol;
+			col.center = centroCol;
 			
 			// The animation and collider keep cycling while stunned only because this block yields
 			// inside the loop; the offset is applied only after the stun ends.

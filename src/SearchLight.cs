@@ -43,12 +43,9 @@ public class SearchLight : MonoBehaviour {
 		if (!esconderijo)
 		{
 			myTransform = transform;
-			float a, b;
-			b = anguloInicial;
-			Vector3 v = myTransform.eulerAngles;
-			a = b;
-			v.z = a;
-			myTransform.eulerAngles = v;
+			Vector3 angles = myTransform.eulerAngles;
+			angles.z = anguloInicial;
+			myTransform.eulerAngles = angles;
 		
 			while(true)
 			{

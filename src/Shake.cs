@@ -44,20 +44,16 @@ public class Shake : MonoBehaviour {
 		
 		if(returnToOriginalX)
 		{
-			float a;
-			a = originalPos.x;
-			Vector3 v = transform.localPosition;
-			v.x = a;
-			transform.localPosition = v;
+			Vector3 localPosition = transform.localPosition;
+			localPosition.x = originalPos.x;
+			transform.localPosition = localPosition;
 		}
 		
 		if(returnToOriginalY)
 		{
-			float a;
-			a = originalPos.y;
-			Vector3 v = transform.localPosition;
-			v.y = a;
-			transform.localPosition = v;
+			Vector3 localPosition = transform.localPosition;
+			localPosition.y = originalPos.y;
+			transform.localPosition = localPosition;
 		}
 		
 	}
@@ -85,11 +81,9 @@ public class Shake : MonoBehaviour {
 		
 		if (returnToOriginalX && originalPos != Vector3.zero && name != "CameraOrto")
 		{
-			float a;
-			a = originalPos.x;
-			Vector3 v = transform.localPosition;
-			v.x = a;
-			transform.localPosition = v;
+			Vector3 localPosition = transform.localPosition;
+			localPosition.x = originalPos.x;
+			transform.localPosition = localPosition;
 		}
 		
 		StartCoroutine_Auto(ShakeFunction());
@@ -124,21 +118,17 @@ public class Shake : MonoBehaviour {
 			if (returnToOriginalX)
 			if (numero % 2 == 0)
 			{
-				float a;
-				a = originalPos.x;
-				Vector3 v = transform.localPosition;
-				v.x = a;
-				transform.localPosition = v;
+				Vector3 localPosition = transform.localPosition;
+				localPosition.x = originalPos.x;
+				transform.localPosition = localPosition;
 			}
 		
 			if (returnToOriginalY)
 			if (numero % 2 == 0)
 			{
-				float a;
-				a = originalPos.y;
-				Vector3 v = transform.localPosition;
-				v.y = a;
-				transform.localPosition = v;
+				Vector3 localPosition = transform.localPosition;
+				localPosition.y = originalPos.y;
+				transform.localPosition = localPosition;
 			}
 			
 		}

@@ -25,7 +25,4 @@ public class SistemaOptimus : MonoBehaviour
 		AimControl.sinal = 0;//Faz o offset voltar para o normal
 		Object.Destroy(gameObject);
 	}
-	
-	public virtual void  Main (){
-	}
 }

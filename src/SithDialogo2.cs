@@ -52,12 +52,8 @@ public class SithDialogo2 : MonoBehaviour
 	
 	public virtual void  Update (){
 		// Moves at most 5 units per second and stops exactly on the target.
-		float novoX = Mathf.MoveTowards(myCamera.position.x,cameraDestiny,Time.deltaTime * 5);
 		Vector3 novaPosicao = myCamera.position;
-		novaPosicao.x = novoX;
+		novaPosicao.x = Mathf.MoveTowards(novaPosicao.x,cameraDestiny,Time.deltaTime * 5);
 		myCamera.position = novaPosicao;
-	}
-	
-	public virtual void  Main (){
 	}
 }

@@ -47,12 +47,8 @@ public class SithDialogoPrimeiraFase : MonoBehaviour
 	}
 	
 	public virtual void  Update (){
-		float novoX = Mathf.MoveTowards(myCamera.position.x,cameraDestiny,Time.deltaTime * 5);
 		Vector3 novaPosicao = myCamera.position;
-		novaPosicao.x = novoX;
+		novaPosicao.x = Mathf.MoveTowards(novaPosicao.x,cameraDestiny,Time.deltaTime * 5);
 		myCamera.position = novaPosicao;
-	}
-	
-	public virtual void  Main (){
 	}
 }

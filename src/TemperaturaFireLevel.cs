@@ -24,10 +24,9 @@ public class TemperaturaFireLevel : MonoBehaviour {
 		// skips inactive objects.
 		if(GameObject.Find("MorteFogo") == null) {
 			preto.transform.localScale = new Vector3(preto.transform.localScale.x, 81, preto.transform.localScale.z);
-			int c = 0;
-			Color f = cor.color;
-			f.a = c;
-			cor.color = f;
+			Color color = cor.color;
+			color.a = 0;
+			cor.color = color;
 		}
 		// With barril set, this instance only removes itself after 1.5 s and never drains the
 		// gauge.
@@ -42,9 +41,9 @@ public class TemperaturaFireLevel : MonoBehaviour {
 			// The red overlay gains 0.01 alpha per second. The bar loses 2 scale units per second,
 			// so starting from 81 it empties after about 40.5 s.
 			x = cor.color.a + Time.deltaTime / 100;
-			Color c = cor.color;
-			c.a = x;
-			cor.color = c;
+			Color color = cor.color;
+			color.a = x;
+			cor.color = color;
 			y = preto.transform.localScale.y - 2 * Time.deltaTime;
 			preto.transform.localScale = new Vector3(preto.transform.localScale.x, y, preto.transform.localScale.z);
 			if(preto.transform.localScale.y < 0) {

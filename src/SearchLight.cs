@@ -102,7 +102,7 @@ public class SearchLight : MonoBehaviour {
 	public void  OnCollisionStay ( Collision hit  ){
 		
 		// pegou blocks a second detection until Pegar finishes.
-		if (!esconderijo && hit.gameObject.tag == "Player" && !pegou && !escondido && !escondido)
+		if (!esconderijo && hit.gameObject.tag == "Player" && !pegou && !escondido)
 		{
 			pegou = true;
 			

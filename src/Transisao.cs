@@ -52,15 +52,13 @@ public class Transisao : MonoBehaviour
         {
             if (cima)
             {
-                var deltaY = cam.transform.position.y + 16 * Time.deltaTime;
-                Vector3 posTransCam = cam.transform.position;
-                posTransCam.y = deltaY;
-                cam.transform.position = posTransCam;
+                Vector3 cameraPosition = cam.transform.position;
+                cameraPosition.y += 16 * Time.deltaTime;
+                cam.transform.position = cameraPosition;
 
-                var deltaYp = player.transform.position.y + 4 * Time.deltaTime;
-                Vector3 posTransP = player.transform.position;
-                posTransP.y = deltaYp;
-                player.transform.position = posTransP;
+                Vector3 playerPosition = player.transform.position;
+                playerPosition.y += 4 * Time.deltaTime;
+                player.transform.position = playerPosition;
 
                 // Shake is switched off every frame so it cannot push the camera off the scroll
                 // path.
@@ -69,91 +67,83 @@ public class Transisao : MonoBehaviour
 
                 if (cam.transform.position.y > posY)
                 {
-                    Vector3 posTransCam2 = cam.transform.position;
-                    posTransCam2.y = posY;
-                    cam.transform.position = posTransCam2;
+                    cameraPosition = cam.transform.position;
+                    cameraPosition.y = posY;
+                    cam.transform.position = cameraPosition;
                     Stop();
                 }
             }
 
             if (baixo)
             {
-                var deltaY = cam.transform.position.y - 16 * Time.deltaTime;
-                Vector3 posTransCam = cam.transform.position;
-                posTransCam.y = deltaY;
-                cam.transform.position = posTransCam;
+                Vector3 cameraPosition = cam.transform.position;
+                cameraPosition.y -= 16 * Time.deltaTime;
+                cam.transform.position = cameraPosition;
 
-                var deltaYp = player.transform.position.y - 4 * Time.deltaTime;
-                Vector3 posTransP = player.transform.position;
-                posTransP.y = deltaYp;
-                player.transform.position = posTransP;
+                Vector3 playerPosition = player.transform.position;
+                playerPosition.y -= 4 * Time.deltaTime;
+                player.transform.position = playerPosition;
 
                 if (cam.GetComponent<Shake>() != null)
                     cam.GetComponent<Shake>().enabled = false;
 
                 if (cam.transform.position.y < posY)
                 {
-                    Vector3 posTransCam2 = cam.transform.position;
-                    posTransCam2.y = posY;
-                    cam.transform.position = posTransCam2;
+                    cameraPosition = cam.transform.position;
+                    cameraPosition.y = posY;
+                    cam.transform.position = cameraPosition;
                     Stop();
                 }
             }
 
             if (direita)
             {
-                var deltaX = cam.transform.position.x + 16 * Time.deltaTime;
-                Vector3 posTransCam = cam.transform.position;
-                posTransCam.x = deltaX;
-                cam.transform.position = posTransCam;
+                Vector3 cameraPosition = cam.transform.position;
+                cameraPosition.x += 16 * Time.deltaTime;
+                cam.transform.position = cameraPosition;
 
-                var deltaXp = player.transform.position.x + 1.5f * Time.deltaTime;
-                Vector3 posTransP = player.transform.position;
-                posTransP.x = deltaXp;
-                player.transform.position = posTransP;
+                Vector3 playerPosition = player.transform.position;
+                playerPosition.x += 1.5f * Time.deltaTime;
+                player.transform.position = playerPosition;
 
                 if (robot)
                 {
-                    var deltaXr = player.transform.position.x + 2 * Time.deltaTime;
-                    Vector3 posTransR = player.transform.position;
-                    posTransR.x = deltaXr;
-                    player.transform.position = posTransR;
+                    playerPosition = player.transform.position;
+                    playerPosition.x += 2 * Time.deltaTime;
+                    player.transform.position = playerPosition;
                 }
 
                 if (cam.transform.position.x > posX)
                 {
-                    Vector3 posTransCam2 = cam.transform.position;
-                    posTransCam2.x = posX;
-                    cam.transform.position = posTransCam2;
+                    cameraPosition = cam.transform.position;
+                    cameraPosition.x = posX;
+                    cam.transform.position = cameraPosition;
                     Stop();
                 }
             }
 
             if (esquerda)
             {
-                var deltaX = cam.transform.position.x - 16 * Time.deltaTime;
-                Vector3 posTransCam = cam.transform.position;
-                posTransCam.x = deltaX;
-                cam.transform.position = posTransCam;
+                Vector3 cameraPosition = cam.transform.position;
+                cameraPosition.x -= 16 * Time.deltaTime;
+                cam.transform.position = cameraPosition;
 
-                var deltaXp = player.transform.position.x - 1.5f * Time.deltaTime;
-                Vector3 posTransP = player.transform.position;
-                posTransP.x = deltaXp;
-                player.transform.position = posTransP;
+                Vector3 playerPosition = player.transform.position;
+                playerPosition.x -= 1.5f * Time.deltaTime;
+                player.transform.position = playerPosition;
 
                 if (robot)
                 {
-                    var deltaXr = player.transform.position.x - 2 * Time.deltaTime;
-                    Vector3 posTransR = player.transform.position;
-                    posTransR.x = deltaXr;
-                    player.transform.position = posTransR;
+                    playerPosition = player.transform.position;
+                    playerPosition.x -= 2 * Time.deltaTime;
+                    player.transform.position = playerPosition;
                 }
 
                 if (cam.transform.position.x < posX)
                 {
-                    Vector3 posTransCam2 = cam.transform.position;
-                    posTransCam2.x = posX;
-                    cam.transform.position = posTransCam2;
+                    cameraPosition = cam.transform.position;
+                    cameraPosition.x = posX;
+                    cam.transform.position = cameraPosition;
                     Stop();
                 }
             }
@@ -219,7 +209,6 @@ public class Transisao : MonoBehaviour
 	/// </summary>
 	public virtual void OnTriggerEnter(Collider hit)
 	{
-        bool w = true;
         if (hit.gameObject.layer == 9)
         {
             Debug.Log(hit.gameObject);
@@ -267,7 +256,7 @@ public class Transisao : MonoBehaviour
 
             // The player must have an EscadaMov component even when not on a ladder, or this
             // throws.
-            if (player.GetComponent<EscadaMov>().enabled == w)
+            if (player.GetComponent<EscadaMov>().enabled)
             {
                 player.GetComponent<EscadaMov>().enabled = false;
                 escada = true;

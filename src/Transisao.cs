@@ -289,7 +289,6 @@ public class Transisao : MonoBehaviour
     public virtual GameObject[] DestroyGameObjectsWithLayer(int layer)
     {
         GameObject[] gos = (GameObject[])FindObjectsOfType(typeof(GameObject));
-        var list = new System.Collections.Generic.List<GameObject>();
 
         for (var i = 0; i < gos.Length; i++)
         {
@@ -298,7 +297,7 @@ public class Transisao : MonoBehaviour
                 Destroy(gos[i]);
             }
         }
-        return list.Count == 0 ? null : null;
+        return null;
     }
     #endregion
 }

@@ -41,13 +41,9 @@ public class TextBox : MonoBehaviour
             // throws here.
             transform.parent = GameObject.Find("CameraOrto").transform;
             // Forces a positive x scale so the text never shows mirrored under a flipped parent.
-            var positionScale = Mathf.Abs(transform.localScale.x);
-
-
-
             Vector3 escalaText = transform.localScale;
 
-            escalaText.x = positionScale;
+            escalaText.x = Mathf.Abs(escalaText.x);
 
             transform.localScale = escalaText;
 
@@ -71,12 +67,10 @@ public class TextBox : MonoBehaviour
     {
         if (hudDireita != null)
         {
-            var deltaY = Mathf.MoveTowards(hudDireita.transform.localPosition.y, hudDireitaPos, 6 * Time.deltaTime);
+            Vector3 hudPosition = hudDireita.transform.localPosition;
 
-            Vector3 posHden = hudDireita.transform.localPosition;
-
-            posHden.y = deltaY;
-            hudDireita.transform.localPosition = posHden;
+            hudPosition.y = Mathf.MoveTowards(hudPosition.y, hudDireitaPos, 6 * Time.deltaTime);
+            hudDireita.transform.localPosition = hudPosition;
         }
     }
 
@@ -99,8 +93,7 @@ public class TextBox : MonoBehaviour
 
             if (trailerBooleana)
             {
-                var posX = -1.25f;
-                transform.position = new Vector3(posX, transform.position.y, transform.position.z);
+                transform.position = new Vector3(-1.25f, transform.position.y, transform.position.z);
                 // Trailer lines get 3 extra characters, so lineEnd leaves the multiples of 29 and
                 // the page-clear check below may never fire.
                 lineEnd += 3;

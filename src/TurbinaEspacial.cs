@@ -34,7 +34,7 @@ public class TurbinaEspacial : MonoBehaviour
                         // Without a side direction the ball spawns up to 0.4 left or 0.6 right and
                         // one local Y scale below; a negative Y scale flips both spawn side and
                         // vertical movement.
-                        bolaFogoAtual.transform.position = bolaFogoAtual.transform.position =  new Vector3(bolaFogoAtual.transform.position.x + (-0.4f + Random.value), bolaFogoAtual.transform.position.y + -transform.localScale.y, bolaFogoAtual.transform.position.z);
+                        bolaFogoAtual.transform.position = new Vector3(bolaFogoAtual.transform.position.x + (-0.4f + Random.value), bolaFogoAtual.transform.position.y + -transform.localScale.y, bolaFogoAtual.transform.position.z);
                         if(!(transform.localScale.y >= 0))
                             ((Move)bolaFogoAtual.GetComponent(typeof(Move))).movement.y = ((Move)bolaFogoAtual.GetComponent(typeof(Move))).movement.y * -1;
                     }

@@ -61,9 +61,8 @@ public class ElevadorFaseFinal : MonoBehaviour {
 			if(Input.GetKeyDown("page up"))
 			if(GameObject.FindWithTag("Player").transform.position.y < 80)
 			{
-			float playerY = GameObject.FindWithTag("Player").transform.position.y + 10;
 			Vector3 playerPosition = GameObject.FindWithTag("Player").transform.position;
-			playerPosition.y = playerY;
+			playerPosition.y += 10;
 			GameObject.FindWithTag("Player").transform.position = playerPosition;
 			}
 

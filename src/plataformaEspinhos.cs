@@ -64,9 +64,8 @@ public class plataformaEspinhos : MonoBehaviour {
 					movimento = 0;
 					(GameObject.Find("CameraOrto").GetComponent(typeof (Shake)) as Shake).enabled = false;
 					if (!dontShakeCamera){
-						var camY = originalCamY;
 						Vector3 camPos = GameObject.Find("CameraOrto").transform.position;
-						camPos.y = camY;
+						camPos.y = originalCamY;
 						GameObject.Find("CameraOrto").transform.position = camPos;
 					}
 					yield return new WaitForSeconds( 1);
@@ -80,9 +79,8 @@ public class plataformaEspinhos : MonoBehaviour {
 					movimento = 0;
 					(GameObject.Find("CameraOrto").GetComponent(typeof (Shake)) as Shake).enabled = false;
 					if (!dontShakeCamera){
-						var camY = originalCamY;
 						Vector3 camPos = GameObject.Find("CameraOrto").transform.position;
-						camPos.y = camY;
+						camPos.y = originalCamY;
 						GameObject.Find("CameraOrto").transform.position = camPos;
 					}
 					yield return new WaitForSeconds( 1);
@@ -100,9 +98,8 @@ public class plataformaEspinhos : MonoBehaviour {
 	public void OnDisable (){
 		(GameObject.Find("CameraOrto").GetComponent(typeof (Shake)) as Shake).enabled = false;
 		if (!dontShakeCamera){
-			var camY = originalCamY;
 			Vector3 camPos = GameObject.Find("CameraOrto").transform.position;
-			camPos.y = camY;
+			camPos.y = originalCamY;
 			GameObject.Find("CameraOrto").transform.position = camPos;
 		}
 	}

@@ -122,7 +122,7 @@ public class ElevadorFaseFinal : MonoBehaviour {
 		color = fade1.color;
 		// Three steps of 0.333, 0.333 and 0.4 add up to just over 1, so an overlay that starts
 		// clear becomes fully opaque.
-		color.a = fade1.color.a + 0.333f;
+		color.a += 0.333f;
 		fade1.color = color;
 		// Four cuts of 0.25 take the HUD music from full volume down to silence.
 		GameObject.Find("HUD").audio.volume -= 0.25f;
@@ -131,7 +131,7 @@ public class ElevadorFaseFinal : MonoBehaviour {
 		
 		GameObject.Find("HUD").audio.volume -= 0.25f;
 		color = fade1.color;
-		color.a = fade1.color.a + 0.333f;
+		color.a += 0.333f;
 		fade1.color = color;
 
 
@@ -139,7 +139,7 @@ public class ElevadorFaseFinal : MonoBehaviour {
 		
 		GameObject.Find("HUD").audio.volume -= 0.25f;
 		color = fade1.color;
-		color.a = fade1.color.a + 0.4f;
+		color.a += 0.4f;
 		fade1.color = color;
 
 		yield return new WaitForSeconds(0.2f);
@@ -149,21 +149,21 @@ public class ElevadorFaseFinal : MonoBehaviour {
 		yield return new WaitForSeconds(4);
 		
 		color = fade2.color;
-		color.a = fade2.color.a + 0.333f;
+		color.a += 0.333f;
 		fade2.color = color;
 
 
 		yield return new WaitForSeconds(0.2f);
 		
 		color = fade2.color;
-		color.a = fade2.color.a + 0.333f;
+		color.a += 0.333f;
 		fade2.color = color;
 		
 		
 		yield return new WaitForSeconds(0.2f);
 		
 		color = fade2.color;
-		color.a = fade2.color.a + 0.4f;
+		color.a += 0.4f;
 		fade2.color = color;
 
 		yield return new WaitForSeconds(0.2f);
@@ -215,50 +215,50 @@ public class ElevadorFaseFinal : MonoBehaviour {
 		this.transform.parent = null;
 		Destroy(plataforma.transform.parent.gameObject);
 		color = fade1.color;
-		color.a = fade1.color.a - 0.333f;
+		color.a -= 0.333f;
 		fade1.color = color;
 		color = fade2.color;
-		color.a = fade2.color.a - 0.333f;
+		color.a -= 0.333f;
 		fade2.color = color;
 
 		yield return new WaitForSeconds(0.2f);
 
 		color = fade1.color;
-		color.a = fade1.color.a - 0.333f;
+		color.a -= 0.333f;
 		fade1.color = color;
 		color = fade2.color;
-		color.a = fade2.color.a - 0.333f;
+		color.a -= 0.333f;
 		fade2.color = color;
 		
 		
 		yield return new WaitForSeconds(0.2f);
 		
 		color = fade1.color;
-		color.a = fade1.color.a - 0.4f;
+		color.a -= 0.4f;
 		fade1.color = color;
 		color = fade2.color;
-		color.a = fade2.color.a - 0.4f;
+		color.a -= 0.4f;
 		fade2.color = color;
 
 		yield return new WaitForSeconds(0.2f);
 		yield return new WaitForSeconds(2);
 
 		color = escondeCreuza.color;
-		color.a = escondeCreuza.color.a - 0.333f;
+		color.a -= 0.333f;
 		escondeCreuza.color = color;
 		
 		
 		yield return new WaitForSeconds(0.2f);
 		
 		color = escondeCreuza.color;
-		color.a = escondeCreuza.color.a - 0.333f;
+		color.a -= 0.333f;
 		escondeCreuza.color = color;
 		
 		
 		yield return new WaitForSeconds(0.2f);
 		
 		color = escondeCreuza.color;
-		color.a = escondeCreuza.color.a - 0.4f;
+		color.a -= 0.4f;
 		escondeCreuza.color = color;
 
 		yield return new WaitForSeconds(0.2f);

@@ -38,7 +38,7 @@ public class CameraMovement : MonoBehaviour
 						this.transform.position,
 						new Vector2( this.deltaX, 0 )
 					) ;
-			if( Physics.Raycast( this.ray, out this.hit, Mathf.Infinity, (int)this.collisionMask ) )
+			if( Physics.Raycast( this.ray, out this.hit, Mathf.Infinity, this.collisionMask ) )
 			{
 				// Within 1 unit of a wall the camera stops following on x. A "Começo" marker
 				// instead snaps it to 0.5 left of the marker's parent.

@@ -39,9 +39,9 @@ public class HommingMissle : MonoBehaviour
 			{
 				player = GameObject.FindWithTag("Player").transform;
 				dir = player.position - transform.position;
-				// Atan2 gives radians; 57.29578 converts to degrees for AngleAxis around the z
+				// Atan2 gives radians; Rad2Deg converts to degrees for AngleAxis around the z
 				// axis.
-				angle = Mathf.Atan2(dir.y, dir.x) * 57.29578f;
+				angle = Mathf.Atan2(dir.y, dir.x) * Mathf.Rad2Deg;
 				q = Quaternion.AngleAxis(angle, Vector3.forward);
 				transform.parent.rotation = q;
 			}

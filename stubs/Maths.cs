@@ -169,7 +169,7 @@ namespace UnityEngine
     {
         public const float Infinity = float.PositiveInfinity;
         internal const float Deg2Rad = (float)(Math.PI / 180);
-        internal const float Rad2Deg = (float)(180 / Math.PI);
+        public const float Rad2Deg = (float)(180 / Math.PI);
 
         public static float Sign(float f) { return f >= 0 ? 1 : -1; }
         public static float Abs(float f) { return Math.Abs(f); }

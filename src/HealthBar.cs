@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -59,9 +58,9 @@ public class HealthBar : MonoBehaviour
 				player = GameObject.FindWithTag("Player");
 				// Builds the name from "Shield" and the shield value, e.g. shield 2 enables
 				// "Shield2"; a value with no matching object leaves all three hidden.
-				if (GameObject.Find(RuntimeServices.op_Addition("Shield", ((killPlayer)player.GetComponent(typeof(killPlayer))).shield)) != null)
+				if (GameObject.Find("Shield" + ((killPlayer)player.GetComponent(typeof(killPlayer))).shield) != null)
 				{
-					GameObject.Find(RuntimeServices.op_Addition("Shield", ((killPlayer)player.GetComponent(typeof(killPlayer))).shield)).renderer.enabled = true;
+					GameObject.Find("Shield" + ((killPlayer)player.GetComponent(typeof(killPlayer))).shield).renderer.enabled = true;
 				}
 				// The defence bar is made visible each pass; the robot branch below hides it
 				// again.

@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 /// <summary>
@@ -127,7 +126,7 @@ public class PowerUp : MonoBehaviour
 				((killPlayer)player.GetComponent(typeof(killPlayer))).shield = ((killPlayer)player.GetComponent(typeof(killPlayer))).shield + 1;
 				// Turns on the HUD object named "Shield" followed by the new shield count, for
 				// example "Shield3".
-				GameObject.Find(RuntimeServices.op_Addition("Shield", ((killPlayer)player.GetComponent(typeof(killPlayer))).shield)).renderer.enabled = true;
+				GameObject.Find("Shield" + ((killPlayer)player.GetComponent(typeof(killPlayer))).shield).renderer.enabled = true;
 			}
 			audioObj.audio.PlayOneShot(audio.clip);
 			yield return new WaitForSeconds(0.00095f);

@@ -7,8 +7,6 @@ namespace Boo.Lang.Runtime
     public static class RuntimeServices
     {
         public static bool EqualityOperator(object lhs, object rhs) { return Equals(lhs, rhs); }
-
-        public static string op_Addition(string lhs, object rhs) { return lhs + rhs; }
     }
 }
 
